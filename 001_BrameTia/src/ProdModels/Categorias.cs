@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using Newtonsoft.Json;
+
+namespace BrameTia.ProdModels
+{
+    public partial class Categorias
+    {
+        public Categorias()
+        {
+            // Both collections start empty, so adding products or product info to a new category
+            // never hits a null.
+            Produtos = new HashSet<Produtos>();
+            ProdutosInfo = new HashSet<ProdutosInfo>();
+        }
+
+        [Key]
+        [Column("idCategorias")]
+        public int IdCategorias { get; set; }
+        [Required]
+        [Column("descricao")]
+        [StringLength(100)]
+        public string Descricao { get; set; }
+        /// <summary>
+        /// Font and background colours are required; saving a category without either fails
+        /// validation.
+        /// </summary>
+        [Required]
+        [Column("corFonte")]
+        [StringLength(50)]
+        public string CorFonte { get; set; }
+        [Required]
+        [Column("corFundo")]
+        [StringLength(50)]
+        public string CorFundo { get; set; }
+        [Column("iduImg")]
+        [StringLength(50)]
+        public string IduImg { get; set; }
+
+        /// <summary>
+        /// Left out of JSON so serialising a category does not loop through its products and back.
+        /// </summary>
+        [JsonIgnore]
+        [InverseProperty("IdCategoriasNavigation")]
+        public ICollection<Produtos> Produtos { get; set; }
+        [JsonIgnore]
+        [InverseProperty("IdCategoriasNavigation")]
+        public ICollection<ProdutosInfo> ProdutosInfo { get; set; }
+    }
+}

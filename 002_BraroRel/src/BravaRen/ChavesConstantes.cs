@@ -1,0 +1,9 @@
+namespace BravaRen
+{
+    /// <summary>
+    /// Internal class with no members.
+    /// </summary>
+    class ChavesConstantes
+    {
+    }
+}

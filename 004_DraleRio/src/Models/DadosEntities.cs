@@ -1,0 +1,11 @@
+using Microsoft.EntityFrameworkCore;
+using DraleRio.Models;
+using System.Resources;
+
+namespace DraleRio.Models
+{
+    public partial class DadosEntities : DbContext
+    {
+        
+    }
+}

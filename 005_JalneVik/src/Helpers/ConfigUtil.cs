@@ -1,0 +1,11 @@
+namespace JalneVik.Helpers
+{
+    public class ConfigUtil
+    {
+        public static string GetCaminhoTabelaIBPT()
+        {
+            //apenas para testes em desenvolvimento
+            return "e:\\temp\\tabelaIBPT.csv";
+        }
+    }
+}

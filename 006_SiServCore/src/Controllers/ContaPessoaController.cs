@@ -1,0 +1,46 @@
+using System;
+using Microsoft.AspNetCore.Mvc;
+
+using JalneVik;
+using JalneVik.Models;
+using SiServCore.Helpers;
+using BravaRen.ContaPessoaModels;
+using BravaRen.ImgOSDandoModels;
+using BravaRen.OSDandoModels;
+using BravaRen.PessoaModels;
+using BravaRen.PessoaOSDandoModels;
+using BravaRen.VisitasOSDandoModels;
+
+using Microsoft.AspNetCore.Http;
+using BravaRen;
+using BraroRel.QueryModels;
+using BraroRel.ResultModels;
+using BravaRen.MetadataModels;
+using BravaRen.PostModels;
+
+namespace SiServCore.Controllers
+{
+    [Route("api/[controller]")]
+    public class ContaPessoaController : Controller
+    {
+        private JalneVik.ContaPessoaLib ContaPessoaLib;
+        
+        public ContaPessoaController()
+        {
+            String token = ContextoUtil.GetToken(this.Request);
+            ContaPessoaLib = new JalneVik.ContaPessoaLib( token);
+        }
+        
+        [HttpPost("GetContaPessoa")]
+        public ResultadoListaDado GetContaPessoa([FromBody]QueryDado queryDado)
+        {
+            return ContaPessoaLib.GetContaPessoa(queryDado);
+        }
+        
+        [HttpPost("GetInsumosPessoaByIdCliente")]
+        public ResultadoListaDado GetInsumosPessoaByIdCliente(Int32 idCliente, Int32 tipo, Int32 tipoPessoa, [FromBody]QueryDado queryDado)
+        {
+            return ContaPessoaLib.GetInsumosPessoaByIdCliente(idCliente, tipo, tipoPessoa, queryDado);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using Microsoft.AspNetCore.Mvc;
+using DraleRio.Models;
+using BravaRen;
+using JalneVik;
+using BraroRel.ResultModels;
+using BraroRel.QueryModels;
+using SiServCore.Helpers;
+using BravaRen.DicModels;
+
+namespace SiServCore.Controllers
+{
+    /// <summary>
+    /// The four routes share one QueryDado body shape; which fields matter is decided by the
+    /// library.
+    /// </summary>
+    [Route("api/[controller]")]
+    public class MunicipiosController : Controller
+    {
+        private MunicipiosLib MunicipiosLib;
+        public MunicipiosController()
+        {
+            var token = ContextoUtil.GetToken(this.Request);
+            MunicipiosLib = new MunicipiosLib(token);
+        }
+
+        /// <summary>
+        /// This route selects by a single UF, unlike GetMunicipiosByVariasUF.
+        /// </summary>
+        [HttpPost("GetMunicipiosByUF")]
+        public ResultadoListaDado GetMunicipiosByUF([FromBody]QueryDado queryDado)
+        {
+            return MunicipiosLib.GetMunicipiosByUF(queryDado);
+        }
+
+        [HttpPost("GetMunicipiosByVariasUF")]
+        public ResultadoListaDado GetMunicipiosByVariasUF([FromBody]QueryDado queryDado)
+        {
+            return MunicipiosLib.GetMunicipiosByVariasUF(queryDado);
+        }
+
+        [HttpPost("GetMunicipiosByCodigoMunicipio")]
+        public ResultadoListaDado GetMunicipiosByCodigoMunicipio([FromBody]QueryDado queryDado)
+        {
+            return MunicipiosLib.GetMunicipiosByCodigoMunicipio(queryDado);
+        }
+
+        /// <summary>
+        /// This route calls the same library method as GetMunicipiosByVariasUF, so the two behave
+        /// identically.
+        /// </summary>
+        [HttpPost("GetMunicipios")]
+        public ResultadoListaDado GetMunicipios([FromBody]QueryDado queryDado)
+        {
+            return MunicipiosLib.GetMunicipiosByVariasUF(queryDado);
+        }
+    }
+}

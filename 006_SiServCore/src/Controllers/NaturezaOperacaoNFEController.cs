@@ -1,0 +1,31 @@
+using Microsoft.AspNetCore.Mvc;
+using DraleRio.Models;
+using BravaRen;
+using JalneVik;
+using BraroRel.ResultModels;
+using SiServCore.Helpers;
+
+namespace SiServCore.Controllers
+{
+    /// <summary>
+    /// This controller serves one list; DicController also exposes a GetNaturezaOperacaoNFE route,
+    /// which takes an md5 argument.
+    /// </summary>
+    [Route("api/[controller]")]
+    public class NaturezaOperacaoNFEController : Controller
+    {
+        private NaturezaOperacaoNfeLib NaturezaOperacaoNFELib;
+        public NaturezaOperacaoNFEController()
+        {
+            var token = ContextoUtil.GetToken(this.Request);
+            NaturezaOperacaoNFELib = new NaturezaOperacaoNfeLib(token);
+        }
+
+        //Lista de NaturezaOperacaoNFE
+        [HttpGet("GetNaturezaOperacaoNFE")]
+        public ResultadoListaDado GetNaturezaOperacaoNFE()
+        {
+            return NaturezaOperacaoNFELib.GetNaturezaOperacaoNfe();
+        }
+    }
+}
