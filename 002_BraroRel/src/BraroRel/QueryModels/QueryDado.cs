@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+
+namespace BraroRel.QueryModels
+{
+    /// <summary>
+    /// Paging, ordering and filter request that the controllers bind from the body.
+    /// </summary>
+    public class QueryDado
+    {
+        public bool podeBuscar { get; set; }
+        public int skip { get; set; }
+        public int take { get; set; }
+        public string orderby { get; set; }
+        public string orderbyAD { get; set; }
+        public string valor { get; set; }
+        public int valorInt { get; set; }
+        public string valor2 { get; set; }
+        public string valor3 { get; set; }
+        public string valor4 { get; set; }
+        public string valor5 { get; set; }
+        public int totItens { get; set; }
+        public List<FiltroQueryDado> filtrar { get; set; }
+    }
+}
