@@ -29,9 +29,9 @@ namespace SiServCore.Tests
         public readonly TestServer Server;
         public readonly HttpClient Client;
 
-        public App() : this(new Dictionary<string, string>()) { }
+        public App() : this(null) { }
 
-        public App(Dictionary<string, string> settings)
+        protected App(Dictionary<string, string> settings)
         {
             PathImg = Path.Combine(Path.GetTempPath(), Id) + "/";
             Directory.CreateDirectory(PathImg);
@@ -46,7 +46,7 @@ namespace SiServCore.Tests
                 ["Config:stringConexaoPadrao"] = Conn + Id + "_movh;",
                 ["Config:pathScriptBase"] = Path.Combine(Root, "db", "movh.sql"),
             };
-            foreach (var kv in settings) config[kv.Key] = kv.Value;
+            foreach (var kv in settings ?? new Dictionary<string, string>()) config[kv.Key] = kv.Value;
             var builder = WebHost.CreateDefaultBuilder()
                 .UseContentRoot(Path.Combine(Root, "006_SiServCore"))
                 .ConfigureAppConfiguration((c, cfg) => cfg.AddInMemoryCollection(config))
@@ -100,10 +100,16 @@ namespace SiServCore.Tests
 
         JToken Send(HttpRequestMessage req)
         {
+            var text = Text(req);
+            return text.Length == 0 ? null : JToken.Parse(text);
+        }
+
+        public string Text(HttpRequestMessage req)
+        {
             var res = Client.SendAsync(req).Result;
             var text = res.Content.ReadAsStringAsync().Result;
             Assert.True(res.IsSuccessStatusCode, (int)res.StatusCode + " " + text);
-            return text.Length == 0 ? null : JToken.Parse(text);
+            return text;
         }
 
         public void Dispose()

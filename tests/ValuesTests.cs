@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net.Http;
 using Xunit;
 
 namespace SiServCore.Tests
@@ -13,7 +14,7 @@ namespace SiServCore.Tests
         {
             var lista = app.Get("api/values").Select(t => (string)t).ToArray();
             Assert.Equal(new[] { "9946687e5fa0dab5993ededddb398d2e", "value2" }, lista);
-            Assert.Equal("value", (string)app.Get("api/values/5"));
+            Assert.Equal("value", app.Text(new HttpRequestMessage(HttpMethod.Get, "api/values/5")));
         }
     }
 }
