@@ -10,6 +10,7 @@ using BraroRel.ResultModels;
 using System.Net.Http;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;
+using Municipios = BrameTia.NordeVik.Municipios;
 
 namespace JalneVik
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using JalneVik.Helpers;
-using BraroRel.AcoesModels;
 using DraleRio.Models;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;

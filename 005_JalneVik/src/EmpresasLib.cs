@@ -3,7 +3,6 @@ using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using JalneVik.Helpers;
 
-using BraroRel.AcoesModels;
 using DraleRio.Models;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;

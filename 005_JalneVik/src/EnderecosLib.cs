@@ -4,7 +4,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using JalneVik.Helpers;
-using BraroRel.AcoesModels;
 using DraleRio.Models;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;

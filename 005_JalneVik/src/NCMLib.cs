@@ -6,12 +6,10 @@ using DraleRio.Models;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Reflection;
 using Newtonsoft.Json;
 using Microsoft.EntityFrameworkCore;
-using BraroRel.Security;
-using BrameTia.Security;
 
 namespace JalneVik
 {

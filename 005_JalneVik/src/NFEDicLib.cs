@@ -4,10 +4,8 @@ using JalneVik.Helpers;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using Newtonsoft.Json;
-using BraroRel.Security;
-using BrameTia.Security;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Reflection;
 using Microsoft.EntityFrameworkCore;
 

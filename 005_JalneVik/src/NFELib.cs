@@ -6,11 +6,8 @@ using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using System.Linq;
 using Newtonsoft.Json;
-using BraroRel.Security;
-using BrameTia.Security;
 using DraleRio.MyModels;
 using Microsoft.EntityFrameworkCore;
-using BravaRen.QueryModels;
 
 namespace JalneVik
 {

@@ -5,14 +5,12 @@ using BravaRen.PostModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Reflection;
 using DraleRio.MyModels;
 using BraroRel.ResultModels;
-using JalneVik.Contexto;
 using BraroRel.QueryModels;
 using static JalneVik.Helpers.ContextoUtil;
-using static CryptoLib.Cripto;
 
 namespace JalneVik
 {

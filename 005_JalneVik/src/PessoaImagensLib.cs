@@ -5,11 +5,10 @@ using BravaRen.PostModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Reflection;
 using BraroRel.ResultModels;
 using BraroRel.QueryModels;
-using JalneVik.Contexto;
 using static JalneVik.Helpers.ContextoUtil;
 
 namespace JalneVik

@@ -9,7 +9,7 @@ using BraroRel.ResultModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 
 namespace JalneVik
 {

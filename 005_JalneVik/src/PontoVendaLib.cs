@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using BrameTia.Models;
 using DraleRio.Models;
 using JalneVik.Helpers;
 using BravaRen.PostModels;
@@ -8,7 +7,7 @@ using BraroRel.ResultModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 
 namespace JalneVik
 {

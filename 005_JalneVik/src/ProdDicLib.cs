@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.IO.Compression;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Net.Http;
 using System.Reflection;
 

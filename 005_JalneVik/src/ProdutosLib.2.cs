@@ -1,4 +1,3 @@
-using MySql.Data.MySqlClient;
 using Microsoft.EntityFrameworkCore;
 using DraleRio.Models;
 using JalneVik.Helpers;
@@ -7,15 +6,10 @@ using System.Collections.Generic;
 using System.Linq;
 using BraroRel.ResultModels;
 using BraroRel.QueryModels;
-using SiUtil.Models;
-using DraleRio.Modules.Produtos;
 using System.Linq.Expressions;
 using MimeKit.Encodings;
-using BraroRel.Dados;
-using DraleRio.Extensions.Produtos;
-using SiUtil.Modules.Produto;
 using DraleRio.MyModels;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 
 namespace JalneVik
 {
@@ -72,6 +66,41 @@ namespace JalneVik
                 }
 
                 return JsonUtil.GetResultado(listRet, 0);
+            }
+            catch (Exception ex)
+            {
+                return JsonUtil.GetErros(ex);
+            }
+        }
+
+        public ResultadoListaDado GetProximoCodigoFornecedor(QueryDado queryDado)
+        {
+            int _idFornecedor = 0;
+            // As in GetCodForn: valor is the supplier id, 0 when it is not a number.
+            Int32.TryParse(queryDado.valor, out _idFornecedor);
+
+            try
+            {
+                // The next code is one above the highest numeric supplier code of this supplier,
+                // 1 when it has none. It only reads the codes and does not reserve the new one.
+                long ultimoCodigo = 0;
+
+                var dados1 = from it in ObjectContext.ProdutosBase
+                             where it.IdFornecedores == _idFornecedor
+                             select it.CodigoFornecedor;
+
+                foreach (var it in dados1.Distinct())
+                {
+                    long _codForn = 0;
+                    long.TryParse(it, out _codForn);
+                    if (_codForn > ultimoCodigo)
+                        ultimoCodigo = _codForn;
+                }
+
+                var resRet = new List<CodigoProdutoDado>();
+                resRet.Add(new CodigoProdutoDado { codigo = ultimoCodigo + 1 });
+
+                return JsonUtil.GetResultado(resRet, 0);
             }
             catch (Exception ex)
             {

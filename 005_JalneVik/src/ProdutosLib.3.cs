@@ -1,41 +1,22 @@
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PhotoSauce.MagicScaler;
-using BrameTia.AcessoModels;
-using BrameTia.ClienteModels;
-using BrameTia.DomainModels;
-using BrameTia.Helpers;
-using BrameTia.LojaVirtualModels;
-using BrameTia.PedidoModels;
 using BrameTia.ProdModels;
-using BrameTia.TbUsuarioModels;
-using BrameTia.UsuarioModels;
 using DraleRio;
-using DraleRio.BancoEC;
-using DraleRio.Context;
-using DraleRio.Helpers;
 using DraleRio.Models;
-using DraleRio.ProdModels;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
-using DraleRio.UsuarioModels;
 using JalneVik.Helpers;
-using JalneVik.MKP.Helpers;
-using JalneVik.MKP.Models;
-using JalneVik.MKPModels;
-using JalneVik.Models;
 using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.PixelFormats;
 using SixLabors.ImageSharp.Processing;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Net.Http;
 using System.Reflection;
 using System.Security.Cryptography;
-using static BrameTia.LojaVirtualModels.B2CModel;
 
 namespace JalneVik
 {

@@ -2,12 +2,11 @@ using Microsoft.EntityFrameworkCore;
 using BrameTia.ProdModels;
 using DraleRio.Models;
 using JalneVik.Helpers;
-using BravaRen.TaskModels;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using System;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 
 namespace JalneVik
 {

@@ -6,6 +6,7 @@ using BravaRen;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Produtos = BrameTia.ProdModels.Produtos;
 
 namespace JalneVik
 {

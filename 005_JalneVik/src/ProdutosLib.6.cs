@@ -3,17 +3,12 @@ using Microsoft.EntityFrameworkCore.Query;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using DraleRio.Helpers;
 using DraleRio.Models;
-using JalneVik.Exceptions;
 using JalneVik.Helpers;
-using JalneVik.Logs;
-using JalneVik.Models;
 using JalneVik.Tipos;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static JalneVik.Cotacoes.CotacoesLib;
 
 namespace JalneVik {
     public partial class ProdutosLib {

@@ -10,6 +10,7 @@ using BrameTia.ProdModels;
 using DraleRio.MyModels;
 using JalneVik.Helpers;
 using BraroRel.QueryModels;
+using Produtos = DraleRio.Models.Produtos;
 
 namespace JalneVik
 {

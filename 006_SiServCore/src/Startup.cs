@@ -11,7 +11,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Localization;
 using System.Globalization;
 using Microsoft.AspNetCore.Diagnostics;
-using JalneVik.Models;
 using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.HttpOverrides;
 using JalneVik.Helpers;
@@ -57,8 +56,8 @@ namespace SiServCore
                    .AllowAnyMethod()
                    .AllowAnyHeader();
           }));
-          services.AddMvc()
-              .AddJsonOptions(options => options.SerializerSettings.ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore);
+          services.AddMvc(o => o.EnableEndpointRouting = false)
+              .AddNewtonsoftJson(options => options.SerializerSettings.ReferenceLoopHandling = Newtonsoft.Json.ReferenceLoopHandling.Ignore);
 
           services.AddAWSService<IAmazonS3>();
           services.AddSingleton<Microsoft.AspNetCore.Http.IHttpContextAccessor, Microsoft.AspNetCore.Http.HttpContextAccessor>();

@@ -16,7 +16,7 @@ using System.Reflection;
 
 namespace JalneVik.Helpers
 {
-    public class ContextoUtil
+    public static class ContextoUtil
     {
         public static string GetStringConexao(string token)
         {
@@ -39,7 +39,7 @@ namespace JalneVik.Helpers
 
                 if (ObjMem.usaMySqlGer)
                 {
-                    options.UseMySql(strOptions);
+                    options.UseMySql(strOptions, ServerVersion.AutoDetect(strOptions));
                 }
                 else
                 {
@@ -82,7 +82,7 @@ namespace JalneVik.Helpers
 
             if (ObjMem.usaMySqlGer)
             {
-                options.UseMySql(strOptions);
+                options.UseMySql(strOptions, ServerVersion.AutoDetect(strOptions));
             }
             else
             {
@@ -101,7 +101,7 @@ namespace JalneVik.Helpers
 
             if (ObjMem.usaMySqlMH)
             {
-                options.UseMySql(strOptions);
+                options.UseMySql(strOptions, ServerVersion.AutoDetect(strOptions));
             }
             else
             {
@@ -204,7 +204,7 @@ namespace JalneVik.Helpers
             return resultado;
         }
 
-        public static List<object> AtualizarLista(List<PostDado> lista, Type tipo, DadosEntities ObjectContext, string token, MethodInfo ValidarMetodo = null, MethodInfo InsertMetodo = null, MethodInfo UpdateMetodo = null)
+        public static List<object> AtualizarLista(this List<PostDado> lista, Type tipo, DadosEntities ObjectContext, string token, MethodInfo ValidarMetodo = null, MethodInfo InsertMetodo = null, MethodInfo UpdateMetodo = null)
         {
             var resultado = new List<object>();
 

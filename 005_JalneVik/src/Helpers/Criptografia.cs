@@ -8,19 +8,19 @@ namespace JalneVik.Helpers
     {
         internal static string GerarMD5(string prodSTR)
         {
-            return CryptoUtil.MD5Hash(prodSTR);
+            return CryptoUtil.GetMD5Hash(prodSTR);
         }
     }
 
     public class CryptoUtil
     {
-        public static string MD5Hash(string input)
+        public static string GetMD5Hash(string input)
         {
             // Convert the input string to a byte array and compute the hash.
             using (MD5 md5Hash = MD5.Create())
             {
                 var data = md5Hash.ComputeHash(Encoding.UTF8.GetBytes(input));
-                return Encoding.ASCII.GetString(data);
+                return Convert.ToHexStringLower(data);
             }
         }
 

@@ -1,5 +1,5 @@
 using PhotoSauce.MagicScaler;
-using System.DrawingCore;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 
@@ -45,7 +45,7 @@ namespace JalneVik.Helpers
                     StartMemoryStream.Write(PassedImage, 0, PassedImage.Length);
 
                     // create the start Bitmap from the MemoryStream that contains the image  
-                    System.DrawingCore.Bitmap startBitmap = new System.DrawingCore.Bitmap(StartMemoryStream);
+                    System.Drawing.Bitmap startBitmap = new System.Drawing.Bitmap(StartMemoryStream);
 
                     // calculate the new image dimensions  
                     int newWidth, newHeight;
@@ -60,7 +60,7 @@ namespace JalneVik.Helpers
                         newHeight = (int)(((double)LargestSide / (double)startBitmap.Width) * startBitmap.Height);
                     }
 
-                    ResizeImage(startBitmap, newWidth, newHeight).Save(NewMemoryStream, System.DrawingCore.Imaging.ImageFormat.Jpeg);
+                    ResizeImage(startBitmap, newWidth, newHeight).Save(NewMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                     // create a return byte array
                     ReturnedThumbnail = NewMemoryStream.ToArray();
@@ -70,11 +70,11 @@ namespace JalneVik.Helpers
             return ReturnedThumbnail;
         }
 
-        static Bitmap ResizeImage(System.DrawingCore.Bitmap image, int width, int height)
+        static Bitmap ResizeImage(System.Drawing.Bitmap image, int width, int height)
         {
-            System.DrawingCore.Bitmap destImage = new System.DrawingCore.Bitmap(width, height);
+            System.Drawing.Bitmap destImage = new System.Drawing.Bitmap(width, height);
 
-            using (var graphics = System.DrawingCore.Graphics.FromImage(destImage))
+            using (var graphics = System.Drawing.Graphics.FromImage(destImage))
             {
                 graphics.DrawImage(image, new Rectangle(0, 0, width, height), new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
             }

@@ -12,7 +12,7 @@ namespace JalneVik.Helpers
 
         public static TamanhoDado ConvertByteArrayToImage(byte[] byteArray)
         {
-            using (Image<Rgba32> image = Image.Load(byteArray))
+            using (Image<Rgba32> image = Image.Load<Rgba32>(byteArray))
             {
                 var size = image.Size();
 
@@ -27,7 +27,7 @@ namespace JalneVik.Helpers
 
         public static byte[] DiminuirTamanho(byte[] byteArray, int size, int sizeH, int quality = 75)
         {
-            using (Image<Rgba32> image = Image.Load(byteArray))
+            using (Image<Rgba32> image = Image.Load<Rgba32>(byteArray))
             {
                 image.Mutate(x => x
                      .Resize(size, sizeH));

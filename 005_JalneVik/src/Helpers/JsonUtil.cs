@@ -4,14 +4,13 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Collections;
-using CryptoLib.Helpers;
 using BravaRen.DicModels;
 
 namespace JalneVik.Helpers
 {
-    public class JsonUtil
+    public static class JsonUtil
     {
         public static string Serializar(object obj)
         {
@@ -59,7 +58,7 @@ namespace JalneVik.Helpers
 
         }
 
-        public static ResultadoListaDado GetResultado(IQueryable<object> query, int profundidade = 0)
+        public static ResultadoListaDado GetResultado(this IQueryable<object> query, int profundidade = 0)
         {
             ResultadoListaDado re = new ResultadoListaDado();
             re.listaItens = query;
@@ -69,7 +68,7 @@ namespace JalneVik.Helpers
 
         }
 
-        public static ResultadoListaDado GetResultado(IEnumerable<object> query, int profundidade = 0)
+        public static ResultadoListaDado GetResultado(this IEnumerable<object> query, int profundidade = 0)
         {
             ResultadoListaDado re = new ResultadoListaDado();
             re.listaItens = query;
@@ -77,7 +76,12 @@ namespace JalneVik.Helpers
             return re;
         }
 
-        public static ResultadoListaDado GetErrosValidacao(Exception ex)
+        public static ResultadoListaDado GetResultado()
+        {
+            return new ResultadoListaDado();
+        }
+
+        public static ResultadoListaDado GetErrosValidacao(this Exception ex)
         {
             ResultadoListaDado re = new ResultadoListaDado();
 
@@ -90,7 +94,7 @@ namespace JalneVik.Helpers
 
         }
 
-        public static ResultadoListaDado GetErros(Exception ex)
+        public static ResultadoListaDado GetErros(this Exception ex)
         {
             ResultadoListaDado re = new ResultadoListaDado();
 
@@ -102,7 +106,7 @@ namespace JalneVik.Helpers
         }
 
 
-        public static ResultadoObjDado GetErrosObj(Exception ex)
+        public static ResultadoObjDado GetErrosObj(this Exception ex)
         {
             ResultadoObjDado re = new ResultadoObjDado();
 

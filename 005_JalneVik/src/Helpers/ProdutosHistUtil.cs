@@ -1,4 +1,3 @@
-using JalneVik.Models;
 using DraleRio.Models;
 using System;
 using System.Linq;

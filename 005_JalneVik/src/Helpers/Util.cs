@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.DrawingCore;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -10,7 +10,7 @@ using JalneVik.Config;
 using BravaRen;
 
 namespace JalneVik.Helpers {
-    public class Util {
+    public static class Util {
 
         /// <summary>
         /// Rewrites a connection string written against fixed placeholders: host "localhost", "user
@@ -95,7 +95,7 @@ namespace JalneVik.Helpers {
         /// The token subfolder is used only when tokenPath is on and a token is given; otherwise
         /// the bare base path, or "" for the bucket, is returned.
         /// </summary>
-        public static string GetPathImg(string token, bool bucket) {
+        public static string GetPathImg(string token, bool bucket = false) {
             if (bucket) {
                 if (ObjMem.tokenPath && !String.IsNullOrEmpty(token)) {
                     return token + "/";
@@ -115,7 +115,7 @@ namespace JalneVik.Helpers {
             return path;
         }
 
-        public static string GetPathImgsPadrao(bool bucket) {
+        public static string GetPathImgsPadrao(bool bucket = false) {
             if (bucket) {
                 return "";
             }
@@ -278,7 +278,7 @@ namespace JalneVik.Helpers {
         /// Entries that do not parse as integers are skipped silently; null or empty input gives an
         /// empty list.
         /// </summary>
-        public static List<Int32> ExtraiValoresInt(String valores) {
+        public static List<Int32> ExtraiValoresInt(this String valores) {
             List<Int32> retorno = new List<Int32>();
             if (!String.IsNullOrEmpty(valores)) {
                 foreach (String val in valores.Split(';')) {
@@ -294,7 +294,7 @@ namespace JalneVik.Helpers {
         /// <summary>
         /// Entries are kept as they are, including empty ones, so "a;;b" gives three items.
         /// </summary>
-        public static List<String> ExtraiValoresString(String valores) {
+        public static List<String> ExtraiValoresString(this String valores) {
             List<String> retorno = new List<String>();
             if (!String.IsNullOrEmpty(valores)) {
                 foreach (String val in valores.Split(';')) {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
 using JalneVik;
-using JalneVik.Models;
 using SiServCore.Helpers;
 using BraroRel.ResultModels;
 using BravaRen.PostModels;

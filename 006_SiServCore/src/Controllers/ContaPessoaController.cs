@@ -2,20 +2,12 @@ using System;
 using Microsoft.AspNetCore.Mvc;
 
 using JalneVik;
-using JalneVik.Models;
 using SiServCore.Helpers;
-using BravaRen.ContaPessoaModels;
-using BravaRen.ImgOSDandoModels;
-using BravaRen.OSDandoModels;
-using BravaRen.PessoaModels;
-using BravaRen.PessoaOSDandoModels;
-using BravaRen.VisitasOSDandoModels;
 
 using Microsoft.AspNetCore.Http;
 using BravaRen;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
-using BravaRen.MetadataModels;
 using BravaRen.PostModels;
 
 namespace SiServCore.Controllers

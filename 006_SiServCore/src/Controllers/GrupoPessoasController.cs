@@ -4,7 +4,6 @@ using BravaRen;
 using JalneVik;
 using BraroRel.ResultModels;
 using BraroRel.QueryModels;
-using SiServCore.Models;
 using SiServCore.Helpers;
 
 namespace SiServCore.Controllers

@@ -3,7 +3,6 @@ using DraleRio.Models;
 using BravaRen;
 using JalneVik;
 using BraroRel.ResultModels;
-using SiServCore.Models;
 using SiServCore.Helpers;
 
 namespace SiServCore.Controllers

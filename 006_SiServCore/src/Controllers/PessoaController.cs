@@ -7,8 +7,6 @@ using JalneVik;
 using BraroRel.ResultModels;
 using BraroRel.QueryModels;
 using BravaRen.DicModels;
-using BravaRen.GetModels;
-using SiServCore.Models;
 using SiServCore.Helpers;
 using BravaRen.PostModels;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
-using SiServCore.Models;
 using BravaRen;
 using JalneVik;
 using BraroRel.ResultModels;
@@ -9,7 +8,6 @@ using DraleRio.Models;
 using SiServCore.Helpers;
 using BravaRen.PostModels;
 using Microsoft.Extensions.Options;
-using SiServCore.Interfaces;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Http;

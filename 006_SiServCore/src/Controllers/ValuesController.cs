@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
-using CryptoLib.Helpers;
+using JalneVik.Helpers;
 
 namespace SiServCore.Controllers
 {

@@ -1,28 +1,7 @@
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
-using ServiceStack.Redis;
 using DraleRio.MyModels;
 using JalneVik;
-using BravaRen.AnexoModels;
-using BravaRen.AnuncianteModels;
-using BravaRen.CepModels;
-using BravaRen.ConfigModels;
-using BravaRen.ContaPessoaModels;
-using BravaRen.DuvidaModels;
-using BravaRen.FeedBackModels;
-using BravaRen.ImgOSDandoModels;
-using BravaRen.MunicipioModels;
-using BravaRen.NewsModels;
-using BravaRen.NotificacaoModels;
-using BravaRen.OSDandoModels;
-using BravaRen.PessoaModels;
-using BravaRen.PlanoAnuncianteHistModels;
-using BravaRen.PlanoModels;
-using BravaRen.PreferenciaModels;
-using BravaRen.ProdutoAnuncianteModels;
-using BravaRen.ProdutoAnuncianteImgModels;
-using BravaRen.PessoaOSDandoModels;
-using BravaRen.VisitasOSDandoModels;
 
 namespace SiServCore.Helpers
 {

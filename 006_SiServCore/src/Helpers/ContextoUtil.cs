@@ -7,11 +7,8 @@ using Microsoft.Extensions.FileProviders;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.Http.Extensions;
-using CryptoLib.Helpers;
 using JalneVik;
-using JalneVik.Models;
 using BravaRen;
-using BravaRen.LicencaModels;
 
 namespace SiServCore.Helpers
 {

@@ -3,11 +3,9 @@ using BraroRel.ResultModels;
 using BrameTia.NordeVik;
 using System;
 using System.Linq;
-using BraroRel.FilterModels;
 using JalneVik.Helpers;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
-using DraleRio.MobModels.Config;
 using System.Text.RegularExpressions;
 
 namespace JalneVik.Mobile.Config

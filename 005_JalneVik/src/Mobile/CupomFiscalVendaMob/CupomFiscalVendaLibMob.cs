@@ -2,15 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using DraleRio.FilterModels.Vendas;
 using DraleRio.Models;
 using DraleRio.MobModels.CupomFiscalVenda;
 using JalneVik.Helpers;
-using BraroRel.FilterModels;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using Microsoft.EntityFrameworkCore;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 
 namespace JalneVik.Mobile.CupomFiscalVendaMob
 {

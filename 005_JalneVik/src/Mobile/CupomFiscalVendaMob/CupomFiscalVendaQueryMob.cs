@@ -1,12 +1,9 @@
 using System;
 using System.Linq;
-using System.Linq.Dynamic;
-using DraleRio.FilterModels.Vendas;
-using DraleRio.FilterModels.Vendas.CupomFiscalVenda;
+using System.Linq.Dynamic.Core;
 using DraleRio.Models;
 using DraleRio.MobModels.CupomFiscalVenda;
 using JalneVik.Helpers;
-using BraroRel.FilterModels;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using Microsoft.EntityFrameworkCore;

@@ -135,16 +135,16 @@ namespace JalneVik.Mobile.Ger
             if (pessoaCad.img != null)
             {
                 log = true;
-                if (Config.ObjMem.usarBucket)
+                if (JalneVik.Config.ObjMem.usarBucket)
                 {
                     string path = Util.GetPathImgAnunciantes(token, true);
-                    var barr = ImgUtil.DiminuirTamanho(pessoaCad.img, Config.ObjMem.tamanhoMinhaturas, Config.ObjMem.tamanhoMinhaturas, 75);
+                    var barr = ImgUtil.DiminuirTamanho(pessoaCad.img, JalneVik.Config.ObjMem.tamanhoMinhaturas, JalneVik.Config.ObjMem.tamanhoMinhaturas, 75);
                     BucketS3Util.UploadFile(path + "logo" + pessoa.Idu + ".png", barr, S3Client);
                 }
-                if (Config.ObjMem.copiaLocal)
+                if (JalneVik.Config.ObjMem.copiaLocal)
                 {
                     string path = Util.GetPathImgAnunciantes(token, false);
-                    var barr = ImgUtil.DiminuirTamanho(pessoaCad.img, Config.ObjMem.tamanhoMinhaturas, Config.ObjMem.tamanhoMinhaturas, 75);
+                    var barr = ImgUtil.DiminuirTamanho(pessoaCad.img, JalneVik.Config.ObjMem.tamanhoMinhaturas, JalneVik.Config.ObjMem.tamanhoMinhaturas, 75);
                     File.WriteAllBytes(path + "logo" + pessoa.Idu + ".png", barr);
                 }
                 pessoaCad.img = null;
@@ -155,14 +155,14 @@ namespace JalneVik.Mobile.Ger
                 if ((pessoaCad.idAnunciantes == 0) && !log)
                 {
                     string pathImg = "";
-                    if (Config.ObjMem.usarBucket)
+                    if (JalneVik.Config.ObjMem.usarBucket)
                     {
                         pathImg = Util.GetPathImg(token, true);
                         string pIrigem = pathImg + "anunciante.png";
                         string pDestino = Util.GetPathImgAnunciantes(token, true) + "/logo" + pessoaCad.idu + ".png";
                         BucketS3Util.CopyFile(pIrigem, pDestino, S3Client);
                     }
-                    if (Config.ObjMem.copiaLocal)
+                    if (JalneVik.Config.ObjMem.copiaLocal)
                     {
                         pathImg = Util.GetPathImg(token, false);
                         if (File.Exists(pathImg + "anunciante.png"))

@@ -2,21 +2,15 @@ using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BrameTia.GerModels;
-using DraleRio.Dtos.Mais;
 using DraleRio.Models;
 using DraleRio.MyModels;
 using DraleRio.MobModels.OSMh.Ger;
 using DraleRio.MobModels.OSMh;
-using DraleRio.QueryModels;
-using DraleRio.Views;
 using JalneVik.Config;
 using JalneVik.Helpers;
 using JalneVik.Mobile.Config;
-using BraroRel.ExDados;
-using BraroRel.MensagensDal;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
-using BraroRel.UtilitarioDal;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,14 +18,11 @@ using System.Linq;
 using BrameTia.NordeVik;
 using Amazon.S3;
 using Amazon.S3.Model;
-using Order = BrameTia.GerModels.Order;
+using OrdemServico = BrameTia.NordeVik.OrdemServico;
 using MailKit.Security;
 using MimeKit;
 using DraleRio.MobModels;
 using MailKit;
-using JalneVik.Helpers.Geral;
-using BraroRel.PagSeguroDal.ResponseDal;
-using JalneVik.BossaDireta;
 
 namespace JalneVik.Mobile.Ger
 {

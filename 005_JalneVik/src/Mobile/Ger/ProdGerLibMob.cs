@@ -133,16 +133,16 @@ namespace JalneVik.Mobile.Ger
             if (pessoaCad.img != null)
             {
                 temImg = true;
-                if (Config.ObjMem.usarBucket)
+                if (JalneVik.Config.ObjMem.usarBucket)
                 {
                     string path = Util.GetPathImgProdutos(token, true);
-                    var imgBytes = ImgUtil.DiminuirTamanho(pessoaCad.img, Config.ObjMem.tamanhoMinhaturas, Config.ObjMem.tamanhoMinhaturas, 75);
+                    var imgBytes = ImgUtil.DiminuirTamanho(pessoaCad.img, JalneVik.Config.ObjMem.tamanhoMinhaturas, JalneVik.Config.ObjMem.tamanhoMinhaturas, 75);
                     BucketS3Util.UploadFile(path + "prod" + p.IdProdutos.ToString() + ".png", imgBytes, S3Client);
                 }
-                if (Config.ObjMem.copiaLocal)
+                if (JalneVik.Config.ObjMem.copiaLocal)
                 {
                     string path = Util.GetPathImgProdutos(token, false);
-                    byte[] imgBytes = ImgUtil.DiminuirTamanho(pessoaCad.img, Config.ObjMem.tamanhoMinhaturas, Config.ObjMem.tamanhoMinhaturas, 75);
+                    byte[] imgBytes = ImgUtil.DiminuirTamanho(pessoaCad.img, JalneVik.Config.ObjMem.tamanhoMinhaturas, JalneVik.Config.ObjMem.tamanhoMinhaturas, 75);
                     System.IO.File.WriteAllBytes(path + "prod" + p.IdProdutos.ToString() + ".png", imgBytes);
                 }
 
@@ -155,13 +155,13 @@ namespace JalneVik.Mobile.Ger
                 if (pessoaCad.idProdutos == 0 && temImg)
                 {
 
-                    if (Config.ObjMem.usarBucket)
+                    if (JalneVik.Config.ObjMem.usarBucket)
                     {
                         string pathOri = Util.GetPathImg(token, true);
                         string pathDest = Util.GetPathImgProdutos(token, true) + "prod" + pessoaCad.idu + ".png";
                         BucketS3Util.CopyFile(pathOri + "produto.png", pathDest, S3Client);
                     }
-                    if (Config.ObjMem.copiaLocal)
+                    if (JalneVik.Config.ObjMem.copiaLocal)
                     {
                         string pathOri = Util.GetPathImg(token, false);
                         if (System.IO.File.Exists(pathOri + "produto.png"))
@@ -209,7 +209,7 @@ namespace JalneVik.Mobile.Ger
             Produtos itm = _context.Produtos.Include(it => it.Clicks).Include(it => it.ProdutosImg).FirstOrDefault(it => it.IdProdutos == qd.valorInt);
 
             // deleta imgs
-            if (Config.ObjMem.usarBucket)
+            if (JalneVik.Config.ObjMem.usarBucket)
             {
                 string path = Util.GetPathImgProdutos(token, true);
                 string nomeImg = path + "prod" + itm.Idu + ".png";
@@ -238,7 +238,7 @@ namespace JalneVik.Mobile.Ger
                 }
             }
 
-            if (Config.ObjMem.copiaLocal)
+            if (JalneVik.Config.ObjMem.copiaLocal)
             {
                 string path = Util.GetPathImgProdutos(token, false);
                 string nomeImg = path + "prod" + itm.Idu + ".png";
@@ -392,14 +392,14 @@ namespace JalneVik.Mobile.Ger
                 return new ResultadoObjDado { erros = "Imagem do produto não localizada" };
             }
 
-            if (Config.ObjMem.usarBucket)
+            if (JalneVik.Config.ObjMem.usarBucket)
             {
                 // deleta imgs
                 string path = Util.GetPathImgProdutos(token, true);
                 BucketS3Util.DeleteFile(path + "prod" + aux.IduProduto + "_" + aux.Idu + ".png", S3Client);
             }
 
-            if (Config.ObjMem.copiaLocal)
+            if (JalneVik.Config.ObjMem.copiaLocal)
             {
                 string path = Util.GetPathImgProdutos(token, false);
                 System.IO.File.Delete(path + "prod" + aux.IduProduto + "_" + aux.Idu + ".png");

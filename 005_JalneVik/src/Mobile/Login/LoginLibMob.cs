@@ -609,7 +609,7 @@ namespace JalneVik.Mobile.Login
                 var nomeBase = ObjMem.nomeBancoBase;
                 String axSql = "restore database {0} from disk={1} WITH move {2} to {3}, move {4} to {5};";
 
-                gerContext.Database.ExecuteSqlCommand(axSql,
+                gerContext.Database.ExecuteSqlRaw(axSql,
                     nomeBanco.Replace("/", "\\"),
                     (pathScript + "").Replace("/", "\\"),
                     (nomeBase + "").Replace("/", "\\"),

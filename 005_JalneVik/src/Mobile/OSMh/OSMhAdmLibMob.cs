@@ -1,7 +1,6 @@
 using Amazon.S3;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
-using DraleRio.MobModels.Ger;
 using DraleRio.MobModels.OSMh;
 using JalneVik.Config;
 using JalneVik.Helpers;
@@ -14,7 +13,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using BrameTia.NordeVik;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using BraroRel.UtilModels;
 
 namespace JalneVik.Mobile.OSMh

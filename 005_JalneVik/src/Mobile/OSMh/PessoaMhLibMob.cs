@@ -13,6 +13,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using BraroRel.QueryModels;
 using System.Text.RegularExpressions;
+using Municipios = BrameTia.NordeVik.Municipios;
 
 namespace JalneVik.Mobile.OSMh
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using System.Linq.Dynamic;
-using BravaRen.Dominio;
-using BravaRen.Fachada;
+using System.Linq.Dynamic.Core;
 using BrameTia.NordeVik;
 using BraroRel.ResultModels;
 using BraroRel.QueryModels;
@@ -14,11 +12,9 @@ using Amazon.S3;
 using Microsoft.EntityFrameworkCore;
 using QRCoder;
 using JalneVik.Mobile.Login;
-using JalneVik.Mobile.OrdemServico;
 using System.IO;
 using Newtonsoft.Json;
 using static QRCoder.QRCodeGenerator;
-using FFmpeg.NET;
 using BraroRel.UtilModels;
 
 namespace JalneVik.Mobile.Outros

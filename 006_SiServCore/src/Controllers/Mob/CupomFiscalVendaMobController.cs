@@ -5,7 +5,6 @@ using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using DraleRio.MobModels.OSMh.Ger;
 using SiServCore.Helpers;
-using JalneVik.Mobile.Financeiro;
 using JalneVik.Mobile.CupomFiscalVendaMob;
 
 namespace SiServCore.Controllers.Mob

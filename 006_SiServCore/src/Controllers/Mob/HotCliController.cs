@@ -6,7 +6,6 @@ using BrameTia.NordeVik;
 using Microsoft.Extensions.Options;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
-using SiUtil;
 using SiServCore.Helpers;
 using JalneVik.Mobile.HotCli;
 using BrameTia.GerModels;

@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Primitives;
 using DraleRio.MobModels.Login;
-using JalneVik.Globais;
 using JalneVik.Mobile.Login;
 using SiServCore.Helpers;
 using BraroRel.QueryModels;

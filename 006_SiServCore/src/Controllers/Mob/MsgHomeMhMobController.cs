@@ -4,7 +4,6 @@ using Microsoft.Extensions.Options;
 using BraroRel.ResultModels;
 using BraroRel.QueryModels;
 using SiServCore.Helpers;
-using JalneVik.Globais;
 using JalneVik.Mobile.OSMh;
 
 namespace SiServCore.Controllers.Mob

@@ -5,7 +5,6 @@ using BraroRel.QueryModels;
 using SiServCore.Helpers;
 using System.Net.Http;
 using Microsoft.Extensions.Options;
-using JalneVik.Globais;
 using JalneVik.Mobile.Municipio;
 
 namespace SiServCore.Controllers.Mob

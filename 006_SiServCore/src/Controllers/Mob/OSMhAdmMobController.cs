@@ -20,8 +20,6 @@ using DraleRio.MobModels.OSMh;
 
 using SiServCore.Helpers;
 using Microsoft.AspNetCore.Http.Features;
-using ServiceStack.Redis;
-using ServiceStack.Caching;
 using JalneVik.Mobile.Upload;
 using JalneVik.Mobile.Outros;
 using BrameTia.NordeVik;
@@ -46,7 +44,7 @@ namespace SiServCore.Controllers.Mob {
         public OSMhAdmMobController(IHttpContextAccessor accessor, IAmazonS3 s3Client)
         {
             S3Client = s3Client;
-            token = ContextoUtil.GetToken(accessor.HttpContext.Request);
+            token = SiServCore.Helpers.ContextoUtil.GetToken(accessor.HttpContext.Request);
             lib = new OSMhAdmLibMob(token, S3Client);
         }
         [HttpPost]

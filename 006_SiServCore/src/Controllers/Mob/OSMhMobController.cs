@@ -18,8 +18,6 @@ using DraleRio.MobModels.OSMh;
 
 using SiServCore.Helpers;
 using Microsoft.AspNetCore.Http.Features;
-using ServiceStack.Redis;
-using ServiceStack.Caching;
 
 using JalneVik.Mobile.Outros;
 
@@ -35,7 +33,7 @@ namespace SiServCore.Controllers.Mob {
         private OSMhLibMob lib;
         public OSMhMobController(IHttpContextAccessor accessor)
         {
-            token = ContextoUtil.GetToken(accessor.HttpContext.Request);
+            token = SiServCore.Helpers.ContextoUtil.GetToken(accessor.HttpContext.Request);
             lib = new OSMhLibMob(token);
         }
         [HttpPost]

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using JalneVik;
 using DraleRio;
-using DraleRio.Db;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using BraroRel;

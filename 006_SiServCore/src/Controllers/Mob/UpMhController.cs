@@ -7,7 +7,6 @@ using Microsoft.Extensions.FileProviders;
 using Microsoft.AspNetCore.Hosting;
 using JalneVik;
 using DraleRio.MobModels.OSMh;
-using DraleRio.Db;
 using BraroRel;
 using Amazon.S3;
 using Newtonsoft.Json;

@@ -5,7 +5,6 @@ using Microsoft.Extensions.FileProviders;
 using Microsoft.AspNetCore.Hosting;
 using JalneVik;
 using DraleRio.MobModels.OSMh;
-using DraleRio.Db;
 using BraroRel;
 using Microsoft.Extensions.Options;
 using Amazon.S3;
