@@ -44,7 +44,7 @@ namespace JalneVik.Mobile.Ger
                 pessoa.email = pes.Email;
                 pessoa.info1 = pes.Info1;
                 pessoa.info2 = pes.Info2;
-                pessoa.integraSiNet = pes.IntegraSiNet;
+                pessoa.integraWelreRen = pes.IntegraSiNet;
                 pessoa.idu = pes.Idu;
                 pessoa.numero = pes.Numero;
                 pessoa.inativo = pes.Inativo;
@@ -71,7 +71,7 @@ namespace JalneVik.Mobile.Ger
             pessoa.email = pes.Email;
             pessoa.info1 = pes.Info1;
             pessoa.info2 = pes.Info2;
-            pessoa.integraSiNet = pes.IntegraSiNet;
+            pessoa.integraWelreRen = pes.IntegraSiNet;
             pessoa.idu = pes.Idu;
             pessoa.numero = pes.Numero;
             pessoa.inativo = pes.Inativo;

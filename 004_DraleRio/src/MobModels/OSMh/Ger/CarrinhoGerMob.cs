@@ -28,7 +28,6 @@ namespace DraleRio.MobModels.OSMh.Ger
         public string info1 { get; set; }
         public string info2 { get; set; }
         public bool integraWelreRen { get; set; }
-        public bool integraSiNet { get; set; }
         public string idu { get; set; }
         public string numero { get; set; }
         public bool inativo { get; set; }
