@@ -1,0 +1,9 @@
+namespace DraleRio.Models
+{
+    public class Clientes
+    {
+        public int IdClientes { get; set; }
+
+        public Pessoa IdClientesNavigation { get; set; }
+    }
+}

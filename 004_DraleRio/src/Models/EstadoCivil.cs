@@ -1,0 +1,7 @@
+namespace DraleRio.Models
+{
+    public class EstadoCivil
+    {
+        public int CodigoEstadoCivil { get; set; }
+    }
+}

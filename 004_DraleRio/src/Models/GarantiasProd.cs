@@ -1,0 +1,7 @@
+namespace DraleRio.Models
+{
+    public class GarantiasProd
+    {
+        public int IdGarantiasProd { get; set; }
+    }
+}

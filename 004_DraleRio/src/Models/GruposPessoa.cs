@@ -1,0 +1,7 @@
+namespace DraleRio.Models
+{
+    public class GruposPessoa
+    {
+        public int IdGruposPessoa { get; set; }
+    }
+}

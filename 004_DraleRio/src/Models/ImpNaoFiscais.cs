@@ -1,0 +1,7 @@
+namespace DraleRio.Models
+{
+    public class ImpNaoFiscais
+    {
+        public int IdImpNaoFiscais { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DraleRio.Models
+{
+    public class ModalidadeBaseCalculoIcms
+    {
+        public int CodigoModalidadeBaseCalculoIcms { get; set; }
+    }
+}

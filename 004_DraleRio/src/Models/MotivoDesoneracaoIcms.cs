@@ -1,0 +1,7 @@
+namespace DraleRio.Models
+{
+    public class MotivoDesoneracaoIcms
+    {
+        public int CodigoMotivoDesoneracao { get; set; }
+    }
+}

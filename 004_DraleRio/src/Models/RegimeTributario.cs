@@ -1,0 +1,7 @@
+namespace DraleRio.Models
+{
+    public class RegimeTributario
+    {
+        public int CodigoRegimeTributario { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DraleRio.Models
+{
+    public class Sexo
+    {
+        public int CodigoSexo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DraleRio.Models
+{
+    public class TipoEventosAnimais
+    {
+        public int IdTipoEventosAnimais { get; set; }
+    }
+}
