@@ -298,7 +298,7 @@ namespace BrameTia.PessoaModels
         /// Hidden from JSON so employees, which point back here, are not serialized in a cycle.
         /// </summary>
         [JsonIgnore]
-        [InverseProperty(nameof(Funcionarios.IdEmpresasNavigation))]
+        [InverseProperty("IdEmpresasNavigation")]
         public ICollection<Funcionarios> Funcionarios { get; set; }
     }
 }

@@ -36,6 +36,8 @@ namespace BrameTia.ProdModels
         public string UltimoCodigoUsado { get; set; }
         [Column("padrao")]
         public bool? Padrao { get; set; }
+        [Column("codigoFornecedorOrigem")]
+        public string CodigoFornecedorOrigem { get; set; }
 
         /// <summary>
         /// Not excluded from JSON, so a serialised supplier carries its person along.

@@ -48,7 +48,7 @@ namespace BrameTia.ProdModels
         /// ProdutosIcms row and cycle back.
         /// </summary>
         [JsonIgnore]
-        [InverseProperty(nameof(ProdutosIcms.CodigoSituacaoTributariaIcmsNavigation))]
+        [InverseProperty("CodigoSituacaoTributariaIcmsNavigation")]
         public ICollection<ProdutosIcms> ProdutosIcms { get; set; }
     }
 }

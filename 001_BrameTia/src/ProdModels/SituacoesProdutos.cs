@@ -42,7 +42,7 @@ namespace BrameTia.ProdModels
         /// during serialization.
         /// </summary>
         [JsonIgnore]
-        [InverseProperty(nameof(Produtos.IdSituacoesProdutoNavigation))]
+        [InverseProperty("IdSituacoesProdutoNavigation")]
         public ICollection<Produtos> Produtos { get; set; }
     }
 }

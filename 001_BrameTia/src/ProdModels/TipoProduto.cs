@@ -40,7 +40,7 @@ namespace BrameTia.ProdModels
         /// Hidden from JSON to stop the product and type serialization cycle.
         /// </summary>
         [JsonIgnore]
-        [InverseProperty(nameof(Produtos.IdTipoProdutoNavigation))]
+        [InverseProperty("IdTipoProdutoNavigation")]
         public ICollection<Produtos> Produtos { get; set; }
     }
 }

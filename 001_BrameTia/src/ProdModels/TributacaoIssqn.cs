@@ -34,7 +34,7 @@ namespace BrameTia.ProdModels
         /// Hidden from JSON so linked ProdutosIssqn rows are not serialized back through this code.
         /// </summary>
         [JsonIgnore]
-        [InverseProperty(nameof(ProdutosIssqn.CodigoTributacaoIssqnNavigation))]
+        [InverseProperty("CodigoTributacaoIssqnNavigation")]
         public ICollection<ProdutosIssqn> ProdutosIssqn { get; set; }
     }
 }
