@@ -15,6 +15,7 @@ using JalneVik.Validations;
 using JalneVik.Helpers;
 
 using BrameTia.MShipModels;
+using AspnetUsers = BrameTia.MShipModels.AspnetUsers;
 
 namespace JalneVik
 {
