@@ -58,7 +58,7 @@ namespace JalneVik
                     {
                         //Passing service base url
 
-                        client.BaseAddress = new Uri("http://cep-service.example");
+                        client.BaseAddress = new Uri(JalneVik.Config.ObjMem.endCep);
                         //HTTP GET
 
                         var responseTask = client.GetAsync("api/cep/getcep?cep=" + valor.Replace("-", "").Trim());

@@ -104,6 +104,17 @@ namespace SiServCore
             JalneVik.Config.ObjMem.pwdBanco = (String)appSettingsSection.GetValue(typeof(String), "pwdBanco");
             JalneVik.Config.ObjMem.endCache = (String)appSettingsSection.GetValue(typeof(String), "endCache");
             JalneVik.Config.ObjMem.enderecoAlt = (String)appSettingsSection.GetValue(typeof(String), "enderecoAlt");
+            JalneVik.Config.ObjMem.endCep = (String)appSettingsSection.GetValue(typeof(String), "endCep", JalneVik.Config.ObjMem.endCep);
+            JalneVik.Config.ObjMem.endWhatsApp = (String)appSettingsSection.GetValue(typeof(String), "endWhatsApp", JalneVik.Config.ObjMem.endWhatsApp);
+            JalneVik.Config.ObjMem.pathWhatsApp = (String)appSettingsSection.GetValue(typeof(String), "pathWhatsApp", JalneVik.Config.ObjMem.pathWhatsApp);
+            JalneVik.Config.ObjMem.endSmtp = (String)appSettingsSection.GetValue(typeof(String), "endSmtp", JalneVik.Config.ObjMem.endSmtp);
+            JalneVik.Config.ObjMem.emailSmtp = (String)appSettingsSection.GetValue(typeof(String), "emailSmtp", JalneVik.Config.ObjMem.emailSmtp);
+            JalneVik.Config.ObjMem.endApple = (String)appSettingsSection.GetValue(typeof(String), "endApple", JalneVik.Config.ObjMem.endApple);
+            JalneVik.Config.ObjMem.endAppleSandbox = (String)appSettingsSection.GetValue(typeof(String), "endAppleSandbox", JalneVik.Config.ObjMem.endAppleSandbox);
+            JalneVik.Config.ObjMem.endS3Download = (String)appSettingsSection.GetValue(typeof(String), "endS3Download", JalneVik.Config.ObjMem.endS3Download);
+            JalneVik.Config.ObjMem.endPush = (String)appSettingsSection.GetValue(typeof(String), "endPush", JalneVik.Config.ObjMem.endPush);
+            JalneVik.Config.ObjMem.endSMS = (String)appSettingsSection.GetValue(typeof(String), "endSMS", JalneVik.Config.ObjMem.endSMS);
+            JalneVik.Config.ObjMem.pathTabelaIBPT = (String)appSettingsSection.GetValue(typeof(String), "pathTabelaIBPT", JalneVik.Config.ObjMem.pathTabelaIBPT);
             try
             {
                 JalneVik.Config.ObjMem.tokenPath = (bool)appSettingsSection.GetValue(typeof(bool), "tokenPath");
@@ -126,6 +137,7 @@ namespace SiServCore
                 JalneVik.Config.ObjMem.usaMySqlMH = (bool)appSettingsSection.GetValue(typeof(bool), "usaMySqlMH");
                 JalneVik.Config.ObjMem.usaCache = (bool)appSettingsSection.GetValue(typeof(bool), "usaCache");
                 JalneVik.Config.ObjMem.usaEnderecoAlt = (bool)appSettingsSection.GetValue(typeof(bool), "usaEnderecoAlt");                
+                JalneVik.Config.ObjMem.portaSmtp = (int)appSettingsSection.GetValue(typeof(int), "portaSmtp", JalneVik.Config.ObjMem.portaSmtp);
             }
             catch
             {

@@ -127,5 +127,18 @@ namespace JalneVik.Config {
 
         public static string enderecoAlt { get; set; }
         public static bool usaEnderecoAlt { get; set; }
+
+        public static string endCep { get; set; } = "http://cep-service.example";
+        public static string endWhatsApp { get; set; } = "http://whatsapp.example/";
+        public static string pathWhatsApp { get; set; } = @"c:\welreren\email.txt";
+        public static string endSmtp { get; set; } = "smtp.mail.example";
+        public static int portaSmtp { get; set; } = 587;
+        public static string emailSmtp { get; set; } = "erp@mail.example";
+        public static string endApple { get; set; } = "https://buy.itunes.apple.com";
+        public static string endAppleSandbox { get; set; } = "https://sandbox.itunes.apple.com";
+        public static string endS3Download { get; set; } = "https://s3.amazonaws.com/";
+        public static string endPush { get; set; } = "https://fcm.googleapis.com/fcm/send";
+        public static string endSMS { get; set; } = "";
+        public static string pathTabelaIBPT { get; set; } = "e:\\temp\\tabelaIBPT.csv";
     }
 }

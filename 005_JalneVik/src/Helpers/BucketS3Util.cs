@@ -136,7 +136,7 @@ namespace JalneVik.Helpers
                         token = "TOKEN_PLACEHOLDER"
                     };
                     var handler = new HttpClient();
-                    var resultDown = handler.GetByteArrayAsync("https://s3.amazonaws.com/" + data.bucketName + "/" + data.pathNuvem);
+                    var resultDown = handler.GetByteArrayAsync(ObjMem.endS3Download + data.bucketName + "/" + data.pathNuvem);
                     return resultDown.Result;
                 }
                 else

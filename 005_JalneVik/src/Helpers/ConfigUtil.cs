@@ -5,7 +5,7 @@ namespace JalneVik.Helpers
         public static string GetCaminhoTabelaIBPT()
         {
             //apenas para testes em desenvolvimento
-            return "e:\\temp\\tabelaIBPT.csv";
+            return JalneVik.Config.ObjMem.pathTabelaIBPT;
         }
     }
 }

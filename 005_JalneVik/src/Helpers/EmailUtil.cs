@@ -12,14 +12,14 @@ namespace JalneVik.Helpers
     {
 
         // email teste
-        private static Boolean EM_TESTE = ObjMem.ambienteTeste;
+        internal static Boolean EM_TESTE = ObjMem.ambienteTeste;
 
-        private const string SMTP = "smtp.mail.example";
-        private const string EMAIL = "erp@mail.example";
-        private const string SENHA_EMAIL = "<SMTP_PASSWORD>";
+        internal static string SMTP => ObjMem.endSmtp;
+        internal static string EMAIL => ObjMem.emailSmtp;
+        internal const string SENHA_EMAIL = "<SMTP_PASSWORD>";
         private const bool SSL_BOOL = false;
 
-        private const string EMAIL_DEV = "dev@mail.example";
+        internal const string EMAIL_DEV = "dev@mail.example";
 
         public static async void EnviaSenhaRecuperada(string login, string email, string senha)
         {
@@ -57,7 +57,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);
@@ -125,7 +125,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);
@@ -170,7 +170,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);
@@ -242,7 +242,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);
@@ -291,7 +291,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);
@@ -337,7 +337,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);
@@ -382,7 +382,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);
@@ -449,7 +449,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);
@@ -512,7 +512,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);
@@ -560,7 +560,7 @@ namespace JalneVik.Helpers
 
             using (var client = new SmtpClient())
             {
-                await client.ConnectAsync(SMTP, 587, SecureSocketOptions.Auto).ConfigureAwait(false);
+                await client.ConnectAsync(SMTP, ObjMem.portaSmtp, SecureSocketOptions.Auto).ConfigureAwait(false);
                 await client.AuthenticateAsync(EMAIL, SENHA_EMAIL).ConfigureAwait(false);
 
                 await client.SendAsync(emailMessage).ConfigureAwait(false);

@@ -21,9 +21,9 @@ namespace JalneVik.Helpers {
 
             var client = new HttpClient();
             if (sandBox) {
-                client.BaseAddress = new Uri("https://sandbox.itunes.apple.com");
+                client.BaseAddress = new Uri(ObjMem.endAppleSandbox);
             } else {
-                client.BaseAddress = new Uri("https://buy.itunes.apple.com");
+                client.BaseAddress = new Uri(ObjMem.endApple);
             }
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
             // The anonymous type cannot have a hyphenated member, so the placeholder name is

@@ -31,7 +31,7 @@ namespace JalneVik.Mobile.OSAgua
                 {
                     // The recipient number is the whole text of this file, read on every call. A
                     // missing file throws and ends the call without sending.
-                    WhatsAppLib whats = new WhatsAppLib(System.IO.File.ReadAllText(@"c:\welreren\email.txt"), x, "http://whatsapp.example/");
+                    WhatsAppLib whats = new WhatsAppLib(System.IO.File.ReadAllText(JalneVik.Config.ObjMem.pathWhatsApp), x, JalneVik.Config.ObjMem.endWhatsApp);
                     whats.Send();
                 }
                 catch (Exception e) {
@@ -59,7 +59,7 @@ namespace JalneVik.Mobile.OSAgua
                 try
                 {
 
-                    WhatsAppLib whats = new WhatsAppLib(System.IO.File.ReadAllText(@"c:\welreren\email.txt"), x, "http://whatsapp.example/");
+                    WhatsAppLib whats = new WhatsAppLib(System.IO.File.ReadAllText(JalneVik.Config.ObjMem.pathWhatsApp), x, JalneVik.Config.ObjMem.endWhatsApp);
                     whats.Send();
                 }
                 catch (Exception e) {
