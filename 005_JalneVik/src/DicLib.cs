@@ -538,7 +538,7 @@ namespace JalneVik {
                         throw new ValidationException("Informe um valor");
                     }
                     var i = v.tipoInt;
-                    var valor = v.objeto.ToString();
+                    string valor = v.objeto.ToString();
                     switch (i) {
                         case 1: {
                                 // The duplicate check asks the database only, so two identical

@@ -22,7 +22,7 @@ namespace JalneVik.Helpers
             return JsonConvert.SerializeObject(obj, settings);
         }
 
-        public static ResultadoObjDado GetResultadoObj(object obj)
+        public static ResultadoObjDado GetResultadoObj(this object obj)
         {
             var result = new ResultadoObjDado();
 

@@ -294,7 +294,7 @@ namespace JalneVik.Helpers
         /// Records the creation of a product unconditionally, without comparing it to any stored
         /// row. Passing null for contexto makes this method open and save its own context.
         /// </summary>
-        public void GerarHistoricoNovoProd(Produtos currentProdutos, String motivo, DadosEntities contexto)
+        public void GerarHistoricoNovoProd(Produtos currentProdutos, String motivo, DadosEntities contexto = null)
         {
             bool salvarContexto = false;
             try
