@@ -29,6 +29,13 @@ namespace SiServCore.Tests
         public readonly TestServer Server;
         public readonly HttpClient Client;
 
+        static App()
+        {
+            // Any key: the S3 stand-in takes every credential, and the SDK wants one.
+            Environment.SetEnvironmentVariable("AWS_ACCESS_KEY_ID", "local");
+            Environment.SetEnvironmentVariable("AWS_SECRET_ACCESS_KEY", "local");
+        }
+
         public App() : this(null) { }
 
         protected App(Dictionary<string, string> settings)
@@ -45,6 +52,8 @@ namespace SiServCore.Tests
                 ["Config:baseToken"] = Conn + Id + "_ger;",
                 ["Config:stringConexaoPadrao"] = Conn + Id + "_movh;",
                 ["Config:pathScriptBase"] = Path.Combine(Root, "db", "movh.sql"),
+                ["Config:pathWhatsApp"] = Path.Combine(Root, "006_SiServCore", "data", "whatsapp.txt"),
+                ["Config:pathTabelaIBPT"] = Path.Combine(Root, "006_SiServCore", "data", "tabelaIBPT.csv"),
             };
             foreach (var kv in settings ?? new Dictionary<string, string>()) config[kv.Key] = kv.Value;
             var builder = WebHost.CreateDefaultBuilder()
@@ -53,6 +62,28 @@ namespace SiServCore.Tests
                 .UseStartup<Startup>();
             Server = new TestServer(builder);
             Client = Server.CreateClient();
+        }
+
+        /// <summary>
+        /// Signs a professional up through the program's own route (which creates its tenant base)
+        /// and answers its token.
+        /// </summary>
+        public string NovoProfissional(string email = null)
+        {
+            var res = Post("api/mob/LoginMob/CadProfissional", new
+            {
+                nome = "Prof " + Id, ddd = "79", telefone = "999990000", senhaAcesso = "senha1",
+                codMun = "2800308", email = email ?? Id + "@prof.com"
+            });
+            Assert.True(res["erros"].Type == JTokenType.Null, (string)res["erros"]);
+            return (string)res["objeto"]["tokenInfo"];
+        }
+
+        /// <summary>What a stand-in of stubs/services recorded: whatsapp, push, sms or mail.</summary>
+        public static JArray Recebidos(string tipo)
+        {
+            using var http = new HttpClient();
+            return JArray.Parse(http.GetStringAsync("http://127.0.0.1:5099/test/" + tipo).Result);
         }
 
         /// <summary>Creates a base from one of the scripts in db/, when the script exists.</summary>
@@ -116,6 +147,12 @@ namespace SiServCore.Tests
         {
             Client.Dispose();
             Server.Dispose();
+            var bases = Sql(Id + "_ger", "SELECT stringConexaoBanco FROM Profissionais").Split('\n');
+            foreach (var conn in bases)
+            {
+                var db = System.Text.RegularExpressions.Regex.Match(conn, "Database=([^;]+)").Groups[1].Value;
+                if (db.Length > 0) Sql(null, "DROP DATABASE IF EXISTS `" + db + "`");
+            }
             foreach (var b in new[] { "_ger", "_movh" }) Sql(null, "DROP DATABASE IF EXISTS `" + Id + b + "`");
         }
 
