@@ -490,3 +490,6 @@ CREATE TABLE `NotificacoesDestinatarios` (
   PRIMARY KEY (`idNotificacoesDestinatarios`)
 );
 
+-- Seed rows the jobs start from: the states and cities the signup and the marketplace look up.
+INSERT INTO `UF` (`codigoUF`, `nome`, `codigoPais`, `codigo`) VALUES ('SE', 'Sergipe', '1058', '28'), ('SP', 'São Paulo', '1058', '35');
+INSERT INTO `Municipios` (`codigoMunicipio`, `nome`, `codigoUF`) VALUES ('2800308', 'Aracaju', 'SE'), ('2804805', 'Nossa Senhora do Socorro', 'SE'), ('3550308', 'São Paulo', 'SP');

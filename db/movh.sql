@@ -11,7 +11,7 @@ CREATE TABLE `ConfigSiteApp` (
   `info3` longtext NULL,
   `latitude` decimal(20,10) NULL,
   `longitude` decimal(20,10) NULL,
-  `municipio` varchar(60) NOT NULL DEFAULT (N'Aracaju'),
+  `municipio` varchar(60) NOT NULL DEFAULT 'Aracaju',
   `sendSMS` tinyint(1) NOT NULL,
   `sendSMS2` tinyint(1) NOT NULL,
   `sendSMS3` tinyint(1) NOT NULL,
@@ -46,8 +46,8 @@ CREATE TABLE `MensagemHome` (
   `idMensagemHome` int NOT NULL AUTO_INCREMENT,
   `tamanhoMinhatura` bigint NULL,
   `tamanho` bigint NULL,
-  `corFonte` varchar(50) NOT NULL DEFAULT (N'Black'),
-  `corFundo` varchar(50) NOT NULL DEFAULT (N'White'),
+  `corFonte` varchar(50) NOT NULL DEFAULT 'Black',
+  `corFundo` varchar(50) NOT NULL DEFAULT 'White',
   `dataFim` datetime NULL,
   `dataInicio` datetime NULL,
   `grupo1` varchar(200) NULL,
@@ -69,8 +69,8 @@ CREATE TABLE `MensagemHome` (
 CREATE TABLE `Situacao` (
   `idSituacao` int NOT NULL,
   `bloqueado` tinyint(1) NOT NULL DEFAULT 0,
-  `corFonte` varchar(50) NOT NULL DEFAULT (N'Black'),
-  `corFundo` varchar(50) NOT NULL DEFAULT (N'White'),
+  `corFonte` varchar(50) NOT NULL DEFAULT 'Black',
+  `corFundo` varchar(50) NOT NULL DEFAULT 'White',
   `descricao` varchar(50) NOT NULL DEFAULT '',
   PRIMARY KEY (`idSituacao`)
 );
@@ -78,8 +78,8 @@ CREATE TABLE `Situacao` (
 CREATE TABLE `StatusOrdemServico` (
   `idStatusOrdemServico` int NOT NULL AUTO_INCREMENT,
   `cancelaOS` tinyint(1) NOT NULL DEFAULT 0,
-  `corFonte` varchar(50) NOT NULL DEFAULT (N'Black'),
-  `corFundo` varchar(50) NOT NULL DEFAULT (N'White'),
+  `corFonte` varchar(50) NOT NULL DEFAULT 'Black',
+  `corFundo` varchar(50) NOT NULL DEFAULT 'White',
   `descricao` varchar(200) NOT NULL,
   `etapaContrato` tinyint(1) NOT NULL DEFAULT 0,
   `fechaOS` tinyint(1) NOT NULL,
@@ -910,8 +910,8 @@ CREATE TABLE `TipoIe` (
 CREATE TABLE `TipoProduto` (
   `IdTipoProduto` int NOT NULL AUTO_INCREMENT,
   `descricao` varchar(50) NULL,
-  `corFonte` varchar(50) NOT NULL DEFAULT (N'Black'),
-  `corFundo` varchar(50) NOT NULL DEFAULT (N'White'),
+  `corFonte` varchar(50) NOT NULL DEFAULT 'Black',
+  `corFundo` varchar(50) NOT NULL DEFAULT 'White',
   PRIMARY KEY (`IdTipoProduto`)
 );
 
@@ -1433,8 +1433,8 @@ CREATE TABLE `Empresas` (
   `tipoDevolucaoPadrao` int NOT NULL DEFAULT 1,
   `naoImprimeLogo` tinyint(1) NOT NULL DEFAULT 0,
   `naoImprimeGrade` tinyint(1) NOT NULL DEFAULT 0,
-  `tabelaProdutosPadrao` varchar(1) NOT NULL DEFAULT (N'V'),
-  `tabelaProdutosEtiquetas` varchar(1) NOT NULL DEFAULT (N'V'),
+  `tabelaProdutosPadrao` varchar(1) NOT NULL DEFAULT 'V',
+  `tabelaProdutosEtiquetas` varchar(1) NOT NULL DEFAULT 'V',
   `buscaProdPadrao` int NOT NULL DEFAULT 0,
   `usarBalancaEAN` tinyint(1) NOT NULL DEFAULT 0,
   `acreDescAutomatico` decimal(20,10) NOT NULL DEFAULT 0,
@@ -2130,3 +2130,10 @@ CREATE TABLE `ItensOrdemServicoAgua` (
   PRIMARY KEY (`idItens`)
 );
 
+-- Seed rows the jobs start from: the person situations the code sets by id (1 active, 2 blocked,
+-- 100 waiting for the activation code, 500 removed), the first status step of a new service order,
+-- and the states and cities the CEP lookup and the addresses look up.
+INSERT INTO `Situacao` (`idSituacao`, `descricao`, `bloqueado`) VALUES (1, 'Ativo', 0), (2, 'Bloqueado', 1), (100, 'Aguardando ativação', 0), (500, 'Removido', 1);
+INSERT INTO `StatusOrdemServico` (`idStatusOrdemServico`, `descricao`, `fechaOS`) VALUES (1, 'Aberto', 0);
+INSERT INTO `UF` (`codigoUF`, `nome`, `codigoPais`, `codigo`) VALUES ('SE', 'Sergipe', '1058', '28'), ('SP', 'São Paulo', '1058', '35');
+INSERT INTO `Municipios` (`codigoMunicipio`, `nome`, `codigoUF`) VALUES ('2800308', 'Aracaju', 'SE'), ('2804805', 'Nossa Senhora do Socorro', 'SE'), ('3550308', 'São Paulo', 'SP');
