@@ -84,9 +84,9 @@ namespace JalneVik.Mobile.CupomFiscalVendaMob
             }
             if (query.Any(it => it.IdVendedor != null))
             {
-                IQueryable<int?> ids = query.Where(it => it.IdVendedor != null).Select(it => it.IdVendedor).Distinct();
-                // ids stays a query, so Contains becomes part of the same database query rather
-                // than a list in memory. A seller id with no matching Pessoa row gets no option,
+                List<int?> ids = query.Where(it => it.IdVendedor != null).Select(it => it.IdVendedor).Distinct().ToList();
+                // ids is loaded into a list first, as the receipt query belongs to another context.
+                // A seller id with no matching Pessoa row gets no option,
                 // so the seller counts can add up to less than the total.
                 foreach (Pessoa item in this.ObjectContext.Pessoa.Where(it => ids.Contains(it.IdPessoa)).ToList())
                 {
@@ -122,7 +122,7 @@ namespace JalneVik.Mobile.CupomFiscalVendaMob
             }
             if (query.Any(it => it.IdClientes != null))
             {
-                IQueryable<int?> ids = query.Where(it => it.IdClientes != null).Select(it => it.IdClientes).Distinct();
+                List<int?> ids = query.Where(it => it.IdClientes != null).Select(it => it.IdClientes).Distinct().ToList();
                 foreach (Pessoa item in this.ObjectContext.Pessoa.Where(it => ids.Contains(it.IdPessoa)).ToList())
                 {
                     var quant = query.Where(it => it.IdClientes == item.IdPessoa).Count();
@@ -194,7 +194,7 @@ namespace JalneVik.Mobile.CupomFiscalVendaMob
                 }
             }
             // SITUACOES
-            IQueryable<int> idsSituacoes = query.Select(it => it.IdSituacoesItens).Distinct();
+            List<int> idsSituacoes = query.Select(it => it.IdSituacoesItens).Distinct().ToList();
             foreach (SituacoesItens item in this.ObjectContext.SituacoesItens.Where(it => idsSituacoes.Contains(it.IdSituacoesItens)).ToList())
             {
                 var quant = query.Where(it => it.IdSituacoesItens == item.IdSituacoesItens).Count();
