@@ -643,6 +643,7 @@ CREATE TABLE `DinheiroCupomControle` (
 
 CREATE TABLE `Ecf` (
   `IdEcf` int NOT NULL AUTO_INCREMENT,
+  `Descricao` longtext NULL,
   PRIMARY KEY (`IdEcf`)
 );
 
@@ -663,6 +664,7 @@ CREATE TABLE `Enderecos` (
 
 CREATE TABLE `EstadoCivil` (
   `CodigoEstadoCivil` int NOT NULL AUTO_INCREMENT,
+  `Descricao` longtext NULL,
   PRIMARY KEY (`CodigoEstadoCivil`)
 );
 
@@ -692,11 +694,13 @@ CREATE TABLE `GrupoFormaPagamento` (
 
 CREATE TABLE `GruposPessoa` (
   `IdGruposPessoa` int NOT NULL AUTO_INCREMENT,
+  `Descricao` longtext NULL,
   PRIMARY KEY (`IdGruposPessoa`)
 );
 
 CREATE TABLE `ImpNaoFiscais` (
   `IdImpNaoFiscais` int NOT NULL AUTO_INCREMENT,
+  `Descricao` longtext NULL,
   PRIMARY KEY (`IdImpNaoFiscais`)
 );
 
@@ -791,6 +795,7 @@ CREATE TABLE `ProdutosImagens` (
 
 CREATE TABLE `Racas` (
   `IdRacas` int NOT NULL AUTO_INCREMENT,
+  `Descricao` longtext NULL,
   PRIMARY KEY (`IdRacas`)
 );
 
@@ -818,6 +823,7 @@ CREATE TABLE `Setores` (
 
 CREATE TABLE `Sexo` (
   `CodigoSexo` int NOT NULL AUTO_INCREMENT,
+  `Descricao` longtext NULL,
   PRIMARY KEY (`CodigoSexo`)
 );
 
@@ -888,6 +894,7 @@ CREATE TABLE `TipoDespesaVeiculo` (
 
 CREATE TABLE `TipoDevolucoes` (
   `IdTipoDevolucoes` int NOT NULL AUTO_INCREMENT,
+  `Descricao` longtext NULL,
   PRIMARY KEY (`IdTipoDevolucoes`)
 );
 
@@ -898,6 +905,7 @@ CREATE TABLE `TipoDuplicata` (
 
 CREATE TABLE `TipoEventosAnimais` (
   `IdTipoEventosAnimais` int NOT NULL AUTO_INCREMENT,
+  `Descricao` longtext NULL,
   PRIMARY KEY (`IdTipoEventosAnimais`)
 );
 

@@ -14,6 +14,7 @@ namespace DraleRio.Models
         }
 
         public int IdEcf { get; set; }
+        public string Descricao { get; set; }
 
         public ICollection<Dav> Dav { get; set; }
         public ICollection<DespesasVeiculos> DespesasVeiculos { get; set; }

@@ -3,5 +3,6 @@ namespace DraleRio.Models
     public class EstadoCivil
     {
         public int CodigoEstadoCivil { get; set; }
+        public string Descricao { get; set; }
     }
 }

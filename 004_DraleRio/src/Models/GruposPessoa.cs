@@ -3,5 +3,6 @@ namespace DraleRio.Models
     public class GruposPessoa
     {
         public int IdGruposPessoa { get; set; }
+        public string Descricao { get; set; }
     }
 }

@@ -3,5 +3,6 @@ namespace DraleRio.Models
     public class ImpNaoFiscais
     {
         public int IdImpNaoFiscais { get; set; }
+        public string Descricao { get; set; }
     }
 }

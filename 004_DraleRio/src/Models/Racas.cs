@@ -10,6 +10,7 @@ namespace DraleRio.Models
         }
 
         public int IdRacas { get; set; }
+        public string Descricao { get; set; }
 
         public ICollection<Animais> Animais { get; set; }
     }

@@ -3,5 +3,6 @@ namespace DraleRio.Models
     public class Sexo
     {
         public int CodigoSexo { get; set; }
+        public string Descricao { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace DraleRio.Models
         }
 
         public int IdSituacao { get; set; }
+        public string Descricao { get; set; }
 
         public ICollection<Pessoa> Pessoa { get; set; }
     }

@@ -10,6 +10,7 @@ namespace DraleRio.Models
         }
 
         public int IdTipoDevolucoes { get; set; }
+        public string Descricao { get; set; }
 
         public ICollection<Devolucoes> Devolucoes { get; set; }
     }

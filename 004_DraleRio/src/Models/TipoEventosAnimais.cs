@@ -3,5 +3,6 @@ namespace DraleRio.Models
     public class TipoEventosAnimais
     {
         public int IdTipoEventosAnimais { get; set; }
+        public string Descricao { get; set; }
     }
 }
