@@ -25,6 +25,7 @@ namespace JalneVik
 
         public NCMLib(string token)
         {
+            this.token = token;
             ObjectContext = ContextoUtil.GetDadosContext(token);
         }
         /// <summary>
@@ -97,8 +98,9 @@ namespace JalneVik
         /// Gives each NCM the CEST whose Ncm key matches the longest prefix of its code. Codes
         /// shorter than 8 characters are tried only as a whole.
         /// </summary>
-        public ResultadoListaDado GetSincNCMCEST(DadosEntities ObjectContext)
+        public ResultadoListaDado GetSincNCMCEST(DadosEntities ObjectContext = null)
         {
+            ObjectContext = ObjectContext ?? this.ObjectContext;
             try
             {
 
@@ -109,7 +111,7 @@ namespace JalneVik
                     throw new Exception("Tabela CEST sem itens. Não é possível gerar SCRIPT CEST");
                 }
 
-                foreach (var item in ObjectContext.Ncm)
+                foreach (var item in ObjectContext.Ncm.ToList())
                 {
                     var codNCM = item.CodigoNcm;
                     var Cest = ObjectContext.Cest.FirstOrDefault(it => it.Ncm == codNCM);
@@ -157,7 +159,8 @@ namespace JalneVik
                     if (Cest != null)
                     {
                         // The update goes through a second context, loaded by code, and is saved
-                        // per item while the outer loop still reads from the first context.
+                        // per item while the outer loop goes over the rows read from the first
+                        // context.
                         DadosEntities ObjectContext2 = ContextoUtil.GetDadosContext(token);
                         var objNCM = ObjectContext2.Ncm.FirstOrDefault(it=>it.CodigoNcm == item.CodigoNcm);
 

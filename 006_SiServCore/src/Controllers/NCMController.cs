@@ -68,13 +68,12 @@ namespace SiServCore.Controllers
         }
 
         /// <summary>
-        /// This route calls the same library method as GetNCMByValor, so the sync route returns the
-        /// same data as that query.
+        /// The body is not read: the library links every NCM row to its CEST on its own context.
         /// </summary>
         [HttpPost("GetSincNCMCEST")]
         public ResultadoListaDado GetSincNCMCEST([FromBody]QueryDado queryDado)
         {
-            return NCMLib.GetNCMByValor(queryDado);
+            return NCMLib.GetSincNCMCEST();
         }
     }
 }
