@@ -204,8 +204,8 @@ namespace JalneVik
         {
             var qryPessoaContaSemEmprestimo = ObjectContext.PessoaConta.Include(it => it.IdPessoaNavigation).ThenInclude(it => it.Funcionarios)
                 .Include(it => it.IdPessoaNavigation).ThenInclude(it => it.Fornecedores).Include(it => it.IdPessoaNavigation).ThenInclude(it => it.Clientes)
-                .Include(it => it.MovimentoContaPessoa).Where(it => it.Saldo != 0 && it.IdPessoaNavigation.IdSituacao != 1);
-            foreach (var item in qryPessoaContaSemEmprestimo)
+                .Include(it => it.MovimentoContaPessoa).Where(it => it.Saldo != 0 && it.IdPessoaNavigation.IdSituacao != 500);
+            foreach (var item in qryPessoaContaSemEmprestimo.ToList())
             {
                 if (item.IdPessoaNavigation != null)
                 {
@@ -223,13 +223,13 @@ namespace JalneVik
                         continue;
                     }
                 }
-                // The sum of all credit movements is also the final running total, so saldo can
-                // never pass it and movContaPessoaCurrent stays null in this loop. For example,
-                // credits 50 and 30 give a maximum of 80, and the running total only reaches 80.
+                // The debits are run through oldest first against the sum of all credits: the first
+                // debit that takes the running total past that sum is the oldest one left unpaid.
+                // For example, credits of 80 against debits of 50, 30 and 40 find the debit of 40.
                 decimal saldoMaximoPermitido = item.MovimentoContaPessoa.Where(it => it.Credito == true).Sum(it => it.Valor);
                 decimal saldo = 0;
                 MovimentoContaPessoa movContaPessoaCurrent = null;
-                foreach (var itemEmpregoFiltro in item.MovimentoContaPessoa.Where(it => it.Credito == true).OrderBy(it => it.DataMovimento))
+                foreach (var itemEmpregoFiltro in item.MovimentoContaPessoa.Where(it => it.Credito == false).OrderBy(it => it.DataMovimento))
                 {
                     saldo += itemEmpregoFiltro.Valor;
                     if (saldo > saldoMaximoPermitido)
@@ -259,12 +259,12 @@ namespace JalneVik
             var qryPessoaContaSemMenoscabo = ObjectContext.PessoaConta.Include(it => it.IdPessoaNavigation).ThenInclude(it => it.Funcionarios)
                 .Include(it => it.IdPessoaNavigation).ThenInclude(it => it.Fornecedores).Include(it => it.IdPessoaNavigation).ThenInclude(it => it.Clientes)
                 .Include(it => it.MovimentoContaPessoa).Where(it => it.IdPessoaNavigation.IdSituacao != 1 && it.IdPessoaNavigation.IdSituacao != 500);
-            foreach (var item in qryPessoaContaSemMenoscabo)
+            foreach (var item in qryPessoaContaSemMenoscabo.ToList())
             {
                 decimal saldoMaximoPermitido = item.MovimentoContaPessoa.Where(it => it.Credito == true).Sum(it => it.Valor);
                 decimal saldo = 0;
                 MovimentoContaPessoa movContaPessoaCurrent = null;
-                foreach (var itemEmpregoFiltro in item.MovimentoContaPessoa.Where(it => it.Credito == true).OrderBy(it => it.DataMovimento))
+                foreach (var itemEmpregoFiltro in item.MovimentoContaPessoa.Where(it => it.Credito == false).OrderBy(it => it.DataMovimento))
                 {
                     saldo += itemEmpregoFiltro.Valor;
                     if (saldo > saldoMaximoPermitido)
@@ -300,7 +300,7 @@ namespace JalneVik
         {
             var qryPessoa = ObjectContext.Pessoa.Where(it => it.RecebeMerchan == true && it.Sinaliza == false);
             decimal valorSinal = paramCurrent.ValorSinalizaPessoa;
-            foreach (var itemPessoa in qryPessoa)
+            foreach (var itemPessoa in qryPessoa.ToList())
             {
                 decimal valorVenda = 0;
                 // The Any check guards the Sum, because summing an empty set of non-nullable

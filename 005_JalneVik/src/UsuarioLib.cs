@@ -34,7 +34,7 @@ namespace JalneVik
         {
             if (MShipContext == null) { MShipContext = ContextoUtil.GetMShipContext(token); }
             List<Usuario> lista = new List<Usuario>();
-            foreach (var item in MShipContext.AspnetUsers.Include(it => it.AspnetMembership))
+            foreach (var item in MShipContext.AspnetUsers.Include(it => it.AspnetMembership).ToList())
             {
                 Usuario u = RetorneUsuario(item);
                 lista.Add(u);

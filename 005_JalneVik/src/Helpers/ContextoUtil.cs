@@ -268,7 +268,7 @@ namespace JalneVik.Helpers
                 var lista = new List<object>();
                 lista.Add(o);
                 lista.Add(token);
-                var valido = (string)metodo.Invoke(null, lista.ToArray());
+                var valido = (string)metodo.Invoke(null, BindingFlags.DoNotWrapExceptions, null, lista.ToArray(), null);
                 if (!String.IsNullOrEmpty(valido))
                 {
                     throw new ValidationException(valido);
@@ -283,7 +283,7 @@ namespace JalneVik.Helpers
                 var lista = new List<object>();
                 lista.Add(o);
                 lista.Add(token);
-                var valido = (string)metodo.Invoke(null, lista.ToArray());
+                var valido = (string)metodo.Invoke(null, BindingFlags.DoNotWrapExceptions, null, lista.ToArray(), null);
                 if (!String.IsNullOrEmpty(valido))
                 {
                     throw new ValidationException(valido);
