@@ -2137,3 +2137,5 @@ INSERT INTO `Situacao` (`idSituacao`, `descricao`, `bloqueado`) VALUES (1, 'Ativ
 INSERT INTO `StatusOrdemServico` (`idStatusOrdemServico`, `descricao`, `fechaOS`) VALUES (1, 'Aberto', 0);
 INSERT INTO `UF` (`codigoUF`, `nome`, `codigoPais`, `codigo`) VALUES ('SE', 'Sergipe', '1058', '28'), ('SP', 'São Paulo', '1058', '35');
 INSERT INTO `Municipios` (`codigoMunicipio`, `nome`, `codigoUF`) VALUES ('2800308', 'Aracaju', 'SE'), ('2804805', 'Nossa Senhora do Socorro', 'SE'), ('3550308', 'São Paulo', 'SP');
+-- The settings row every tenant base starts with (job 19: GerMob GetProfConfigById reads it for a new professional).
+INSERT INTO `ConfigSiteApp` (`sendSMS`, `sendSMS2`, `sendSMS3`, `sendSMS4`, `sendSMS5`, `tipoCompressaoImg`, `tipoCompressaoVideo`) VALUES (0, 0, 0, 0, 0, 0, 0);

@@ -1147,7 +1147,7 @@ namespace JalneVik.Mobile.Ger
             }
             var totItens = dados.Count();
 
-            foreach (var item in dados)
+            foreach (var item in dados.ToList())
             {
                 if (item.IdProfissionais != null)
                 {

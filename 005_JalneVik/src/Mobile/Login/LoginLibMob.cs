@@ -1192,7 +1192,7 @@ namespace JalneVik.Mobile.Login
             }
 
             var gerContext = ContextoUtil.GetGerContext();
-            var prof = gerContext.Clientes.FirstOrDefault(it => it.Email == usuario);
+            var prof = gerContext.Clientes.Include(it => it.IdProfissionaisNavigation).FirstOrDefault(it => it.Email == usuario);
 
             if (prof == null)
             {
