@@ -1839,7 +1839,7 @@ CREATE TABLE `Produtos` (
   `pedirComposicao` tinyint(1) NULL,
   `cest` varchar(10) NULL,
   `infoForn` varchar(200) NULL,
-  `materiaPrima` tinyint(1) NULL,
+  `materiaPrima` tinyint(1) NULL DEFAULT 0,
   `usarConversaoEntradaSaida` tinyint(1) NULL,
   `qtdCompra` decimal(20,10) NULL,
   `idTamanhos` int NULL,
@@ -2137,3 +2137,7 @@ INSERT INTO `Situacao` (`idSituacao`, `descricao`, `bloqueado`) VALUES (1, 'Ativ
 INSERT INTO `StatusOrdemServico` (`idStatusOrdemServico`, `descricao`, `fechaOS`) VALUES (1, 'Aberto', 0);
 INSERT INTO `UF` (`codigoUF`, `nome`, `codigoPais`, `codigo`) VALUES ('SE', 'Sergipe', '1058', '28'), ('SP', 'São Paulo', '1058', '35');
 INSERT INTO `Municipios` (`codigoMunicipio`, `nome`, `codigoUF`) VALUES ('2800308', 'Aracaju', 'SE'), ('2804805', 'Nossa Senhora do Socorro', 'SE'), ('3550308', 'São Paulo', 'SP');
+-- Job 12 (products): product type 1 and product situation 1, the values a new product takes by
+-- default (ProdutosValidation sets situation 1; the product routes join the type).
+INSERT INTO `TipoProduto` (`IdTipoProduto`, `descricao`) VALUES (1, 'Mercadoria para revenda');
+INSERT INTO `SituacoesProdutos` (`IdSituacoesProdutos`, `Descricao`, `CorFonte`, `CorFundo`) VALUES (1, 'Ativo', 'Black', 'White');

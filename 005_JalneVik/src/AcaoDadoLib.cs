@@ -41,9 +41,9 @@ namespace JalneVik
                 // action's pending changes are lost.
                 foreach (var aip in listaPost)
                 {
-                    // If the posted object is not an AcaoDado, acao is null and the next line
-                    // throws. The catch below turns that into an error result.
-                    var acao = aip.objeto as AcaoDado;
+                    // The posted object arrives as JSON and is read into an AcaoDado, as
+                    // ContextoUtil.AtualizarLista reads its objects.
+                    AcaoDado acao = Newtonsoft.Json.JsonConvert.DeserializeObject<AcaoDado>(aip.objeto.ToString());
                     var listaIds = Util.ExtraiValoresInt(acao.conteudo);
 
                     //exclusao de produtos
@@ -59,7 +59,7 @@ namespace JalneVik
                             .Include(it => it.ProdutosIpi)
                             .Include(it => it.ProdutosFornecedorIpi)
                             .Include(it => it.ProdutosIssqn)
-                            .Where(it => listaIds.Contains(it.IdProdutos))
+                            .Where(it => listaIds.Contains(it.IdProdutos)).ToList()
                         )
                         {
                             RemoverProduto(item);
@@ -80,7 +80,7 @@ namespace JalneVik
                             .Include(it => it.Contador)
                             .Include(it => it.Empresas)
                             .Include(it => it.CertificadosDigitais)
-                            .Where(it => listaIds.Contains(it.IdPessoa))
+                            .Where(it => listaIds.Contains(it.IdPessoa)).ToList()
                         )
                         {
                             RemoverPessoa(item);

@@ -260,7 +260,7 @@ namespace JalneVik
                         // The loop moves up one code at a time and stops at the first number not
                         // used as a base product Codigo. It only checks the code and does not
                         // reserve it, so two callers can both receive the same code.
-                        if (ObjectContext.Produtos.Include("ProdutosBase").Any(it => it.IdProdutosBaseNavigation.Codigo == codigoStr))
+                        if (ObjectContext.Produtos.Include("IdProdutosBaseNavigation").Any(it => it.IdProdutosBaseNavigation.Codigo == codigoStr))
                             erro = true;
                         else
                             erro = false;

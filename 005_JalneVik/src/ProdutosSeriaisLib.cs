@@ -107,7 +107,7 @@ namespace JalneVik
             {
                 MethodInfo minsert = CoreUtil.GetMetodoInsert("ProdutosSeriaisLib");
                 MethodInfo mupdate = CoreUtil.GetMetodoUpdate("ProdutosSeriaisLib");
-                return JsonUtil.GetResultado(ContextoUtil.AtualizarLista(lista, typeof(ProdutosSeriais), ObjectContext, null,minsert,mupdate));
+                return JsonUtil.GetResultado(ContextoUtil.AtualizarLista(lista, typeof(ProdutosSeriais), ObjectContext, token, null, minsert, mupdate));
             }
             catch (Exception exc)
             {
@@ -115,10 +115,11 @@ namespace JalneVik
             }
         }
 
-        public void Update(ProdutosSeriais entidade)
+        public static void Update(ProdutosSeriais entidade, string token)
         {
             try
             {
+                DadosEntities ObjectContext = ContextoUtil.GetDadosContext(token);
                 
                 // An empty or "0" system EAN is replaced with a newly generated unique serial.
                 if(string.IsNullOrEmpty(entidade.Eansistema)||entidade.Eansistema=="0"){
@@ -148,10 +149,11 @@ namespace JalneVik
             }
         }
 
-        public void Insert(ProdutosSeriais entidade)
+        public static void Insert(ProdutosSeriais entidade, string token)
         {
             try
             {
+                DadosEntities ObjectContext = ContextoUtil.GetDadosContext(token);
                 entidade.DataCadastro = DateTime.Now;
                 entidade.DataUltUpdate = DateTime.Now;
 

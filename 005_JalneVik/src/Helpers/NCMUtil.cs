@@ -151,7 +151,7 @@ namespace JalneVik.Helpers
             ObjectContext.SaveChanges();
 
 
-            foreach (var item in ObjectContext.Produtos.Include(it=>it.IdProdutosBaseNavigation).Include(it=>it.ProdutosIcms))
+            foreach (var item in ObjectContext.Produtos.Include(it=>it.IdProdutosBaseNavigation).Include(it=>it.ProdutosIcms).ToList())
             {
                 if(item.IdProdutosBaseNavigation != null && !string.IsNullOrEmpty(item.IdProdutosBaseNavigation.CodigoNcm))
                 {
