@@ -91,7 +91,7 @@ namespace SiServCore.Tests
         }
 
         [Fact]
-        public void Fornecedor_exige_codigo_proprio_e_produto_incompleto_e_recusado()
+        public void Fornecedor_repetido_e_produto_incompleto_recusados_e_nota_leva_ao_produto()
         {
             Movh("INSERT INTO Pessoa (idPessoa, nome) VALUES (9001, 'Madeireira'); INSERT INTO Fornecedores (IdFornecedores) VALUES (9001)");
             JObject DoFornecedor(string codigo)
@@ -101,9 +101,13 @@ namespace SiServCore.Tests
                 b["Ippt"] = "T"; b["IdFornecedores"] = 9001; b["CodigoFornecedor"] = "M-77"; b["DescricaoFornecedor"] = "Mesa rústica";
                 return p;
             }
-            Novos(DoFornecedor("F1"));
+            var id = Novos(DoFornecedor("F1"))[0];
             var dup = Cad(DoFornecedor("F2"));
             Assert.StartsWith("Codigo de produto do fornecedor já cadastrado para este fornecedor", (string)dup["erros"]);
+
+            // An invoice of that supplier whose item carries the supplier's code leads to the product.
+            Movh("INSERT INTO Nfe (IdNfe, Serie, Numero, IdStatusNfe, IdPessoaEmitente) VALUES (9001, 1, 1, 1, 9001); INSERT INTO ItensNfe (IdNfe, OrigemCadastro, CodigoProduto) VALUES (9001, 0, 'M-77'), (9001, 0, 'outro')");
+            Assert.Equal(id, (int)app.Post("api/Produtos/GetListaProdutosByNFe?listaNFe=9001", new { take = 10 })["listaItens"].Single()["idProdutos"]);
 
             var vazio = Produto("F3", 0);
             vazio["IdTipoProduto"] = 0; vazio["CodigoSituacaoTributariaEcf"] = null;

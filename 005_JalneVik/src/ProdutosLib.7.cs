@@ -24,7 +24,7 @@ namespace JalneVik
             // listaNFe is a delimited list of invoice ids; an empty list gives no items and so an
             // empty result.
             List<int> listaNotas = JalneVik.Helpers.Util.ExtraiValoresInt(listaNFe);
-            var itensN = ObjectContext.ItensNfe.Include(it => it.IdNfeNavigation).Where(it => listaNotas.Contains(it.IdNfe));
+            var itensN = ObjectContext.ItensNfe.Include(it => it.IdNfeNavigation).Where(it => listaNotas.Contains(it.IdNfe)).ToList();
             List<int> listaIdsProdutos = new List<int>();
             // Each item triggers up to three separate queries, so cost grows with the number of
             // items on the selected invoices.
