@@ -39,7 +39,7 @@ namespace JalneVik.Mobile.OSMh
 
             var fotos = new List<OSMhImgMob>();
 
-            foreach (var item in db)
+            foreach (var item in db.ToList())
             {
                 // A group's preview is its first Padrao message. If the group has none, it falls
                 // back to any visible message in the group. Groups with no visible message are
@@ -130,7 +130,7 @@ namespace JalneVik.Mobile.OSMh
 
             var fotos = new List<OSMhImgMob>();
 
-            foreach (var item in db)
+            foreach (var item in db.ToList())
             {
                 OSMhImgMob foto = null;
                 if (item != null)
@@ -205,7 +205,7 @@ namespace JalneVik.Mobile.OSMh
 
             var fotos = new List<OSMhImgMob>();
 
-            foreach (var item in lista)
+            foreach (var item in lista.ToList())
             {
                 OSMhImgMob foto = null;
                 if (item != null)

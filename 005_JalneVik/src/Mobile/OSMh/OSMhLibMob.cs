@@ -37,7 +37,7 @@ namespace JalneVik.Mobile.OSMh
             int md5 = 0;
             if (query.Any())
             {
-                foreach (var item in query)
+                foreach (var item in query.ToList())
                 {
                     md5 = item.IdOrdemServicoNavigation.Visitas ?? 0;
                     VisitasMhMob vgm = new VisitasMhMob()

@@ -50,9 +50,10 @@ namespace JalneVik.Mobile.Outros
         }
         public byte[] GetImagem(int resolucao, int id)
         {
-            // FirstOrDefault gives null for an unknown id, and the path building below
-            // dereferences img without a check.
+            // An unknown id has no bytes, as an unknown resolution below.
             var img = ObjectContext.ImagensOs.FirstOrDefault(it => it.IdImagensOs == id);
+            if (img == null)
+                return null;
             byte[] bytesImg = null;
             if (JalneVik.Config.ObjMem.usarBucket)
             {
@@ -495,9 +496,7 @@ namespace JalneVik.Mobile.Outros
                 var img = ObjectContext.MensagemHome.FirstOrDefault(it => it.IdMensagemHome == idImg);
                 img.Lixo = true;
 
-                // Files are matched on IduSolucao, while UpdateNews stores the item's Idu in IduOs
-                // and an empty IduSolucao.
-                var imagens = ObjectContext.ImagensOs.Where(it => it.IduSolucao == img.Idu);
+                var imagens = ObjectContext.ImagensOs.Where(it => it.IduOs == img.Idu);
                 if (imagens.Any())
                 {
                     foreach (var imagem in imagens)
@@ -522,11 +521,11 @@ namespace JalneVik.Mobile.Outros
             else if (!string.IsNullOrEmpty(qd.valor))
             {
                 var lista = Util.ExtraiValoresInt(qd.valor);
-                foreach (var img in ObjectContext.MensagemHome.Where(it => lista.Contains(it.IdMensagemHome)))
+                foreach (var img in ObjectContext.MensagemHome.Where(it => lista.Contains(it.IdMensagemHome)).ToList())
                 {
                     img.Lixo = true;
 
-                    var imagens = ObjectContext.ImagensOs.Where(it => it.IduSolucao == img.Idu);
+                    var imagens = ObjectContext.ImagensOs.Where(it => it.IduOs == img.Idu);
                     if (imagens.Any())
                     {
                         foreach (var imagem in imagens)

@@ -94,6 +94,8 @@ namespace SiServCore.Controllers.Mob
             // Image requests are plain GETs so they can be used directly as image URLs, with the
             // token taken from the request in the constructor.
             var img = lib.GetImagem(resolucao,id);
+            if (img == null)
+                return NotFound();
             return File(img, "image/jpg");
         }     
         [HttpGet]
@@ -102,6 +104,8 @@ namespace SiServCore.Controllers.Mob
         {
             lib.SetToken(token);
             var img = lib.GetImagem(resolucao,id);
+            if (img == null)
+                return NotFound();
             return File(img, "image/jpg");
         }  
         [HttpGet]
