@@ -2137,3 +2137,7 @@ INSERT INTO `Situacao` (`idSituacao`, `descricao`, `bloqueado`) VALUES (1, 'Ativ
 INSERT INTO `StatusOrdemServico` (`idStatusOrdemServico`, `descricao`, `fechaOS`) VALUES (1, 'Aberto', 0);
 INSERT INTO `UF` (`codigoUF`, `nome`, `codigoPais`, `codigo`) VALUES ('SE', 'Sergipe', '1058', '28'), ('SP', 'São Paulo', '1058', '35');
 INSERT INTO `Municipios` (`codigoMunicipio`, `nome`, `codigoUF`) VALUES ('2800308', 'Aracaju', 'SE'), ('2804805', 'Nossa Senhora do Socorro', 'SE'), ('3550308', 'São Paulo', 'SP');
+-- Job 20 (service orders, api/mob/OSMhAdmMob): the contract steps of a project, one for each of the
+-- eight milestone slots (posicaoData 1 to 8), which GetStatusEtapa lists, UpdateOS moves a project
+-- through and OutrosMob/UpdateStatusOS switches the client notices of.
+INSERT INTO `StatusOrdemServico` (`idStatusOrdemServico`, `descricao`, `fechaOS`, `etapaContrato`, `posicaoData`) VALUES (2, 'Etapa 1', 0, 1, 1), (3, 'Etapa 2', 0, 1, 2), (4, 'Etapa 3', 0, 1, 3), (5, 'Etapa 4', 0, 1, 4), (6, 'Etapa 5', 0, 1, 5), (7, 'Etapa 6', 0, 1, 6), (8, 'Etapa 7', 0, 1, 7), (9, 'Etapa 8', 0, 1, 8);

@@ -683,7 +683,7 @@ namespace JalneVik.Mobile.OSMh
             int qtdVisita = 0;
             if (query.Any())
             {
-                foreach (var item in query)
+                foreach (var item in query.ToList())
                 {
                     qtdVisita = item.IdOrdemServicoNavigation.Visitas ?? 0;
                     VisitasMhMob visita = new VisitasMhMob()
@@ -1941,7 +1941,7 @@ namespace JalneVik.Mobile.OSMh
             {
                 var lista = Util.ExtraiValoresInt(qd.valor);
                 var query = ObjectContext.SolucoesOrdemServico.Where(it => lista.Contains(it.IdSolucoesOrdemServico));
-                foreach (var item in query)
+                foreach (var item in query.ToList())
                 {
                     item.Lixo = true;
                     var qimgs = ObjectContext.ImagensOs.Where(it => it.IduSolucao == item.Idu);
