@@ -374,6 +374,35 @@ namespace JalneVik.Mobile.Upload
             ObjectContext.SaveChanges();
         }
 
+        /// <summary>
+        /// The stored file of a project image, document or video of this name (the folder picked by
+        /// its ImagensOs row, as GetArquivos does), from the bucket or pathImg; null when no row holds it.
+        /// </summary>
+        public byte[] DownloadArq(string nome)
+        {
+            ImagensOs img = ObjectContext.ImagensOs.FirstOrDefault(it => it.PathFisico == nome && !it.Lixo);
+            if (img == null)
+            {
+                return null;
+            }
+
+            string pasta = "/img/";
+            if (img.Observacao == "do" || img.Observacao == "dt" || img.Observacao == "d" || img.Observacao == "3dd")
+            {
+                pasta = "/doc/";
+            }
+            else if (img.Observacao == "v" || img.Observacao == "3dv" || img.Observacao == "campv" || img.Observacao == "newsv")
+            {
+                pasta = "/video/";
+            }
+
+            if (ObjMem.usarBucket)
+            {
+                return BucketS3Util.DownloadFile(Util.GetPathImg(token, true) + "os/" + img.IduOs + pasta + img.PathFisico);
+            }
+            return File.ReadAllBytes(Util.GetPathImg(token, false) + "os/" + img.IduOs + pasta + img.PathFisico);
+        }
+
         public ResultadoObjDado UploadArqSite(NewsMob visitaCad, byte[] capa, byte[] pdf)
         {
             if (string.IsNullOrEmpty(visitaCad.idu))

@@ -71,7 +71,14 @@ namespace SiServCore.Controllers.Mob
         [HttpGet]
         public async Task<IActionResult> Download(string filename)
         {
-            return Ok();
+            byte[] arquivo = lib.DownloadArq(filename);
+            if (arquivo == null)
+                return NotFound();
+
+            string contentType;
+            if (!new FileExtensionContentTypeProvider().TryGetContentType(filename, out contentType))
+                contentType = "application/octet-stream";
+            return File(arquivo, contentType, filename);
         }
     }
 }
