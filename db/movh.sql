@@ -2152,3 +2152,7 @@ INSERT INTO `ConfigSiteApp` (`sendSMS`, `sendSMS2`, `sendSMS3`, `sendSMS4`, `sen
 -- default (ProdutosValidation sets situation 1; the product routes join the type).
 INSERT INTO `TipoProduto` (`IdTipoProduto`, `descricao`) VALUES (1, 'Mercadoria para revenda');
 INSERT INTO `SituacoesProdutos` (`IdSituacoesProdutos`, `Descricao`, `CorFonte`, `CorFundo`) VALUES (1, 'Ativo', 'Black', 'White');
+-- Job 20 (service orders, api/mob/OSMhAdmMob): the contract steps of a project, one for each of the
+-- eight milestone slots (posicaoData 1 to 8), which GetStatusEtapa lists, UpdateOS moves a project
+-- through and OutrosMob/UpdateStatusOS switches the client notices of.
+INSERT INTO `StatusOrdemServico` (`idStatusOrdemServico`, `descricao`, `fechaOS`, `etapaContrato`, `posicaoData`) VALUES (2, 'Etapa 1', 0, 1, 1), (3, 'Etapa 2', 0, 1, 2), (4, 'Etapa 3', 0, 1, 3), (5, 'Etapa 4', 0, 1, 4), (6, 'Etapa 5', 0, 1, 5), (7, 'Etapa 6', 0, 1, 6), (8, 'Etapa 7', 0, 1, 7), (9, 'Etapa 8', 0, 1, 8);
