@@ -2131,9 +2131,10 @@ CREATE TABLE `ItensOrdemServicoAgua` (
 );
 
 -- Seed rows the jobs start from: the person situations the code sets by id (1 active, 2 blocked,
--- 100 waiting for the activation code, 500 removed), the first status step of a new service order,
--- and the states and cities the CEP lookup and the addresses look up.
-INSERT INTO `Situacao` (`idSituacao`, `descricao`, `bloqueado`) VALUES (1, 'Ativo', 0), (2, 'Bloqueado', 1), (100, 'Aguardando ativação', 0), (500, 'Removido', 1);
+-- 100 'Aplicativo' (app sign-ups, the name PessoaMhLibMob looks it up by), 500 removed), the first
+-- status step of a new service order, and the states and cities the CEP lookup and the addresses
+-- look up.
+INSERT INTO `Situacao` (`idSituacao`, `descricao`, `bloqueado`) VALUES (1, 'Ativo', 0), (2, 'Bloqueado', 1), (100, 'Aplicativo', 0), (500, 'Removido', 1);
 INSERT INTO `StatusOrdemServico` (`idStatusOrdemServico`, `descricao`, `fechaOS`) VALUES (1, 'Aberto', 0);
 INSERT INTO `UF` (`codigoUF`, `nome`, `codigoPais`, `codigo`) VALUES ('SE', 'Sergipe', '1058', '28'), ('SP', 'São Paulo', '1058', '35');
 INSERT INTO `Municipios` (`codigoMunicipio`, `nome`, `codigoUF`) VALUES ('2800308', 'Aracaju', 'SE'), ('2804805', 'Nossa Senhora do Socorro', 'SE'), ('3550308', 'São Paulo', 'SP');

@@ -341,7 +341,7 @@ namespace JalneVik.Mobile.OSMh
 
             listaPes = listaPes.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Nome);
             DateTime dataAgora = DateTime.Now;
-            foreach (Pessoa item in listaPes)
+            foreach (Pessoa item in listaPes.ToList())
             {
                 SelPessoaMob selPessoaCad = new SelPessoaMob()
                 {
