@@ -213,7 +213,7 @@ namespace JalneVik.Mobile.Ger
             }
             var tot = itens.Count();
             itens = itens.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Descricao);
-            foreach (var item in itens)
+            foreach (var item in itens.ToList())
             {
                 AnuncianteGerMob p = new AnuncianteGerMob
                 {
@@ -322,7 +322,7 @@ namespace JalneVik.Mobile.Ger
             }
             var tot = itens.Count();
             itens = itens.Skip(qd.skip * qd.take).Take(qd.take).OrderByDescending(it => it.Prioridade);
-            foreach (var item in itens)
+            foreach (var item in itens.ToList())
             {
                 AnuncianteGerMob p = new AnuncianteGerMob
                 {
@@ -443,7 +443,7 @@ namespace JalneVik.Mobile.Ger
             }
             var tot = itens.Count();
             itens = itens.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Descricao);
-            foreach (var item in itens)
+            foreach (var item in itens.ToList())
             {
                 AnuncianteGerMob p = new AnuncianteGerMob
                 {

@@ -137,13 +137,13 @@ namespace JalneVik.Mobile.Ger
                 {
                     string path = Util.GetPathImgProdutos(token, true);
                     var imgBytes = ImgUtil.DiminuirTamanho(pessoaCad.img, JalneVik.Config.ObjMem.tamanhoMinhaturas, JalneVik.Config.ObjMem.tamanhoMinhaturas, 75);
-                    BucketS3Util.UploadFile(path + "prod" + p.IdProdutos.ToString() + ".png", imgBytes, S3Client);
+                    BucketS3Util.UploadFile(path + "prod" + p.Idu + ".png", imgBytes, S3Client);
                 }
                 if (JalneVik.Config.ObjMem.copiaLocal)
                 {
                     string path = Util.GetPathImgProdutos(token, false);
                     byte[] imgBytes = ImgUtil.DiminuirTamanho(pessoaCad.img, JalneVik.Config.ObjMem.tamanhoMinhaturas, JalneVik.Config.ObjMem.tamanhoMinhaturas, 75);
-                    System.IO.File.WriteAllBytes(path + "prod" + p.IdProdutos.ToString() + ".png", imgBytes);
+                    System.IO.File.WriteAllBytes(path + "prod" + p.Idu + ".png", imgBytes);
                 }
 
                 pessoaCad.img = null;
@@ -152,7 +152,7 @@ namespace JalneVik.Mobile.Ger
             try
             {
                 // inserir img que nao foi catastrada 
-                if (pessoaCad.idProdutos == 0 && temImg)
+                if (pessoaCad.idProdutos == 0 && !temImg)
                 {
 
                     if (JalneVik.Config.ObjMem.usarBucket)

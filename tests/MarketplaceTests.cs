@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ObjMem = JalneVik.Config.ObjMem;
+
+namespace SiServCore.Tests
+{
+    public class MarketplaceTests : IClassFixture<App>
+    {
+        readonly App app;
+        public MarketplaceTests(App app) { this.app = app; }
+
+        static readonly byte[] Img = File.ReadAllBytes(Path.Combine(App.Root, "006_SiServCore", "img", "anunciante.png"));
+
+        JToken A(string rota, object body) => app.Post("api/mob/AnuncianteGerMob/" + rota, body);
+        JToken P(string rota, object body) => app.Post("api/mob/ProdGerMob/" + rota, body);
+        JToken C(string rota, object body) => app.Post("api/mob/CarrinhoGerMob/" + rota, body);
+
+        /// <summary>
+        /// Adds an advertiser of a new type and answers its id (UpdateAnunciante answers the DTO as sent).
+        /// </summary>
+        int NovoAnunciante(string nome, bool aprovado, string mun = "2800308", byte[] img = null)
+        {
+            var r = A("UpdateAnunciante", new { nome, email = nome + "@x.com", tipoAnunciante = "Tipo " + nome, codigoMunicipio = mun, aprovado, cliApp = true, admApp = true, idu = "a" + nome, img });
+            Assert.Null((string)r["erros"]);
+            return (int)A("GetAnunciantes", new { take = 10, valor = nome })["listaItens"].Single()["idAnunciantes"];
+        }
+
+        static JToken Esperar(Func<JToken, bool> filtro)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                var r = App.Recebidos("mail").FirstOrDefault(filtro);
+                if (r != null) return r;
+                Thread.Sleep(200);
+            }
+            return null;
+        }
+
+        [Fact]
+        public void Advertiser_with_products_and_a_cart()
+        {
+            var nome = "loja" + app.Id;
+            int idA = NovoAnunciante(nome, true, img: Img);
+            Assert.True(File.Exists(app.PathImg + "Anunciantes/logoa" + nome + ".png"));
+            Assert.Equal("Aracaju", (string)A("GetAnunciante", new { valorInt = idA })["objeto"]["cidade"]);
+            Assert.Contains(A("GetAnunciantesApp", new { take = 10, valor3 = "2800308" })["listaItens"], a => (int)a["idAnunciantes"] == idA);
+            var comAnunciantes = app.Post("api/mob/MunicipioMob/GetMunicipios", new { take = 10, valor3 = "anunciantes" })["listaItens"].Select(m => (string)m["nome"]).ToList();
+            Assert.Contains("Aracaju", comAnunciantes);
+            Assert.DoesNotContain("São Paulo", comAnunciantes);
+
+            int tot = (int)P("GetProdutosTot", new { })["objeto"]["idProdutos"];
+            Assert.Null((string)P("UpdateProd", new { descricao = "Mesa", codigo = "M1", tipoProduto = "Mesas", idAnunciante = idA, valor = 10.5, aprovado = true, cliApp = true, admApp = true, idu = "m" + app.Id, img = Img })["erros"]);
+            var tipo = P("GetTipoProduto", new { take = 10 })["listaItens"].Single(t => (string)t["valor"] == "Mesas")["chave"];
+            Assert.Null((string)P("UpdateProd", new { descricao = "Cadeira", codigo = "C1", idTipoProduto = (int)tipo, idAnunciante = idA, valor = 5, aprovado = true, cliApp = true, admApp = true, idu = "c" + app.Id, img = Img })["erros"]);
+            var prods = P("GetProdutos", new { take = 10, valor3 = idA.ToString() })["listaItens"];
+            Assert.Equal(new[] { "Cadeira", "Mesa" }, prods.Select(p => (string)p["descricao"]));
+            Assert.Equal(new[] { "Cadeira", "Mesa" }, P("GetProdutosApp", new { take = 10, valor3 = idA.ToString(), valor4 = "cli" })["listaItens"].Select(p => (string)p["descricao"]));
+            Assert.Equal(tot + 2, (int)P("GetProdutosTot", new { })["objeto"]["idProdutos"]);
+            Assert.Equal(new[] { "prodc" + app.Id + ".png", "prodm" + app.Id + ".png" },
+                Directory.GetFiles(app.PathImg + "Produtos", "prod*" + app.Id + ".png").Select(Path.GetFileName).OrderBy(f => f));
+            int idMesa = (int)prods[1]["idProdutos"], idCadeira = (int)prods[0]["idProdutos"];
+            Assert.NotEqual(File.ReadAllBytes(app.PathImg + "produto.png"), File.ReadAllBytes(app.PathImg + "Produtos/prodm" + app.Id + ".png"));
+
+            var item = C("UpdateCarrinhoApp", new { idProdutos = idMesa, codigo = "M1", descricao = "Mesa", valor = 10.5, quantidade = 2 })["objeto"];
+            int idC = (int)item["idCarrinhos"];
+            C("UpdateCarrinhoApp", new { idCarrinhos = idC, idProdutos = idCadeira, codigo = "C1", descricao = "Cadeira", valor = 5, quantidade = 1 });
+            var carr = C("GetCarrinhoApp", new { valorInt = idA })["objeto"];
+            Assert.Equal(new[] { idC, 3, 15.5m }, new[] { (int)carr["idCarrinhos"], (decimal)carr["totItens"], (decimal)carr["total"] });
+            Assert.Equal("Mesa", (string)C("GetItensCarrinhoApp", new { valorInt = idC })["objeto"]["descricao"]);
+            Assert.Equal(idC, (int)C("GetCarrinhos", new { take = 10, valorInt = idA })["listaItens"].Single()["idCarrinhos"]);
+
+            Assert.Null((string)P("DeleteProduto", new { valorInt = idCadeira })["erros"]);
+            Assert.Equal("Mesa", (string)P("GetProdutos", new { take = 10, valor3 = idA.ToString() })["listaItens"].Single()["descricao"]);
+            Assert.Equal(tot + 1, (int)P("GetProdutosTot", new { })["objeto"]["idProdutos"]);
+            Assert.False(File.Exists(app.PathImg + "Produtos/prodc" + app.Id + ".png") || File.Exists(app.PathImg + "Produtos/prod" + idCadeira + ".png"));
+        }
+
+        [Fact]
+        public void Leads_pre_registration_states_and_cities()
+        {
+            var lead = "lead" + app.Id + "@x.com";
+            app.Post("api/HotCli/Post", new { email = lead, nome = "Lead" });
+            var pre = "pre" + app.Id + "@x.com";
+            app.Get("api/HotCli?email=" + pre);
+            Assert.Equal("Lead\t" + lead + "\nNULL\t" + pre + "\n", App.Sql(app.Id + "_ger", "SELECT nome, email FROM HotClientes WHERE email LIKE '%" + app.Id + "%' ORDER BY idHotClientes"));
+            Assert.NotNull(Esperar(m => (string)m["to"] == pre));
+            Assert.NotNull(Esperar(m => (string)m["to"] == ObjMem.emailNovosCad && ((string)m["text"]).Contains(pre)));
+
+            Assert.Equal(new[] { "São Paulo", "Sergipe" }, app.Post("api/mob/MunicipioMob/GetEstados", new { take = 10 })["listaItens"].Select(e => (string)e["valor"]));
+            var muns = app.Post("api/mob/MunicipioMob/GetMunicipios", new { take = 10, valor2 = "SE" });
+            Assert.Equal(new[] { "Aracaju", "Nossa Senhora do Socorro" }, muns["listaItens"].Select(m => (string)m["nome"]));
+            Assert.Equal(2, (int)muns["totItens"]);
+        }
+
+        [Fact]
+        public void Advertiser_and_product_rules()
+        {
+            Assert.Equal("Informe um nome\nEscolha o tipo de anunciante\n", (string)A("UpdateAnunciante", new { email = "x" + app.Id + "@x.com" })["erros"]);
+            var nome = "pend" + app.Id;
+            int idA = NovoAnunciante(nome, false, "2804805");
+            Assert.Equal("Email do anunciante já foi cadastrado", (string)A("UpdateAnunciante", new { nome, email = nome + "@x.com", tipoAnunciante = "Moveis" })["erros"]);
+            // Without a picture the new advertiser gets the default one and the notices go out.
+            Assert.True(File.Exists(app.PathImg + "Anunciantes/logoa" + nome + ".png"));
+            Assert.NotNull(Esperar(m => (string)m["to"] == nome + "@x.com"));
+            Assert.NotNull(Esperar(m => (string)m["to"] == ObjMem.emailNovosCad && ((string)m["text"]).Contains(nome + "@x.com")));
+
+            // Not approved: only in the pending list, not in the app, until approved.
+            Assert.Contains(A("GetAnunciantes", new { take = 10, podeBuscar = true })["listaItens"], a => (int)a["idAnunciantes"] == idA);
+            Assert.DoesNotContain(A("GetAnunciantesApp", new { take = 10 })["listaItens"], a => (int)a["idAnunciantes"] == idA);
+            var an = (JObject)A("GetAnunciante", new { valorInt = idA })["objeto"];
+            an["aprovado"] = true;
+            Assert.Null((string)A("UpdateAnunciante", an)["erros"]);
+            Assert.NotNull((string)A("GetAnunciante", new { valorInt = idA })["objeto"]["dataAprovado"]);
+            Assert.Contains(A("GetAnunciantesApp", new { take = 10, valor3 = "2804805" })["listaItens"], a => (int)a["idAnunciantes"] == idA);
+            Assert.DoesNotContain(A("GetAnunciantesApp", new { take = 10, valor3 = "2800308" })["listaItens"], a => (int)a["idAnunciantes"] == idA);
+
+            Assert.Equal("Informe uma descrição\nEscolha o tipo de produto\nEscolha o anunciante deste produto\n", (string)P("UpdateProd", new { })["erros"]);
+            Assert.Null((string)P("UpdateProd", new { descricao = "Sofa", codigo = "S1", tipoProduto = "Sofas", idAnunciante = idA, aprovado = true, cliApp = true, idu = "s" + app.Id })["erros"]);
+            Assert.Equal("Produto do anunciante já foi cadastrado", (string)P("UpdateProd", new { descricao = "Sofa", codigo = "S1", tipoProduto = "Sofas", idAnunciante = idA })["erros"]);
+            Assert.True(File.Exists(app.PathImg + "Produtos/prods" + app.Id + ".png"));
+
+            // The app counts each view, and one click per client.
+            int idP = (int)P("GetProdutos", new { take = 10, valor3 = idA.ToString() })["listaItens"].Single()["idProdutos"];
+            for (int i = 0; i < 2; i++) P("GetProdutosApp", new { take = 10, valor3 = idA.ToString(), valor4 = "cli", valor5 = "7" });
+            for (int i = 0; i < 2; i++) P("GetProduto", new { valorInt = idP, valor4 = "cli", valor5 = "7" });
+            an = (JObject)A("GetAnunciante", new { valorInt = idA })["objeto"];
+            var prod = P("GetProduto", new { valorInt = idP })["objeto"];
+            Assert.Equal(new[] { 2, 1, 2, 1 }, new[] { (int)an["visu"], (int)an["click2"], (int)prod["visu"], (int)prod["click2"] });
+        }
+
+        [Fact]
+        public void Product_pictures_in_the_bucket_and_extra_pictures()
+        {
+            int idA = NovoAnunciante("img" + app.Id, true);
+            var idu = "b" + app.Id;
+            ObjMem.usarBucket = true;
+            try
+            {
+                Assert.Null((string)P("UpdateProd", new { descricao = "Lampada", codigo = "L1", tipoProduto = "Luz", idAnunciante = idA, idu, img = Img })["erros"]);
+                int idP = (int)P("GetProdutos", new { take = 10, valor3 = idA.ToString() })["listaItens"].Single()["idProdutos"];
+                var url = "http://127.0.0.1:5099/" + ObjMem.bucketS3 + "/Produtos/prod" + idu + ".png";
+                using var http = new HttpClient();
+                Assert.Equal(HttpStatusCode.OK, http.GetAsync(url).Result.StatusCode);
+
+                // An extra picture (as the upload route stores it): listed, then removed with its file.
+                App.Sql(app.Id + "_ger", "INSERT INTO ProdutosImg (iduProduto, idu) VALUES ('" + idu + "', 'x" + app.Id + "')");
+                var extra = app.PathImg + "Produtos/prod" + idu + "_x" + app.Id + ".png";
+                File.WriteAllBytes(extra, Img);
+                Assert.Equal(1, (int)P("GetProdutosImg", new { valorInt = idP })["totItens"]);
+                ObjMem.usarBucket = false;
+                Assert.Null((string)P("GetProdutoDelImg", new { valor = "x" + app.Id })["erros"]);
+                Assert.False(File.Exists(extra));
+                Assert.Equal(0, (int)P("GetProdutosImg", new { valor = idu })["totItens"]);
+                Assert.Equal("Imagem do produto não localizada", (string)P("GetProdutoDelImg", new { valor = "x" + app.Id })["erros"]);
+
+                ObjMem.usarBucket = true;
+                P("DeleteProduto", new { valorInt = idP });
+                Assert.Equal(HttpStatusCode.NotFound, http.GetAsync(url).Result.StatusCode);
+            }
+            finally { ObjMem.usarBucket = false; }
+        }
+    }
+}
