@@ -39,7 +39,7 @@ namespace SiServCore.Tests
         {
             var lista = app.Get("api/Dic/GetSituacao");
             var md5 = (string)lista["md5"];
-            Assert.Equal(new[] { "Ativo", "Bloqueado", "Aguardando ativação", "Removido" }, Campo(lista, "descricao"));
+            Assert.Equal(new[] { "Ativo", "Bloqueado", "Aplicativo", "Removido" }, Campo(lista, "descricao"));
 
             var igual = app.Get("api/Dic/GetSituacao?md5=" + md5);
             Assert.Equal(JTokenType.Null, igual["listaItens"].Type);

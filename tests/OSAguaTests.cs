@@ -14,9 +14,9 @@ namespace SiServCore.Tests
         {
             this.app = app;
             u = app.Id;
-            // The orders run on the default tenant base whatever the token; status 2 closes orders.
+            // The orders run on the default tenant base whatever the token; status 10 closes orders (1-9 are the seeded open ones).
             App.Sql(app.Id + "_movh", @"
-INSERT IGNORE INTO StatusOrdemServico (idStatusOrdemServico, descricao, fechaOS) VALUES (2, 'Concluida', 1);
+INSERT IGNORE INTO StatusOrdemServico (idStatusOrdemServico, descricao, fechaOS) VALUES (10, 'Concluida', 1);
 INSERT IGNORE INTO Pessoa (idPessoa, nome, usuarioAcesso, senhaAcesso, func) VALUES (801, 'Tecnico " + u + @"', 'tec" + u + @"', 'senha1', 1), (802, 'Cliente " + u + @"', NULL, NULL, 0);
 INSERT IGNORE INTO Pessoa (idPessoa, nome, email, senhaAcesso, idSituacao) VALUES (803, 'Cliente " + u + @" removido', NULL, NULL, 500), (804, 'Novo " + u + @"', 'novo" + u + @"@x.com', NULL, 1), (805, 'Inativo " + u + @"', 'inativo" + u + @"@x.com', 'senha1', 2);");
         }
@@ -56,7 +56,7 @@ INSERT IGNORE INTO Pessoa (idPessoa, nome, email, senhaAcesso, idSituacao) VALUE
             var lidos = app.Post("api/mob/OSAguaMob/GetItensOS", new { valorInt = idOS })["listaItens"];
             Assert.Equal(new[] { "A1:2.5", "B2:1" }, lidos.Select(i => (string)i["codigo"] + ":" + (decimal)i["quantidade"]));
             var fechada = app.Post("api/mob/OSAguaMob/GetOrdemServicoByBuscaAddOS", new { valor = idOS.ToString(), take = 10 })["listaItens"].First(o => (int)o["idOS"] == idOS);
-            Assert.Equal((true, 2, "ok" + u), ((bool)fechada["fechada"], (int)fechada["idStatusOS"], (string)fechada["obs"]));
+            Assert.Equal((true, 10, "ok" + u), ((bool)fechada["fechada"], (int)fechada["idStatusOS"], (string)fechada["obs"]));
 
             var liberada = app.Post("api/mob/OSAguaMob/GetLiberarOS", new { valorInt = idOS });
             Assert.True(liberada["erros"].Type == JTokenType.Null, (string)liberada["erros"]);

@@ -206,8 +206,10 @@ namespace SiServCore.Tests
             Assert.Equal("0", App.Sql(app.Id + "_ger", "SELECT ok FROM LoginWeb WHERE codigo='r" + app.Id + "'").Trim());
 
             var qr = new { valorInt = p.idOS, valor = "Acesse", qrCode = "qr" + app.Id };
-            Assert.Equal("Sem configuração", (string)app.Post("api/mob/OSMhAdmMob/GetEnviarQRCode", qr, p.token)["erros"]);
-            app.Post("api/mob/ConfigMob/UpdateConfig", new { texto1 = "Empresa", emailPadrao = "site" + app.Id + "@site.com" }, p.token);
+            // The settings row a new base comes with has no address to send a copy to yet.
+            Assert.Equal("Email padrão não configurado", (string)app.Post("api/mob/OSMhAdmMob/GetEnviarQRCode", new { qr.valorInt, valor3 = "padrao" }, p.token)["erros"]);
+            // The app sends the whole row back, the seeded row's NOT NULL city included.
+            app.Post("api/mob/ConfigMob/UpdateConfig", new { texto1 = "Empresa", emailPadrao = "site" + app.Id + "@site.com", codigoMun = "2800308", municipio = "Aracaju" }, p.token);
             Assert.Equal("Projeto não localizado", (string)app.Post("api/mob/OSMhAdmMob/GetEnviarQRCode", new { valorInt = 999999 }, p.token)["erros"]);
             Assert.False((bool)app.Post("api/mob/OSMhAdmMob/GetEnviarQRCode", qr, p.token)["comErros"]);
             Assert.False((bool)app.Post("api/mob/OSMhAdmMob/GetEnviarQRCode", new { qr.valorInt, qr.valor, qr.qrCode, valor3 = "padrao" }, p.token)["comErros"]);
@@ -254,10 +256,9 @@ namespace SiServCore.Tests
             var grupo = app.Post("api/mob/OSMhMob/GetGruposOSById", new { valorInt = p.idOS }, p.token)["listaItens"].Single();
             Assert.Equal(DateTime.Today, (DateTime)grupo["data1"]);
 
-            // Only the contract steps are the project's steps.
-            App.Sql(p.db, "INSERT INTO StatusOrdemServico (descricao, fechaOS, etapaContrato, posicaoData) VALUES ('Projeto', 0, 1, 2)");
-            var etapa = app.Post("api/mob/OSMhMob/GetStatusEtapa", new { }, p.token)["listaItens"].Single();
-            Assert.Equal(("Projeto", 2), ((string)etapa["valor"], (int)etapa["idInfo"]));
+            // Only the contract steps are the project's steps, each in its milestone slot.
+            var etapas = app.Post("api/mob/OSMhMob/GetStatusEtapa", new { }, p.token)["listaItens"];
+            Assert.Equal(Enumerable.Range(1, 8).Select(i => ("Etapa " + i, i)), etapas.Select(e => ((string)e["valor"], (int)e["idInfo"])));
         }
 
         [Fact]

@@ -49,11 +49,10 @@ namespace SiServCore.Tests
             var cfg = app.Post("api/mob/ConfigMob/GetConfig", new { }, token)["objeto"];
             Assert.Equal(("Empresa a", "#0055aa", true), ((string)cfg["texto1"], (string)cfg["info1"], (bool)cfg["sendSms5"]));
 
-            // A contract step (none comes with a new base) takes its SMS text.
-            App.Sql(db, "INSERT INTO StatusOrdemServico (descricao, fechaOS, etapaContrato, posicaoData) VALUES ('Projeto', 0, 1, 1)");
-            var id = (int)app.Post("api/mob/OutrosMob/GetStatusOS", new { }, token)["listaItens"].Single()["idStatusOrdemServico"];
+            // A contract step (the first of those a new base comes with) takes its SMS text.
+            var id = (int)app.Post("api/mob/OutrosMob/GetStatusOS", new { }, token)["listaItens"].First()["idStatusOrdemServico"];
             app.Post("api/mob/OutrosMob/UpdateStatusOS", new[] { new { idStatusOrdemServico = id, sendSms = true, textoSms = "Etapa concluída" } }, token);
-            Assert.Equal("Etapa concluída", (string)app.Post("api/mob/OutrosMob/GetStatusOS", new { }, token)["listaItens"].Single()["textoSms"]);
+            Assert.Equal("Etapa concluída", (string)app.Post("api/mob/OutrosMob/GetStatusOS", new { }, token)["listaItens"].Single(s => (int)s["idStatusOrdemServico"] == id)["textoSms"]);
 
             // A news item with its picture is listed, and deleting it removes it and its files.
             var foto = File.ReadAllBytes(Path.Combine(App.Root, "006_SiServCore", "img", "foto.png"));
@@ -88,8 +87,9 @@ namespace SiServCore.Tests
         public void Config_valida_nome_e_email_e_comeca_vazia()
         {
             var (token, _, _, _) = Profissional("b");
+            // A new base comes with the settings row, still blank.
             var vazia = app.Post("api/mob/ConfigMob/GetConfig", new { }, token);
-            Assert.Equal((JTokenType.Null, false), (vazia["objeto"].Type, (bool)vazia["comErros"]));
+            Assert.Equal((JTokenType.Null, false), (vazia["objeto"]["texto1"].Type, (bool)vazia["comErros"]));
             var erro = app.Post("api/mob/ConfigMob/UpdateConfig", new { texto1 = "", emailPadrao = "sem-arroba" }, token);
             Assert.Equal("Informe o nome da empresa.\nE-mail padrão não esta em um formato válido.\n", (string)erro["erros"]);
             app.Post("api/mob/ConfigMob/UpdateConfig", Config("b"), token);
@@ -103,9 +103,8 @@ namespace SiServCore.Tests
         public void Etapas_sao_so_as_do_contrato()
         {
             var (token, db, _, _) = Profissional("c");
-            App.Sql(db, "INSERT INTO StatusOrdemServico (descricao, fechaOS, etapaContrato, posicaoData) VALUES ('Visita', 0, 1, 1)");
             var etapas = app.Post("api/mob/OutrosMob/GetStatusOS", new { }, token)["listaItens"];
-            Assert.Equal("Visita", (string)etapas.Single()["descricao"]);
+            Assert.Equal(Enumerable.Range(1, 8).Select(i => "Etapa " + i), etapas.Select(e => (string)e["descricao"]));
             // Status 1 (seeded, not a contract step) is left as it was.
             app.Post("api/mob/OutrosMob/UpdateStatusOS", new[] { new { idStatusOrdemServico = 1, sendEmail = true, textoSms = "x" } }, token);
             Assert.Equal("0\tNULL", App.Sql(db, "SELECT sendEmail, textoSMS FROM StatusOrdemServico WHERE idStatusOrdemServico = 1").Trim());
@@ -131,7 +130,8 @@ namespace SiServCore.Tests
         public void Mensagens_pedem_configuracao_e_levam_anexo_e_qrcode()
         {
             var (token, _, idPessoa, _) = Profissional("e");
-            Assert.Equal("Sem configuração", (string)app.Post("api/mob/OutrosMob/SendSugestao", new { valor = "x" }, token)["erros"]);
+            // The settings row a new base comes with has no address yet.
+            Assert.Equal("Sem email padrão", (string)app.Post("api/mob/OutrosMob/SendSugestao", new { valor = "x" }, token)["erros"]);
             app.Post("api/mob/ConfigMob/UpdateConfig", Config("e"), token);
             var idOS = (int)app.Post("api/mob/OSMhAdmMob/CreateOS", new { valorInt = idPessoa }, token)["objeto"]["idOS"];
 

@@ -96,7 +96,7 @@ namespace SiServCore.Tests
             Assert.Null((string)app.Post("api/mob/LoginMob/LoginMhUsuario", new { usuario = email, senha = "s2", codLib = cod }, app.Prof)["erros"]);
 
             // With the tenant's SMS switches on, the code goes by SMS instead.
-            App.Sql(app.Base, "INSERT INTO ConfigSiteApp (sendSMS, sendSMS2, sendSMS3, sendSMS4, sendSMS5, tipoCompressaoImg, tipoCompressaoVideo) VALUES (1, 1, 0, 0, 0, 0, 0)");
+            App.Sql(app.Base, "UPDATE ConfigSiteApp SET sendSMS = 1, sendSMS2 = 1");
             var tel = "79" + app.Id.Substring(1, 9);
             cod = (string)P("InsertPessoaMh", new { nome = "Cliente Sms", email = "sms" + email, ddd = "79", telefone = app.Id.Substring(1, 9), senha = "s3" })["objeto"]["codigoLib"];
             var sms = Esperar("sms", s => (string)s["body"]["numero_destino"] == tel);
