@@ -18,8 +18,15 @@ namespace SiServCore.Tests
             Assert.Equal("SE", (string)cep["estado"]);
             Assert.Equal("2800308", (string)cep["codigoMunicipio"]);
 
-            var mob = app.Post("api/mob/CepMob/GetCep", new { valor = "49000000" }, app.NovoProfissional())["listaItens"][0];
-            Assert.Equal(cep.ToString(), mob.ToString());
+            var token = app.NovoProfissional();
+            JalneVik.Config.ObjMem.usaCache = true;
+            try
+            {
+                // The second call is answered from the cache, and must read the same.
+                for (int i = 0; i < 2; i++)
+                    Assert.Equal(cep.ToString(), app.Post("api/mob/CepMob/GetCep", new { valor = "49000000" }, token)["listaItens"][0].ToString());
+            }
+            finally { JalneVik.Config.ObjMem.usaCache = false; }
         }
 
         [Fact]

@@ -14,6 +14,14 @@ namespace SiServCore.Helpers
 {
   public class CacheUtil
   {
+    // The cached answer is kept as the program answers it (camelCase names, loops left out), so a
+    // cached and an uncached answer read the same.
+    static readonly JsonSerializerSettings FormatoResposta = new JsonSerializerSettings
+    {
+      ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver(),
+      ReferenceLoopHandling = ReferenceLoopHandling.Ignore
+    };
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static String GetNomeMetodo()
     {
@@ -56,7 +64,7 @@ namespace SiServCore.Helpers
 
                         try
                         {
-                            var newObj = JsonConvert.SerializeObject(ret);
+                            var newObj = JsonConvert.SerializeObject(ret, FormatoResposta);
                             CacheDado itemCache = new CacheDado
                             {
                                 id = md5Obj,
@@ -124,7 +132,7 @@ namespace SiServCore.Helpers
 
                         try
                         {
-                            var newObj = JsonConvert.SerializeObject(ret);
+                            var newObj = JsonConvert.SerializeObject(ret, FormatoResposta);
 
                             CacheDado itemCache = new CacheDado
                             {
