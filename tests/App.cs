@@ -86,6 +86,14 @@ namespace SiServCore.Tests
             return JArray.Parse(http.GetStringAsync("http://127.0.0.1:5099/test/" + tipo).Result);
         }
 
+        /// <summary>Reads until the answer is there (what the program sends in the background).</summary>
+        public static T Esperar<T>(Func<T> ler) where T : class
+        {
+            for (int i = 0; i < 150; i++, System.Threading.Thread.Sleep(100))
+                if (ler() is T v) return v;
+            throw new TimeoutException();
+        }
+
         /// <summary>Creates a base from one of the scripts in db/, when the script exists.</summary>
         public static void NewBase(string name, string script)
         {

@@ -23,17 +23,6 @@ namespace SiServCore.Tests
         object Form(string email, string telefone = "999990000") =>
             new { nome = "Prof " + app.Id, ddd = "79", telefone, senhaAcesso = "senha1", codMun = "2800308", email };
 
-        static JToken Esperar(string tipo, System.Func<JToken, bool> achou)
-        {
-            for (int i = 0; i < 50; i++)
-            {
-                var r = App.Recebidos(tipo).LastOrDefault(achou);
-                if (r != null) return r;
-                Thread.Sleep(100);
-            }
-            Assert.Fail("nothing in " + tipo);
-            return null;
-        }
 
         [Fact]
         public void Signup_creates_the_professional_its_base_logos_code_and_notices()
@@ -56,9 +45,9 @@ namespace SiServCore.Tests
 
             foreach (var logo in new[] { "logo", "logoPerfil" })
                 Assert.Equal(File.ReadAllBytes(app.PathImg + logo + ".png"), File.ReadAllBytes(app.PathImg + token + "/os/" + logo + token + ".png"));
-            Assert.Contains(codigo, (string)Esperar("mail", m => ((string)m["to"]).Contains(email))["text"]);
-            Esperar("mail", m => ((string)m["text"]).Contains("Novo Cadastro de Profissional") && ((string)m["text"]).Contains(email));
-            Assert.Contains(codigo, (string)Esperar("sms", s => (string)s["body"]["numero_destino"] == "79" + tel)["body"]["mensagem"]);
+            Assert.Contains(codigo, (string)App.Esperar(() => App.Recebidos("mail").LastOrDefault(m => ((string)m["to"]).Contains(email)))["text"]);
+            App.Esperar(() => App.Recebidos("mail").LastOrDefault(m => ((string)m["text"]).Contains("Novo Cadastro de Profissional") && ((string)m["text"]).Contains(email)));
+            Assert.Contains(codigo, (string)App.Esperar(() => App.Recebidos("sms").LastOrDefault(s => (string)s["body"]["numero_destino"] == "79" + tel))["body"]["mensagem"]);
 
             var login = app.Post("api/mob/LoginMob/LoginProfissional", new { usuario = email, senha = "senha1", codLib = codigo });
             Assert.Equal(token, (string)login["objeto"]["tokenInfo"]);

@@ -28,17 +28,6 @@ namespace SiServCore.Tests
 
         JToken ConfigAtu(string token) => Ok("GetConfigAtu", new { valor = token, valor4 = "2020-01-01", valor5 = "ios" }, token)["objeto"];
 
-        static JToken Esperar(string tipo, Func<JToken, bool> achou)
-        {
-            for (int i = 0; i < 50; i++)
-            {
-                var r = App.Recebidos(tipo).LastOrDefault(achou);
-                if (r != null) return r;
-                Thread.Sleep(100);
-            }
-            Assert.Fail("nothing in " + tipo);
-            return null;
-        }
 
         [Fact]
         public void Professional_demo_space_profile_and_removal()
@@ -64,7 +53,7 @@ namespace SiServCore.Tests
 
             Assert.True((bool)Ok("DeleteProfissionalMob", new { valor = "motivo" }, token)["objeto"]);
             Assert.Equal("Usuário cancelado.", (string)app.Post("api/mob/LoginMob/LoginProfissional", new { usuario = email, senha = "senha1" })["erros"]);
-            Esperar("mail", m => ((string)m["text"]).Contains("Conta Profissional Cancelada") && ((string)m["text"]).Contains(email));
+            App.Esperar(() => App.Recebidos("mail").LastOrDefault(m => ((string)m["text"]).Contains("Conta Profissional Cancelada") && ((string)m["text"]).Contains(email)));
         }
 
         [Fact]
@@ -133,7 +122,7 @@ namespace SiServCore.Tests
             Ok("InsertFeedBack", new { IdProfissionais = id, Assunto = "Assunto", Mensagem = texto }, token);
             var feed = Ok("GetFeedBack", new { valor = texto, take = 10 }, token)["listaItens"].Single();
             Assert.Equal("Prof " + app.Id, (string)feed["profissional"]);
-            Esperar("mail", m => ((string)m["text"]).Contains(texto));
+            App.Esperar(() => App.Recebidos("mail").LastOrDefault(m => ((string)m["text"]).Contains(texto)));
 
             var cli = "cli" + app.Id + "@ger.com";
             var idCli = App.Sql(Ger, "INSERT INTO Clientes (email, bloqueio) VALUES ('" + cli + "', 0); SELECT LAST_INSERT_ID();").Trim();
@@ -145,8 +134,8 @@ namespace SiServCore.Tests
 
             var aviso = "Aviso " + app.Id;
             Ok("InsertNotificacao", new { titulo = "Titulo", mensagem = aviso, prof = true, cli = true, cidades = "2800308" }, token);
-            Esperar("push", p => (string)p["body"]["notification"]["body"] == aviso && p["body"]["registration_ids"].Any(t => (string)t == "disp-prof-" + app.Id));
-            Esperar("push", p => (string)p["body"]["notification"]["body"] == aviso && p["body"]["registration_ids"].Any(t => (string)t == "disp-cli-" + app.Id));
+            App.Esperar(() => App.Recebidos("push").LastOrDefault(p => (string)p["body"]["notification"]["body"] == aviso && p["body"]["registration_ids"].Any(t => (string)t == "disp-prof-" + app.Id)));
+            App.Esperar(() => App.Recebidos("push").LastOrDefault(p => (string)p["body"]["notification"]["body"] == aviso && p["body"]["registration_ids"].Any(t => (string)t == "disp-cli-" + app.Id)));
             JToken lista = null;
             for (int i = 0; i < 30 && (lista == null || !lista.Any()); i++, Thread.Sleep(100))
                 lista = Ok("GetNotificacoes", new { valor = aviso, take = 10 }, token)["listaItens"];

@@ -31,16 +31,6 @@ namespace SiServCore.Tests
             return (int)A("GetAnunciantes", new { take = 10, valor = nome })["listaItens"].Single()["idAnunciantes"];
         }
 
-        static JToken Esperar(Func<JToken, bool> filtro)
-        {
-            for (int i = 0; i < 50; i++)
-            {
-                var r = App.Recebidos("mail").FirstOrDefault(filtro);
-                if (r != null) return r;
-                Thread.Sleep(200);
-            }
-            return null;
-        }
 
         [Fact]
         public void Advertiser_with_products_and_a_cart()
@@ -89,8 +79,8 @@ namespace SiServCore.Tests
             var pre = "pre" + app.Id + "@x.com";
             app.Get("api/HotCli?email=" + pre);
             Assert.Equal("Lead\t" + lead + "\nNULL\t" + pre + "\n", App.Sql(app.Id + "_ger", "SELECT nome, email FROM HotClientes WHERE email LIKE '%" + app.Id + "%' ORDER BY idHotClientes"));
-            Assert.NotNull(Esperar(m => (string)m["to"] == pre));
-            Assert.NotNull(Esperar(m => (string)m["to"] == ObjMem.emailNovosCad && ((string)m["text"]).Contains(pre)));
+            App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => (string)m["to"] == pre));
+            App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => (string)m["to"] == ObjMem.emailNovosCad && ((string)m["text"]).Contains(pre)));
 
             Assert.Equal(new[] { "São Paulo", "Sergipe" }, app.Post("api/mob/MunicipioMob/GetEstados", new { take = 10 })["listaItens"].Select(e => (string)e["valor"]));
             var muns = app.Post("api/mob/MunicipioMob/GetMunicipios", new { take = 10, valor2 = "SE" });
@@ -107,8 +97,8 @@ namespace SiServCore.Tests
             Assert.Equal("Email do anunciante já foi cadastrado", (string)A("UpdateAnunciante", new { nome, email = nome + "@x.com", tipoAnunciante = "Moveis" })["erros"]);
             // Without a picture the new advertiser gets the default one and the notices go out.
             Assert.True(File.Exists(app.PathImg + "Anunciantes/logoa" + nome + ".png"));
-            Assert.NotNull(Esperar(m => (string)m["to"] == nome + "@x.com"));
-            Assert.NotNull(Esperar(m => (string)m["to"] == ObjMem.emailNovosCad && ((string)m["text"]).Contains(nome + "@x.com")));
+            App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => (string)m["to"] == nome + "@x.com"));
+            App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => (string)m["to"] == ObjMem.emailNovosCad && ((string)m["text"]).Contains(nome + "@x.com")));
 
             // Not approved: only in the pending list, not in the app, until approved.
             Assert.Contains(A("GetAnunciantes", new { take = 10, podeBuscar = true })["listaItens"], a => (int)a["idAnunciantes"] == idA);

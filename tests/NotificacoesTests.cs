@@ -36,11 +36,6 @@ namespace SiServCore.Tests
 
         JToken N(string rota, object body) => app.Post("api/mob/NotificacoesMob/" + rota, body, app.Prof);
 
-        static JToken Esperar(string dev, int antes)
-        {
-            for (int i = 0; i < 50 && Pushes(dev).Count == antes; i++) Thread.Sleep(200);
-            return Pushes(dev).Skip(antes).FirstOrDefault();
-        }
 
         [Fact]
         public void Upload_reaches_the_clients_device_and_download_the_professionals()
@@ -74,7 +69,7 @@ namespace SiServCore.Tests
 
             // UpdateOS (service orders) sends its MudaProjeto push on its own, with the professional's text.
             app.Post("api/mob/OSMhAdmMob/UpdateOS", new { idOS = app.IdOS, idCliente = app.IdCli, status = 1, visitas = 1, reunioes = 1 }, app.Prof);
-            var push = Esperar(app.DevCli, antes);
+            var push = App.Esperar(() => Pushes(app.DevCli).Skip(antes).FirstOrDefault());
             Assert.Equal(new[] { "Projeto", "Projeto mudou " + app.Id, "MudaProjeto" },
                 new[] { (string)push["body"]["notification"]["title"], (string)push["body"]["notification"]["body"], (string)push["body"]["data"]["tipo"] });
 
@@ -94,8 +89,8 @@ namespace SiServCore.Tests
             int antesP = Pushes(app.DevProf).Count, antesC = Pushes(app.DevCli).Count;
             app.Post("api/mob/GerMob/InsertNotificacao", new { cidades = "3550308", titulo = "Longe " + app.Id, mensagem = "SP", prof = true, cli = true }, app.Prof);
             app.Post("api/mob/GerMob/InsertNotificacao", new { cidades = "2800308", titulo = "Aviso " + app.Id, mensagem = "Geral", prof = true, cli = true }, app.Prof);
-            var p = Esperar(app.DevProf, antesP);
-            var c = Esperar(app.DevCli, antesC);
+            var p = App.Esperar(() => Pushes(app.DevProf).Skip(antesP).FirstOrDefault());
+            var c = App.Esperar(() => Pushes(app.DevCli).Skip(antesC).FirstOrDefault());
             Assert.Equal(new[] { "key=chave-adm-local", "Aviso " + app.Id }, new[] { (string)p["authorization"], (string)p["body"]["notification"]["title"] });
             Assert.Equal(new[] { "key=chave-cli-local", "Aviso " + app.Id }, new[] { (string)c["authorization"], (string)c["body"]["notification"]["title"] });
             Assert.DoesNotContain(App.Recebidos("push"), r => (string)r["body"]["notification"]["title"] == "Longe " + app.Id);

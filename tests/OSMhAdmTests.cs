@@ -52,12 +52,12 @@ namespace SiServCore.Tests
             Post("api/mob/OSMhAdmMob/UpdateOS", os, token);
             var lido = Post("api/mob/OSMhAdmMob/GetOSById", new { valorInt = idOS }, token)["objeto"];
             Assert.Equal(("Etapa 2", "Casa " + u), ((string)lido["statusNome"], (string)lido["emp"]));
-            Assert.Contains("Projeto " + u + " na etapa 2", (string)Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["to"]).Contains("cli" + u)))["text"]);
+            Assert.Contains("Projeto " + u + " na etapa 2", (string)App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["to"]).Contains("cli" + u)))["text"]);
 
             var visita = Post("api/mob/OSMhAdmMob/UpdateVisitaOS", new { idOS, descricao = "Visita " + u, idAnalista = cli }, token)["objeto"];
             var visitas = app.Post("api/mob/OSMhAdmMob/GetOSVisitasById", new { valorInt = idOS, take = 10 }, token)["listaItens"];
             Assert.Equal("Visita " + u, (string)visitas.Single()["descricao"]);
-            var tipos = Esperar(() => Pushes().Count() == 2 ? Pushes() : null).Select(p => (string)p["body"]["data"]["tipo"]);
+            var tipos = App.Esperar(() => Pushes().Count() == 2 ? Pushes() : null).Select(p => (string)p["body"]["data"]["tipo"]);
             Assert.Equal(new[] { "MudaObra", "MudaProjeto" }, tipos.OrderBy(t => t));
 
             Post("api/mob/OSMhAdmMob/DeleteVisita", new { valor = (string)visita["id"] + ";" }, token);
@@ -88,7 +88,7 @@ namespace SiServCore.Tests
             os["notificar"] = true;
             os["datas"]["dataExec1"] = DateTime.Today.AddDays(3);
             Post("api/mob/OSMhAdmMob/UpdateOS", os, token);
-            var mail = Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["to"]).Contains("cli" + u)));
+            var mail = App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["to"]).Contains("cli" + u)));
             Assert.Contains("Mudança data realização: Etapa 1", (string)mail["text"]);
         }
 
@@ -173,12 +173,6 @@ namespace SiServCore.Tests
             return s;
         }
 
-        static T Esperar<T>(Func<T> ler) where T : class
-        {
-            for (int i = 0; i < 100; i++, Thread.Sleep(100))
-                if (ler() is T v) return v;
-            throw new TimeoutException();
-        }
 
         static byte[] Jpeg()
         {

@@ -105,16 +105,6 @@ namespace SiServCore.Tests
             return res.Content.ReadAsByteArrayAsync().Result;
         }
 
-        static JToken Esperar(string tipo, Func<JToken, bool> filtro)
-        {
-            for (int i = 0; i < 100; i++)
-            {
-                var achado = App.Recebidos(tipo).FirstOrDefault(filtro);
-                if (achado != null) return achado;
-                Thread.Sleep(100);
-            }
-            throw new Exception("nada em " + tipo);
-        }
 
         static MimeKit.MimePart[] Anexos(JToken mail) =>
             MimeKit.MimeMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes((string)mail["raw"]))).Attachments.OfType<MimeKit.MimePart>().ToArray();
@@ -159,9 +149,9 @@ namespace SiServCore.Tests
             app.Post("api/mob/GerMob/RegistrarTokenProf", new { valor = p.token, valor2 = disp }, p.token);
             var res = app.Post("api/mob/OSMhMob/GetEnviarEmail", new { valorInt = p.idOS, valor = p.ids }, p.token);
             Assert.False((bool)res["comErros"], (string)res["erros"]);
-            var mail = Esperar("mail", m => ((string)m["to"]).Contains(p.email) && ((string)m["subject"]).EndsWith("Foto(s)"));
+            var mail = App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["to"]).Contains(p.email) && ((string)m["subject"]).EndsWith("Foto(s)")));
             Assert.Equal("application/zip", Anexos(mail).Single().ContentType.MimeType);
-            var push = Esperar("push", m => m["body"]["registration_ids"].Any(t => (string)t == disp));
+            var push = App.Esperar(() => App.Recebidos("push").FirstOrDefault(m => m["body"]["registration_ids"].Any(t => (string)t == disp)));
             Assert.Equal("Download", (string)push["body"]["data"]["tipo"]);
 
             // The image by id and resolution 0 is the stored file; /Img serves it too.
@@ -192,7 +182,7 @@ namespace SiServCore.Tests
             // The subject names the kind of the last file listed: a document here.
             var res = app.Post("api/mob/OSMhAdmMob/GetEnviarEmail", new { valorInt = p.idOS, valor = p.idDoc.ToString() }, p.token);
             Assert.False((bool)res["comErros"], (string)res["erros"]);
-            var mail = Esperar("mail", m => ((string)m["to"]).Contains(p.email) && ((string)m["subject"]).Contains("Orçamento(s)"));
+            var mail = App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["to"]).Contains(p.email) && ((string)m["subject"]).Contains("Orçamento(s)")));
             Assert.Equal("Orçamento(s).zip", Anexos(mail).Single().FileName);
         }
 
@@ -215,7 +205,7 @@ namespace SiServCore.Tests
             Assert.False((bool)app.Post("api/mob/OSMhAdmMob/GetEnviarQRCode", new { qr.valorInt, qr.valor, qr.qrCode, valor3 = "padrao" }, p.token)["comErros"]);
             foreach (var para in new[] { p.email, "site" + app.Id + "@site.com" })
             {
-                var anexo = Anexos(Esperar("mail", m => ((string)m["to"]).Contains(para) && ((string)m["raw"]).Contains("qrcode.png"))).Single();
+                var anexo = Anexos(App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["to"]).Contains(para) && ((string)m["raw"]).Contains("qrcode.png")))).Single();
                 using var png = new MemoryStream();
                 anexo.Content.DecodeTo(png);
                 AssertQRCode("qr" + app.Id, png.ToArray());

@@ -30,16 +30,6 @@ namespace SiServCore.Tests
         object Config(string nome, bool sms = false) =>
             new { texto1 = "Empresa " + nome, emailPadrao = "site" + nome + app.Id + "@site.com", sendSms = sms, sendSms5 = sms, info1 = "#0055aa", codigoMun = "2800308", municipio = "Aracaju" };
 
-        static JToken Esperar(string tipo, Func<JToken, bool> filtro)
-        {
-            for (int i = 0; i < 100; i++)
-            {
-                var achado = App.Recebidos(tipo).FirstOrDefault(filtro);
-                if (achado != null) return achado;
-                Thread.Sleep(100);
-            }
-            throw new Exception("nada em " + tipo);
-        }
 
         [Fact]
         public void Site_configura_etapas_noticias_erros_mensagens_e_sms()
@@ -74,11 +64,11 @@ namespace SiServCore.Tests
             app.Post("api/mob/OutrosMob/SendSugestao", new { valor = "sugestao " + app.Id }, token);
             app.Post("api/mob/OutrosMob/SendProj", new { valor = "mensagem " + app.Id }, token);
             foreach (var texto in new[] { "sugestao ", "mensagem " })
-                Assert.Equal("sitea" + app.Id + "@site.com", (string)Esperar("mail", m => ((string)m["text"]).Contains(texto + app.Id))["to"]);
+                Assert.Equal("sitea" + app.Id + "@site.com", (string)App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["text"]).Contains(texto + app.Id)))["to"]);
             JalneVik.Config.ObjMem.enviarSMS = true;
             try { app.Post("api/mob/OutrosMob/SendSMSCli", new { valorInt = idPessoa, valor = "sms " + app.Id, valor3 = "1" }, token); }
             finally { JalneVik.Config.ObjMem.enviarSMS = false; }
-            Assert.Equal(tel, (string)Esperar("sms", m => (string)m["body"]["mensagem"] == "Empresa a: sms " + app.Id)["body"]["numero_destino"]);
+            Assert.Equal(tel, (string)App.Esperar(() => App.Recebidos("sms").FirstOrDefault(m => (string)m["body"]["mensagem"] == "Empresa a: sms " + app.Id))["body"]["numero_destino"]);
             var enviados = app.Post("api/mob/OutrosMob/GetEmailsEnviados", new { take = 20 }, token)["listaItens"];
             Assert.Equal(new[] { "ENVIO DE MENSAGEM", "ENVIO DE SUGESTÃO", "SMS PROJETO" }, enviados.Select(e => (string)e["descricao"]).Where(d => !d.Contains("CÓDIGO")).OrderBy(d => d));
         }
@@ -137,17 +127,17 @@ namespace SiServCore.Tests
 
             // A suggestion from a known person carries its name and e-mail.
             app.Post("api/mob/OutrosMob/SendSugestao", new { valor = "ideia " + app.Id, valor2 = idPessoa.ToString() }, token);
-            Assert.Contains("EMAIL: clie" + app.Id + "@cli.com", (string)Esperar("mail", m => ((string)m["text"]).Contains("ideia " + app.Id))["text"]);
+            Assert.Contains("EMAIL: clie" + app.Id + "@cli.com", (string)App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["text"]).Contains("ideia " + app.Id)))["text"]);
 
             // A project message by mail to the project's client, with its attachment.
             app.Post("api/mob/OutrosMob/SendSMSProj", new { valorInt = idOS, valor = "proj " + app.Id, valor3 = "0", anexo = Encoding.ASCII.GetBytes("planta"), fileName = "planta.txt" }, token);
-            var mail = Esperar("mail", m => ((string)m["text"]).Contains("proj " + app.Id));
+            var mail = App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["text"]).Contains("proj " + app.Id)));
             Assert.Equal(("clie" + app.Id + "@cli.com", true), ((string)mail["to"], ((string)mail["raw"]).Contains("filename=planta.txt")));
             Assert.Equal("Projeto não localizado", (string)app.Post("api/mob/OutrosMob/SendSMSProj", new { valorInt = 999999, valor3 = "0" }, token)["erros"]);
 
             // To a typed address, with the QR code attached.
             app.Post("api/mob/OutrosMob/SendSMSCli", new { valor = "cli " + app.Id, valor2 = "livre" + app.Id + "@x.com", qrCode = "codigo" }, token);
-            Assert.Contains("filename=qrcode.png", (string)Esperar("mail", m => ((string)m["to"]).Contains("livre" + app.Id))["raw"]);
+            Assert.Contains("filename=qrcode.png", (string)App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["to"]).Contains("livre" + app.Id)))["raw"]);
             Assert.Equal(5, (int)app.Post("api/mob/OutrosMob/GetEmailsEnviados", new { take = 1 }, token)["totItens"]);
         }
 
@@ -165,7 +155,7 @@ namespace SiServCore.Tests
             JalneVik.Config.ObjMem.enviarSMS = true;
             try { app.Post("api/mob/OutrosMob/SendSMSProj", new { valorInt = idOS, valor = "proj " + app.Id, valor3 = "1" }, token); }
             finally { JalneVik.Config.ObjMem.enviarSMS = false; }
-            Assert.Equal(tel, (string)Esperar("sms", m => (string)m["body"]["mensagem"] == "Empresa f: proj " + app.Id)["body"]["numero_destino"]);
+            Assert.Equal(tel, (string)App.Esperar(() => App.Recebidos("sms").FirstOrDefault(m => (string)m["body"]["mensagem"] == "Empresa f: proj " + app.Id))["body"]["numero_destino"]);
             Assert.DoesNotContain(App.Recebidos("sms"), m => ((string)m["body"]["mensagem"]).Contains("off " + app.Id));
         }
 

@@ -27,16 +27,6 @@ namespace SiServCore.Tests
 
         JToken P(string rota, object body) => app.Post("api/mob/PessoaMhMob/" + rota, body, app.Prof);
 
-        static JToken Esperar(string tipo, Func<JToken, bool> filtro)
-        {
-            for (int i = 0; i < 50; i++)
-            {
-                var r = App.Recebidos(tipo).FirstOrDefault(filtro);
-                if (r != null) return r;
-                Thread.Sleep(200);
-            }
-            return null;
-        }
 
         static string[] Nomes(JToken lista) => lista["listaItens"].Select(it => (string)it["nome"]).ToArray();
 
@@ -52,7 +42,7 @@ namespace SiServCore.Tests
             });
             Assert.Null((string)cad["erros"]);
             int id = (int)cad["objeto"]["idPessoa"], idOS = (int)cad["objeto"]["osRef"]["idOS"];
-            var mail = Esperar("mail", m => (string)m["to"] == email);
+            var mail = App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => (string)m["to"] == email));
             Assert.NotNull(mail);
             Assert.Contains("SUA SENHA: s1", (string)mail["text"]);
             Assert.Equal(email + "\t" + cad["objeto"]["usuario"] + "\n", App.Sql(app.Id + "_ger",
@@ -89,7 +79,7 @@ namespace SiServCore.Tests
             var email = "app" + app.Id + "@x.com";
             var cad = P("InsertPessoaMh", new { nome = "Cliente App", email, ddd = "79", telefone = "977776666", senha = "s2" });
             var cod = (string)cad["objeto"]["codigoLib"];
-            Assert.Contains("CÓDIGO DE ATIVAÇÃO: " + cod, (string)Esperar("mail", m => (string)m["to"] == email)?["text"]);
+            Assert.Contains("CÓDIGO DE ATIVAÇÃO: " + cod, (string)App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => (string)m["to"] == email))?["text"]);
             Assert.Equal("Pessoa já cadastrada.\n", (string)P("InsertPessoaMh", new { nome = "Cliente App", email, ddd = "79", telefone = "977776666", senha = "s2" })["erros"]);
             Assert.Equal("Informe um nome.\n", (string)P("InsertPessoaMh", new { email = "n" + email, ddd = "79", telefone = "1", senha = "s" })["erros"]);
             Assert.Equal("Usuário ainda não foi ativado", (string)app.Post("api/mob/LoginMob/LoginMhUsuario", new { usuario = email, senha = "s2" }, app.Prof)["erros"]);
@@ -99,7 +89,7 @@ namespace SiServCore.Tests
             App.Sql(app.Base, "UPDATE ConfigSiteApp SET sendSMS = 1, sendSMS2 = 1");
             var tel = "79" + app.Id.Substring(1, 9);
             cod = (string)P("InsertPessoaMh", new { nome = "Cliente Sms", email = "sms" + email, ddd = "79", telefone = app.Id.Substring(1, 9), senha = "s3" })["objeto"]["codigoLib"];
-            var sms = Esperar("sms", s => (string)s["body"]["numero_destino"] == tel);
+            var sms = App.Esperar(() => App.Recebidos("sms").FirstOrDefault(s => (string)s["body"]["numero_destino"] == tel));
             Assert.EndsWith("CÓDIGO DE ATIVAÇÃO: " + cod, (string)sms["body"]["mensagem"]);
         }
 

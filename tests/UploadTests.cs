@@ -70,8 +70,8 @@ namespace SiServCore.Tests
             Assert.Equal(HttpStatusCode.OK, Arquivos.Enviar(app, "api/mob/UpMh", null, ("arq", "contrato.pdf", pdf), Arquivos.Obj(new { iduOS = (string)app.OS["iduOS"], fileName = "contrato.pdf", tipo = "a", obs = "do", tokenInfo = app.Token })).StatusCode);
 
             var q = new { valorInt = (int)app.OS["idOS"], take = 10 };
-            var foto = (string)Arquivos.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSImgById", q, app.Token)["listaItens"].FirstOrDefault(i => (string)i["obs"] == ""))["pathFisico"];
-            var doc = (string)Arquivos.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSDocById", new { q.valorInt, q.take, valor2 = "do" }, app.Token)["listaItens"].SingleOrDefault())["pathArq"];
+            var foto = (string)App.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSImgById", q, app.Token)["listaItens"].FirstOrDefault(i => (string)i["obs"] == ""))["pathFisico"];
+            var doc = (string)App.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSDocById", new { q.valorInt, q.take, valor2 = "do" }, app.Token)["listaItens"].SingleOrDefault())["pathArq"];
             var pasta = app.PathImg + "/" + app.Token + "/os/" + app.OS["iduOS"] + "/";
             Assert.Equal(jpeg, File.ReadAllBytes(pasta + "img/" + foto));
             Assert.Equal(pdf, File.ReadAllBytes(pasta + "doc/" + doc));
@@ -88,7 +88,7 @@ namespace SiServCore.Tests
         {
             var mp4 = Arquivos.Mp4();
             Arquivos.Enviar(app, "api/mob/UpMh", app.Token, ("arq", "obra.mp4", mp4), Arquivos.Obj(new { iduOS = (string)app.OS["iduOS"], fileName = "obra.mp4", tipo = "v", obs = "v" }));
-            var item = Arquivos.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSImgById", new { valorInt = (int)app.OS["idOS"], take = 10 }, app.Token)["listaItens"].FirstOrDefault(i => (string)i["obs"] == "v"));
+            var item = App.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSImgById", new { valorInt = (int)app.OS["idOS"], take = 10 }, app.Token)["listaItens"].FirstOrDefault(i => (string)i["obs"] == "v"));
             var pasta = app.PathImg + "/" + app.Token + "/os/" + app.OS["iduOS"] + "/";
             Assert.Equal(Path.GetFileNameWithoutExtension((string)item["pathArq"]) + ".png", (string)item["pathFisico"]);
             var video = File.ReadAllBytes(pasta + "video/" + item["pathArq"]);
@@ -137,10 +137,10 @@ namespace SiServCore.Tests
         {
             var jpeg = Arquivos.Jpeg(320, 240);
             Arquivos.Enviar(app, "api/mob/UpMh", app.Token, ("arq", "foto.jpg", jpeg), Arquivos.Obj(new { iduOS = (string)app.OS["iduOS"], fileName = "foto.jpg", tipo = "f" }));
-            var foto = (string)Arquivos.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSImgById", new { valorInt = (int)app.OS["idOS"], take = 10 }, app.Token)["listaItens"].FirstOrDefault(i => (string)i["obs"] == ""))["pathFisico"];
+            var foto = (string)App.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSImgById", new { valorInt = (int)app.OS["idOS"], take = 10 }, app.Token)["listaItens"].FirstOrDefault(i => (string)i["obs"] == ""))["pathFisico"];
             var chave = app.Token + "/os/" + app.OS["iduOS"] + "/img/";
-            Assert.Equal(jpeg, Arquivos.Esperar(() => S3(chave + foto)));
-            Assert.True(Image.Load(Arquivos.Esperar(() => S3(chave + "min/" + foto))).Width <= 200);
+            Assert.Equal(jpeg, App.Esperar(() => S3(chave + foto)));
+            Assert.True(Image.Load(App.Esperar(() => S3(chave + "min/" + foto))).Width <= 200);
             Assert.False(Directory.Exists(app.PathImg + "/" + app.Token + "/os/" + app.OS["iduOS"]));
             Assert.Equal(jpeg, Arquivos.Baixar(app, foto));
         }
@@ -150,12 +150,12 @@ namespace SiServCore.Tests
         {
             var mp4 = Arquivos.Mp4();
             Arquivos.Enviar(app, "api/mob/UpMh", app.Token, ("arq", "obra.mp4", mp4), Arquivos.Obj(new { iduOS = (string)app.OS["iduOS"], fileName = "obra.mp4", tipo = "v", obs = "v" }));
-            var item = Arquivos.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSImgById", new { valorInt = (int)app.OS["idOS"], take = 10 }, app.Token)["listaItens"].FirstOrDefault(i => (string)i["obs"] == "v"));
+            var item = App.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSImgById", new { valorInt = (int)app.OS["idOS"], take = 10 }, app.Token)["listaItens"].FirstOrDefault(i => (string)i["obs"] == "v"));
             var chave = app.Token + "/os/" + app.OS["iduOS"] + "/";
-            var video = Arquivos.Esperar(() => S3(chave + "video/" + item["pathArq"]));
+            var video = App.Esperar(() => S3(chave + "video/" + item["pathArq"]));
             Assert.NotEqual(mp4, video);
             Assert.Equal("ftyp", Encoding.ASCII.GetString(video, 4, 4));
-            var min = Image.Load(Arquivos.Esperar(() => S3(chave + "img/min/" + item["pathFisico"])));
+            var min = Image.Load(App.Esperar(() => S3(chave + "img/min/" + item["pathFisico"])));
             Assert.True(min.Width <= 200 && min.Height <= 200 && Math.Abs(min.Width * 3 - min.Height * 4) <= 4, min.Width + "x" + min.Height);
         }
 
@@ -192,12 +192,6 @@ namespace SiServCore.Tests
             return res.Content.ReadAsByteArrayAsync().Result;
         }
 
-        public static T Esperar<T>(Func<T> ler) where T : class
-        {
-            for (int i = 0; i < 150; i++, Thread.Sleep(100))
-                if (ler() is T v) return v;
-            throw new TimeoutException();
-        }
 
         public static byte[] Jpeg(int w, int h)
         {
