@@ -23,6 +23,9 @@ namespace SiServCore.Tests
             Assert.True((bool)res["errosValidacao"]);
             Assert.Equal("Departamento já cadastrado", (string)res["erros"]);
             Assert.Equal("Informe um valor", (string)app.Post("api/Dic/CadLista", new[] { new { tipoInt = 1, objeto = "" } })["erros"]);
+            // A department sent without colours is stored (the columns take the null, or their default).
+            Assert.False((bool)app.Post("api/ProdDic/CadListaDept", new[] { new { tipo = 0, objeto = new { descricao = "Sem Cor" } } })["comErros"]);
+            Assert.Contains("Sem Cor", Campo(app.Post("api/ProdDic/GetDepartamentos", new { take = 50 }), "descricao"));
         }
 
         [Fact]
@@ -51,6 +54,16 @@ namespace SiServCore.Tests
             Assert.Equal(new[] { "TipoIe", "Uf" }, multi["listaDic"].Select(d => (string)d["nomeDic"]).ToArray());
             Assert.Equal(3, multi["listaDic"][0]["listaItens"].Count());
             Assert.Equal(new[] { "SE", "SP" }, Campo(multi["listaDic"][1], "codigoUf"));
+        }
+
+        [Fact]
+        public void Pick_lists_answer_their_names()
+        {
+            App.Sql(app.Id + "_movh", "INSERT INTO Paises VALUES ('1058', 'Brasil'); INSERT INTO TributacaoISSQN VALUES ('N', 'Normal');");
+            Assert.Equal(new[] { "Mercadoria para revenda" }, Campo(app.Get("api/Dic/GetTipoProduto"), "descricao"));
+            Assert.Equal(new[] { "Sergipe", "São Paulo" }, Campo(app.Get("api/Dic/GetUf"), "nome"));
+            Assert.Equal(new[] { "Brasil" }, Campo(app.Get("api/Dic/GetPaises"), "nome"));
+            Assert.Equal(new[] { "Normal" }, Campo(app.Get("api/Dic/GetTributacaoIssqn"), "descricao"));
         }
 
         [Fact]

@@ -65,9 +65,7 @@ namespace SiServCore.Tests
             app.Post("api/mob/OutrosMob/SendProj", new { valor = "mensagem " + app.Id }, token);
             foreach (var texto in new[] { "sugestao ", "mensagem " })
                 Assert.Equal("sitea" + app.Id + "@site.com", (string)App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["text"]).Contains(texto + app.Id)))["to"]);
-            JalneVik.Config.ObjMem.enviarSMS = true;
-            try { app.Post("api/mob/OutrosMob/SendSMSCli", new { valorInt = idPessoa, valor = "sms " + app.Id, valor3 = "1" }, token); }
-            finally { JalneVik.Config.ObjMem.enviarSMS = false; }
+            app.Post("api/mob/OutrosMob/SendSMSCli", new { valorInt = idPessoa, valor = "sms " + app.Id, valor3 = "1" }, token);
             Assert.Equal(tel, (string)App.Esperar(() => App.Recebidos("sms").FirstOrDefault(m => (string)m["body"]["mensagem"] == "Empresa a: sms " + app.Id))["body"]["numero_destino"]);
             var enviados = app.Post("api/mob/OutrosMob/GetEmailsEnviados", new { take = 20 }, token)["listaItens"];
             Assert.Equal(new[] { "ENVIO DE MENSAGEM", "ENVIO DE SUGESTÃO", "SMS PROJETO" }, enviados.Select(e => (string)e["descricao"]).Where(d => !d.Contains("CÓDIGO")).OrderBy(d => d));
@@ -142,7 +140,7 @@ namespace SiServCore.Tests
         }
 
         [Fact]
-        public void SMS_so_com_a_configuracao_e_enviarSMS()
+        public void SMS_so_com_a_configuracao()
         {
             var (token, _, idPessoa, tel) = Profissional("f");
             var idOS = (int)app.Post("api/mob/OSMhAdmMob/CreateOS", new { valorInt = idPessoa }, token)["objeto"]["idOS"];
@@ -150,13 +148,9 @@ namespace SiServCore.Tests
             var sms = new { valorInt = idPessoa, valor = "off " + app.Id, valor3 = "1" };
             Assert.Equal("SMS não habilitado", (string)app.Post("api/mob/OutrosMob/SendSMSCli", sms, token)["erros"]);
             app.Post("api/mob/ConfigMob/UpdateConfig", Config("f", sms: true), token);
-            // With enviarSMS off nothing reaches the gateway.
-            Assert.False((bool)app.Post("api/mob/OutrosMob/SendSMSCli", sms, token)["comErros"]);
-            JalneVik.Config.ObjMem.enviarSMS = true;
-            try { app.Post("api/mob/OutrosMob/SendSMSProj", new { valorInt = idOS, valor = "proj " + app.Id, valor3 = "1" }, token); }
-            finally { JalneVik.Config.ObjMem.enviarSMS = false; }
+            app.Post("api/mob/OutrosMob/SendSMSProj", new { valorInt = idOS, valor = "proj " + app.Id, valor3 = "1" }, token);
             Assert.Equal(tel, (string)App.Esperar(() => App.Recebidos("sms").FirstOrDefault(m => (string)m["body"]["mensagem"] == "Empresa f: proj " + app.Id))["body"]["numero_destino"]);
-            Assert.DoesNotContain(App.Recebidos("sms"), m => ((string)m["body"]["mensagem"]).Contains("off " + app.Id));
+            Assert.DoesNotContain(App.Recebidos("sms"), m => (string)m["body"]["mensagem"] == "Empresa f: off " + app.Id);
         }
 
         [Fact]

@@ -8,11 +8,11 @@ using Xunit;
 
 namespace SiServCore.Tests
 {
-    /// <summary>The program with the cache and SMS sending on, and one professional for the class.</summary>
+    /// <summary>The program with the cache on (enviarSMS off, as shipped), and one professional for the class.</summary>
     public class PessoaMhApp : App
     {
         readonly Lazy<string> prof;
-        public PessoaMhApp() : base(new Dictionary<string, string> { ["Config:usaCache"] = "true", ["Config:enviarSMS"] = "true" })
+        public PessoaMhApp() : base(new Dictionary<string, string> { ["Config:usaCache"] = "true" })
         {
             prof = new Lazy<string>(() => NovoProfissional());
         }
@@ -85,12 +85,13 @@ namespace SiServCore.Tests
             Assert.Equal("Usuário ainda não foi ativado", (string)app.Post("api/mob/LoginMob/LoginMhUsuario", new { usuario = email, senha = "s2" }, app.Prof)["erros"]);
             Assert.Null((string)app.Post("api/mob/LoginMob/LoginMhUsuario", new { usuario = email, senha = "s2", codLib = cod }, app.Prof)["erros"]);
 
-            // With the tenant's SMS switches on, the code goes by SMS instead.
+            // With the tenant's SMS switches on, the code goes by SMS instead, recorded with the gateway's id.
             App.Sql(app.Base, "UPDATE ConfigSiteApp SET sendSMS = 1, sendSMS2 = 1");
             var tel = "79" + app.Id.Substring(1, 9);
             cod = (string)P("InsertPessoaMh", new { nome = "Cliente Sms", email = "sms" + email, ddd = "79", telefone = app.Id.Substring(1, 9), senha = "s3" })["objeto"]["codigoLib"];
             var sms = App.Esperar(() => App.Recebidos("sms").FirstOrDefault(s => (string)s["body"]["numero_destino"] == tel));
             Assert.EndsWith("CÓDIGO DE ATIVAÇÃO: " + cod, (string)sms["body"]["mensagem"]);
+            Assert.Equal("SMS " + sms["id"], App.Sql(app.Base, "SELECT assunto FROM EmaisEnviados WHERE para = '" + tel + "'").Trim());
         }
 
         [Fact]

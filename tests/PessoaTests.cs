@@ -27,7 +27,9 @@ namespace SiServCore.Tests
         {
             var empresa = Pessoa("Loja Beta", cnpj: 11222333000181L);
             empresa["empresas"] = JObject.FromObject(new { buscaProdAdm = 1 });
-            var res = Cad(0, Pessoa("Ana Lima", cpf: 12345678909L), empresa);
+            var pessoa = Pessoa("Ana Lima", cpf: 12345678909L);
+            pessoa["apelido"] = "Aninha"; pessoa["telefone2"] = "79911112222";
+            var res = Cad(0, pessoa, empresa);
             Assert.False((bool)res["comErros"], (string)res["erros"]);
             int ana = (int)res["listaItens"][0]["idPessoa"], loja = (int)res["listaItens"][1]["idPessoa"];
 
@@ -37,6 +39,8 @@ namespace SiServCore.Tests
             var achados = app.Post("api/Pessoa/GetPessoasByFiltro?idParam=4&valor=Beta", new { take = 10 });
             Assert.Equal(1, (int)achados["totItens"]);
             Assert.Equal(loja, (int)achados["listaItens"][0]["idPessoa"]);
+            Assert.Equal(ana, (int)Lista("api/Pessoa/GetPessoasByFiltroCadNew?idSituacao=-1&valor=Aninha", new { take = 10 }).Single()["idPessoa"]);
+            Assert.Equal(ana, (int)Lista("api/Pessoa/GetPessoasByFiltro?tipoBusca=2&valor=79911112222", new { take = 10 }).Single()["idPessoa"]);
 
             // The client sends back what it read, changed.
             var lida = (JObject)Lista("api/Pessoa/GetPessoaById", new { valor = ana.ToString() })[0];

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Lookup row that both Produtos and ProdutosInfo point at through their IdCategorias foreign

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Supplier record that shares its key with a Pessoa row, so IdFornecedores is also that
@@ -21,6 +21,7 @@ namespace TesteMode.Models
         public bool? NaoAtualizarCustoAoImportar { get; set; }
         public string UltimoCodigoUsado { get; set; }
         public bool? Padrao { get; set; }
+        public string CodigoFornecedorOrigem { get; set; }
 
         /// <summary>
         /// One-to-one link back to the Pessoa row whose key this supplier reuses.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Person record for several roles, flagged by Func, Forn, Transp and Cont, and linked to
@@ -18,6 +18,22 @@ namespace TesteMode.Models
             InverseIdResponsavelNavigation = new HashSet<Pessoa>();
             InverseIdVendedorNavigation = new HashSet<Pessoa>();
             Produtos = new HashSet<Produtos>();
+            Animais = new HashSet<Animais>();
+            AvaliacoesFisicasIdCordenadorNavigation = new HashSet<AvaliacoesFisicas>();
+            AvaliacoesFisicasIdPessoaNavigation = new HashSet<AvaliacoesFisicas>();
+            AvaliacoesFisicasIdProfessorNavigation = new HashSet<AvaliacoesFisicas>();
+            CertificadosDigitais = new HashSet<CertificadosDigitais>();
+            CupomFiscalVenda = new HashSet<CupomFiscalVenda>();
+            DavIdClientesNavigation = new HashSet<Dav>();
+            DavIdParceiroNavigation = new HashSet<Dav>();
+            DespesasFuncionarios = new HashSet<DespesasFuncionarios>();
+            DespesasVeiculos = new HashSet<DespesasVeiculos>();
+            DevolucoesIdClienteNavigation = new HashSet<Devolucoes>();
+            DevolucoesIdFuncionarioNavigation = new HashSet<Devolucoes>();
+            DevolucoesIdOperadorNavigation = new HashSet<Devolucoes>();
+            DuplicatasRecebimento = new HashSet<DuplicatasRecebimento>();
+            InsumosPessoa = new HashSet<InsumosPessoa>();
+            PessoaConta = new HashSet<PessoaConta>();
         }
 
         public int IdPessoa { get; set; }
@@ -149,5 +165,32 @@ namespace TesteMode.Models
         /// </summary>
         public ICollection<Pessoa> InverseIdVendedorNavigation { get; set; }
         public ICollection<Produtos> Produtos { get; set; }
+        public Municipios CodigoMunicipioNavigation { get; set; }
+        public Paises CodigoPaisNavigation { get; set; }
+        public Devices IdDevicesNavigation { get; set; }
+        public Situacao IdSituacaoNavigation { get; set; }
+        public Clientes Clientes { get; set; }
+        public Contador Contador { get; set; }
+        public Empresas Empresas { get; set; }
+        public Funcionarios Funcionarios { get; set; }
+        public PessoaFisica PessoaFisica { get; set; }
+        public PessoaJuridica PessoaJuridica { get; set; }
+        public Transportadoras Transportadoras { get; set; }
+        public ICollection<Animais> Animais { get; set; }
+        public ICollection<AvaliacoesFisicas> AvaliacoesFisicasIdCordenadorNavigation { get; set; }
+        public ICollection<AvaliacoesFisicas> AvaliacoesFisicasIdPessoaNavigation { get; set; }
+        public ICollection<AvaliacoesFisicas> AvaliacoesFisicasIdProfessorNavigation { get; set; }
+        public ICollection<CertificadosDigitais> CertificadosDigitais { get; set; }
+        public ICollection<CupomFiscalVenda> CupomFiscalVenda { get; set; }
+        public ICollection<Dav> DavIdClientesNavigation { get; set; }
+        public ICollection<Dav> DavIdParceiroNavigation { get; set; }
+        public ICollection<DespesasFuncionarios> DespesasFuncionarios { get; set; }
+        public ICollection<DespesasVeiculos> DespesasVeiculos { get; set; }
+        public ICollection<Devolucoes> DevolucoesIdClienteNavigation { get; set; }
+        public ICollection<Devolucoes> DevolucoesIdFuncionarioNavigation { get; set; }
+        public ICollection<Devolucoes> DevolucoesIdOperadorNavigation { get; set; }
+        public ICollection<DuplicatasRecebimento> DuplicatasRecebimento { get; set; }
+        public ICollection<InsumosPessoa> InsumosPessoa { get; set; }
+        public ICollection<PessoaConta> PessoaConta { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using System;
+using System.Collections.Generic;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Sellable item with prices, margins and stock figures, hanging off a ProdutosBase and with
@@ -8,6 +9,14 @@ namespace TesteMode.Models
     /// </summary>
     public class Produtos
     {
+        public Produtos()
+        {
+            DevolucoesProdutos = new HashSet<DevolucoesProdutos>();
+            DevolucoesProdutosSeriais = new HashSet<DevolucoesProdutosSeriais>();
+            ProdutosHistMudanca = new HashSet<ProdutosHistMudanca>();
+            ProdutosSeriais = new HashSet<ProdutosSeriais>();
+        }
+
         public int IdProdutos { get; set; }
         public string DescricaoAlternativa { get; set; }
         public DateTime? DataCadastro { get; set; }
@@ -167,5 +176,13 @@ namespace TesteMode.Models
         public ProdutosIcms ProdutosIcms { get; set; }
         public ProdutosIpi ProdutosIpi { get; set; }
         public ProdutosIssqn ProdutosIssqn { get; set; }
+        public CategoriaPagamento IdCategoriasPagamentoNavigation { get; set; }
+        public ComposicaoProdutos IdComposicaoProdutosNavigation { get; set; }
+        public Devices IdDevicesNavigation { get; set; }
+        public TipoProduto IdTipoProdutoNavigation { get; set; }
+        public ICollection<DevolucoesProdutos> DevolucoesProdutos { get; set; }
+        public ICollection<DevolucoesProdutosSeriais> DevolucoesProdutosSeriais { get; set; }
+        public ICollection<ProdutosHistMudanca> ProdutosHistMudanca { get; set; }
+        public ICollection<ProdutosSeriais> ProdutosSeriais { get; set; }
     }
 }

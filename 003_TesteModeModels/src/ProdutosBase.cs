@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Shared product data, such as codes, units and supplier, that several Produtos rows can
@@ -62,5 +62,6 @@ namespace TesteMode.Models
         public ProdutosInfo ProdutosInfo { get; set; }
         public ICollection<Produtos> Produtos { get; set; }
         public ICollection<ProdutosVideos> ProdutosVideos { get; set; }
+        public Ncm CodigoNcmNavigation { get; set; }
     }
 }

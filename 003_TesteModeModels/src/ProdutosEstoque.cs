@@ -1,4 +1,4 @@
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Stock quantities for one product, keyed by the product id; each "Antes" field keeps the

@@ -1,6 +1,6 @@
 using System;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Supplier-side IPI settings for one product, with the same fields as ProdutosIpi but kept

@@ -1,6 +1,6 @@
 using System;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Catalogue text, dimensions and weight, one-to-one with ProdutosBase through IdProdutosInfo.

@@ -1,6 +1,6 @@
 using System;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// The product's own IPI tax settings, keyed by the product id.

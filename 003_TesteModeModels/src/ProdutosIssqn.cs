@@ -1,6 +1,6 @@
 using System;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// ISSQN service-tax settings for one product, keyed by the product id.

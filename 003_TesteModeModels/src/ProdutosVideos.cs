@@ -1,4 +1,4 @@
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Video entry for a ProdutosBase row, stored by its YouTube id.

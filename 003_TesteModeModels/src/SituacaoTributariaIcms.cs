@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using TesteMode.Models;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// ICMS tax situation lookup with a string primary key, which ProdutosIcms references by code.

@@ -2,7 +2,7 @@ using System;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata;
 
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     /// <summary>
     /// Entity Framework Core context that maps the retail back-office tables. Each entity is
@@ -10,7 +10,7 @@ namespace TesteMode.Models
     /// names have to match the existing SQL Server schema, because a mismatch only shows up when a
     /// query or save reaches the database.
     /// </summary>
-    public class TesteContext : DbContext
+    public partial class TesteContext : DbContext
     {
         public virtual DbSet<Categorias> Categorias { get; set; }
         public virtual DbSet<Departamentos> Departamentos { get; set; }

@@ -1,4 +1,4 @@
-namespace TesteMode.Models
+namespace DraleRio.Models
 {
     using System;
     using System.Collections.Generic;

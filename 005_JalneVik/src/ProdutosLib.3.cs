@@ -245,7 +245,7 @@ namespace JalneVik
                             // Suppliers flagged ValidarDescricao are matched on the supplier's
                             // item description. All others are matched on the supplier's item
                             // code. listaCodigos holds whichever was chosen.
-                            if (forn != null && forn.ValidarDescricao)
+                            if (forn != null && forn.ValidarDescricao == true)
                             {
                                 listaCodigos = ObjectContext2.ItensNfe.Include(it => it.IdNfeNavigation).Where(it => it.IdNfeNavigation.ChaveAcesso == valor || it.IdNfeNavigation.IdNfe == valorInt).Select(it => it.DescricaoProduto).ToList();
                                 var listaProd = ObjectContext2.Produtos.Include(it => it.IdProdutosBaseNavigation).Where(it => listaCodigos.Contains(it.IdProdutosBaseNavigation.DescricaoFornecedor) && it.IdProdutosBaseNavigation.IdFornecedores == idForn).ToList();

@@ -66,11 +66,14 @@ def decode_aws_chunked(raw):
         pos += size + 2
 
 
-def record(kind, entry):
+def record(kind, entry, numbered=False):
     entry["time"] = datetime.now(timezone.utc).isoformat()
     with lock:
+        if numbered:  # the message's own id, as a gateway answers it
+            entry["id"] = len(read_recorded(kind)) + 1
         with open(os.path.join(args.data, kind + ".jsonl"), "a", encoding="utf-8") as f:
             f.write(json.dumps(entry, ensure_ascii=False) + "\n")
+    return entry
 
 
 def read_recorded(kind):
@@ -240,8 +243,7 @@ class Handler(BaseHTTPRequestHandler):
         if r == "/fcm/send":
             return self.fcm(raw)
         if r == "/sms/send":
-            record("sms", {"body": self.body_fields(raw)})
-            return self.send_json({"status": "ok"})
+            return self.send_json({"id": record("sms", {"body": self.body_fields(raw)}, True)["id"]})
         if r == "/verifyreceipt":
             return self.verify_receipt(json.loads(raw or b"{}"))
         if r == "/test/apple/paid":

@@ -166,6 +166,8 @@ namespace DraleRio.Models
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
+            TesteContext.Mapear(modelBuilder);
+
             modelBuilder.Entity<Acao>(entity =>
             {
                 entity.HasKey(e => e.IdAcao);

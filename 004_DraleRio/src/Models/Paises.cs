@@ -10,6 +10,7 @@ namespace DraleRio.Models
         }
 
         public string CodigoPais { get; set; }
+        public string Nome { get; set; }
 
         public ICollection<Pessoa> Pessoa { get; set; }
     }

@@ -9,6 +9,8 @@ namespace DraleRio.Models
         public DateTime? DataNascimento { get; set; }
         public int? DiaNascimento { get; set; }
         public int? MesNascimento { get; set; }
+        public long? Rg { get; set; }
+        public int? CodigoSexo { get; set; }
 
         public Pessoa IdPessoaFisicaNavigation { get; set; }
     }

@@ -10,6 +10,7 @@ namespace DraleRio.Models
         }
 
         public int IdTipoProduto { get; set; }
+        public string Descricao { get; set; }
 
         public ICollection<Produtos> Produtos { get; set; }
     }

@@ -9,7 +9,8 @@ using JalneVik.Config;
 namespace JalneVik.Helpers
 {
     /// <summary>
-    /// SMS through the gateway at endSMS, only when enviarSMS is on. The request is an SMSDado and
+    /// SMS through the gateway at endSMS, whenever a caller sends one (the callers check their own
+    /// switches). The request is an SMSDado and
     /// the gateway answers the message id (Dados). Every send is recorded with Util.RegistrarSMS in
     /// the caller's context, titulo as its description; a failed send is recorded, never thrown.
     /// </summary>
@@ -17,11 +18,6 @@ namespace JalneVik.Helpers
     {
         public static void EnviarSMS(string titulo, string tel, string msg, DadosEntities ObjectContext)
         {
-            if (!ObjMem.enviarSMS)
-            {
-                return;
-            }
-
             try
             {
                 var sms = new SMSDado
