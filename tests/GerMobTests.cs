@@ -48,6 +48,7 @@ namespace SiServCore.Tests
             var byId = Ok("GetProfById", new { valor = token }, token)["objeto"];
             Assert.Equal("Outro nome", (string)byId["nome"]);
             Assert.Equal("Nossa Senhora do Socorro", (string)byId["cidade"]);
+            Assert.Equal("Nossa Senhora do Socorro", (string)Ok("GetProfs", new { valor = "Outro nome", take = 10 }, token)["listaItens"].Single()["cidade"]);
             Assert.Equal(logo, File.ReadAllBytes(app.PathImg + token + "/os/logo" + token + ".png"));
             Assert.Null((string)Ok("GetProfConfigById", new { valor = token }, token)["objeto"]["texto2"]);
 

@@ -106,8 +106,9 @@ namespace SiServCore.Tests
             Assert.StartsWith("Codigo de produto do fornecedor já cadastrado para este fornecedor", (string)dup["erros"]);
 
             // An invoice of that supplier whose item carries the supplier's code leads to the product.
-            Movh("INSERT INTO Nfe (IdNfe, Serie, Numero, IdStatusNfe, IdPessoaEmitente) VALUES (9001, 1, 1, 1, 9001); INSERT INTO ItensNfe (IdNfe, OrigemCadastro, CodigoProduto) VALUES (9001, 0, 'M-77'), (9001, 0, 'outro')");
-            Assert.Equal(id, (int)app.Post("api/Produtos/GetListaProdutosByNFe?listaNFe=9001", new { take = 10 })["listaItens"].Single()["idProdutos"]);
+            Movh("INSERT INTO Nfe (IdNfe, Serie, Numero, IdStatusNfe, IdPessoaEmitente) VALUES (9001, 1, 1, 1, 9001); INSERT INTO ItensNfe (IdNfe, OrigemCadastro, CodigoProduto, IdFornecedorProd) VALUES (9001, 0, 'M-77', 9001), (9001, 0, 'outro', 9001)");
+            foreach (var rota in new[] { "GetListaProdutosByNFe?listaNFe=9001", "GetListaProdutos?listaOrigem=1;1&listaIdsNFE=9001" })
+                Assert.Equal(id, (int)app.Post("api/Produtos/" + rota, new { take = 10 })["listaItens"].Single()["idProdutos"]);
 
             var vazio = Produto("F3", 0);
             vazio["IdTipoProduto"] = 0; vazio["CodigoSituacaoTributariaEcf"] = null;
@@ -115,6 +116,18 @@ namespace SiServCore.Tests
             var erros = (string)Cad(vazio)["erros"];
             foreach (var msg in new[] { "Tipo do Produto é obrigatório", "Selecione a situação tributária para o ECF", "Informe o Fornecedor" })
                 Assert.Contains(msg, erros);
+        }
+
+        [Fact]
+        public void Filtros_sem_venda_em_3_e_6_meses_e_com_imagem()
+        {
+            var novos = Cad(Produto("Q1", 1), Produto("Q2", 1), Produto("Q3", 1))["listaItens"];
+            var ids = novos.Select(p => (int)p["idProdutos"]).ToArray();
+            // Q1 sold four months ago, Q2 yesterday; Q3 never sold, with a picture.
+            Movh("INSERT INTO CupomFiscalVenda (IdCupomFiscalVenda, DataInicioEmissao, Desconto, Acrescimo, ValorTotalLiquido, IdSituacoesItens) VALUES (9201, NOW() - INTERVAL 4 MONTH, 0, 0, 0, 1), (9202, NOW() - INTERVAL 1 DAY, 0, 0, 0, 1);"
+                + $"INSERT INTO ItensCupomFiscal (IdCupomFiscalVenda, IdProdutos, IdSituacoesItens) VALUES (9201, {ids[0]}, 1), (9202, {ids[1]}, 1); INSERT INTO ProdutosImagens (IdProdutosBase, Padrao) VALUES ({novos[2]["idProdutosBase"]}, 1)");
+            foreach (var (filtro, achados) in new[] { (28, new[] { ids[0], ids[2] }), (29, new[] { ids[2] }), (30, new[] { ids[2] }) })
+                Assert.Equal(achados, app.Post($"api/Produtos/GetByFiltro?valor=mesa%20q&idFiltros={filtro}", new { take = 50 })["listaItens"].Select(p => (int)p["idProdutos"]).OrderBy(i => i));
         }
 
         [Fact]

@@ -108,6 +108,19 @@ namespace SiServCore.Tests
         }
 
         [Fact]
+        public void A_bad_upload_answers_its_error_and_the_next_request_is_served()
+        {
+            var semBytes = app.Post("api/mob/OSMhAdmMob/UploadFile", new { iduOS = (string)app.OS["iduOS"], fileName = "foto.jpg", tipo = "f" }, app.Token);
+            Assert.Equal("Value cannot be null. (Parameter 'bytes')", (string)semBytes["erros"]);
+            var lixo = new byte[3000];
+            new Random(1).NextBytes(lixo);
+            var res = Arquivos.Enviar(app, "api/mob/UpMh", app.Token, ("arq", "foto.jpg", lixo), Arquivos.Obj(new { iduOS = (string)app.OS["iduOS"], fileName = "foto.jpg", tipo = "f" }));
+            Assert.Equal(HttpStatusCode.BadRequest, res.StatusCode);
+            Assert.Contains("Image cannot be loaded", res.Content.ReadAsStringAsync().Result);
+            Assert.NotNull(app.Post("api/mob/OSMhAdmMob/GetOSImgById", new { valorInt = (int)app.OS["idOS"], take = 10 }, app.Token)["listaItens"]);
+        }
+
+        [Fact]
         public void A_logo_replaces_the_professionals_logo_and_a_site_picture_makes_a_portfolio_row()
         {
             var logo = app.PathImg + "/" + app.Token + "/os/logo" + app.Token + ".png";

@@ -348,7 +348,7 @@ namespace JalneVik
                             // situation 1.
                             var dI = DateTime.Now.AddMonths(-3);
                             var dF = DateTime.Now;
-                            var listaIdsItens = ObjectContext.ItensCupomFiscal.Include(it => it.IdCupomFiscalVendaNavigation).Where(it => it.IdCupomFiscalVendaNavigation.DataInicioEmissao >= dI && it.IdCupomFiscalVendaNavigation.DataInicioEmissao <= dF && it.IdSituacoesItens == 1 && it.IdCupomFiscalVendaNavigation.IdSituacoesItens == 1).Select(it => it.IdProdutos);
+                            var listaIdsItens = ObjectContext.ItensCupomFiscal.Include(it => it.IdCupomFiscalVendaNavigation).Where(it => it.IdCupomFiscalVendaNavigation.DataInicioEmissao >= dI && it.IdCupomFiscalVendaNavigation.DataInicioEmissao <= dF && it.IdSituacoesItens == 1 && it.IdCupomFiscalVendaNavigation.IdSituacoesItens == 1).Select(it => it.IdProdutos).ToList();
                             lista = lista.Where(it => it.ProdutosEstoque.Estoque > 0 && !listaIdsItens.Contains(it.IdProdutos));
                             break;
                         }
@@ -356,14 +356,14 @@ namespace JalneVik
                         {
                             var dI = DateTime.Now.AddMonths(-6);
                             var dF = DateTime.Now;
-                            var listaIdsItens = ObjectContext.ItensCupomFiscal.Include(it => it.IdCupomFiscalVendaNavigation).Where(it => it.IdCupomFiscalVendaNavigation.DataInicioEmissao >= dI && it.IdCupomFiscalVendaNavigation.DataInicioEmissao <= dF && it.IdSituacoesItens == 1 && it.IdCupomFiscalVendaNavigation.IdSituacoesItens == 1).Select(it => it.IdProdutos);
+                            var listaIdsItens = ObjectContext.ItensCupomFiscal.Include(it => it.IdCupomFiscalVendaNavigation).Where(it => it.IdCupomFiscalVendaNavigation.DataInicioEmissao >= dI && it.IdCupomFiscalVendaNavigation.DataInicioEmissao <= dF && it.IdSituacoesItens == 1 && it.IdCupomFiscalVendaNavigation.IdSituacoesItens == 1).Select(it => it.IdProdutos).ToList();
                             lista = lista.Where(it => it.ProdutosEstoque.Estoque > 0 && !listaIdsItens.Contains(it.IdProdutos));
 
                             break;
                         }
                     case 30:
                         {
-                            var listaProdBase = ObjectContext.ProdutosImagens.Select(it => it.IdProdutosBase).Distinct();
+                            var listaProdBase = ObjectContext.ProdutosImagens.Select(it => it.IdProdutosBase).Distinct().ToList();
                             // Products without a base id compare as 0.
                             lista = lista.Where(it => listaProdBase.Contains(it.IdProdutosBase ?? 0));
                             break;

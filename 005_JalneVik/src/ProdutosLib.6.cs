@@ -116,7 +116,8 @@ namespace JalneVik {
                             var itensNfe = ObjectContext.ItensNfe
                                 .Include(it => it.IdNfeNavigation)
                                 .Where(it => it.IdFornecedorProd != null)
-                                .Where(it => listaIdsNotas.Contains(it.IdNfeNavigation.IdNfe));
+                                .Where(it => listaIdsNotas.Contains(it.IdNfeNavigation.IdNfe))
+                                .ToList();
 
                             var listaCodigosOK = new List<int>();
 
@@ -176,7 +177,7 @@ namespace JalneVik {
                 }
 
                 // Busca códigos de fornecedores
-                foreach (var item in ObjectContext.Nfe.Where(it => listaIdsNotas.Contains(it.IdNfe))) {
+                foreach (var item in ObjectContext.Nfe.Where(it => listaIdsNotas.Contains(it.IdNfe)).ToList()) {
                     // Collects the issuer and the recipient as suppliers, each only once. A
                     // recipient that is one of the companies is left out, so the company's own
                     // registration is not used as a supplier filter.

@@ -284,7 +284,7 @@ namespace JalneVik.Mobile.Ger
             }
             var totItens = profs.Count();
             profs = profs.OrderBy(it => it.Nome).Skip(qd.skip * qd.take).Take(qd.take);
-            foreach (var item in profs)
+            foreach (var item in profs.ToList())
             {
                 var login = new ProfGerMob
                 {

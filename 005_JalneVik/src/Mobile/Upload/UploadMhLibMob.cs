@@ -10,6 +10,7 @@ using System.Dynamic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Threading.Tasks;
 
 namespace JalneVik.Mobile.Upload
 {
@@ -32,7 +33,7 @@ namespace JalneVik.Mobile.Upload
             ObjectContext = ContextoUtil.GetMHContext(token);
         }
 
-        public async void UploadArq(byte[] arquivo, QueueLocalMhMob obj)
+        public async Task UploadArq(byte[] arquivo, QueueLocalMhMob obj)
         {
             if (string.IsNullOrEmpty(obj.idu))
             {

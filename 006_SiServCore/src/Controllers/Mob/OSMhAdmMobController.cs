@@ -70,7 +70,7 @@ namespace SiServCore.Controllers.Mob {
 
                 // The file bytes travel inside the same JSON body as the queue item, so the whole
                 // file is in memory as one request.
-                u.UploadArq(objArq.arqByte, objArq);
+                u.UploadArq(objArq.arqByte, objArq).GetAwaiter().GetResult();
 
                 return new ResultadoObjDado();
 

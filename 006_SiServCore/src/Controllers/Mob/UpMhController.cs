@@ -57,7 +57,7 @@ namespace SiServCore.Controllers.Mob
                     QueueLocalMhMob qr = JsonConvert.DeserializeObject<QueueLocalMhMob>(o);
                     if (!string.IsNullOrEmpty(qr.tokenInfo))
                         lib.SetToken(qr.tokenInfo);
-                    lib.UploadArq(fileBytes, qr);
+                    lib.UploadArq(fileBytes, qr).GetAwaiter().GetResult();
 
                 }
                 catch (Exception e)
