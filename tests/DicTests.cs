@@ -83,6 +83,7 @@ namespace SiServCore.Tests
             Assert.Equal(3, (int)pagina["totItens"]);
 
             Assert.Equal(4, (int)app.Post("api/Municipios/GetMunicipiosByVariasUF", new { valor = "SE;;SP;", take = 10 })["totItens"]);
+            Assert.Equal(new[] { "Aracaju", "Barra dos Coqueiros" }, Campo(app.Post("api/Municipios/GetMunicipios", new { take = 2 }), "nome"));
             Assert.Equal(new[] { "Barra dos Coqueiros" }, Campo(app.Post("api/Municipios/GetMunicipiosByCodigoMunicipio", new { valor = "2800605", take = 10 }), "nome"));
             Assert.Equal(new[] { "3550308" }, Campo(app.Post("api/Municipios/GetMunicipiosByCodigoMunicipio", new { valor = "São Paulo", take = 10 }), "codigoMunicipio"));
         }

@@ -108,17 +108,15 @@ namespace SiServCore.Tests
         public void Client_of_a_professional_activates_recovers_changes_and_is_refused_when_blocked()
         {
             var token = app.NovoProfissional(app.Id + "c@prof.com");
-            var db = Base(token);
             var cli = "cli" + app.Id + "@cli.com";
-            var idPes = App.Sql(db, "INSERT INTO Pessoa (nome, email, messenger) VALUES ('Cliente', '" + cli + "', '111'); SELECT LAST_INSERT_ID();").Trim();
-            var idProf = App.Sql(Ger, "SELECT idProfissionais FROM Profissionais WHERE token='" + token + "'").Trim();
-            var idCli = App.Sql(Ger, "INSERT INTO Clientes (email, senhaAcesso, idProfissionais, idPessoa, bloqueio) VALUES ('" + cli + "', 'c1', " + idProf + ", " + idPes + ", 0); SELECT LAST_INSERT_ID();").Trim();
-            App.Sql(Ger, "INSERT INTO ClientesProfissionais (idClientes, idProfissionais, idPessoaProf) VALUES (" + idCli + ", " + idProf + ", " + idPes + ")");
+            // The professional adds the client; its first password is the phone's last four digits.
+            Assert.Null(Erro(app.Post("api/mob/PessoaMhMob/UpdatePessoaMh", new { nome = "Cliente", email = cli, ddd = "79", telefone = "988881234", dataNasc = "1990-01-02" }, token)));
+            var idCli = App.Sql(Ger, "SELECT idClientes FROM Clientes WHERE email='" + cli + "'").Trim();
 
-            Assert.Equal("Usuário ainda não foi ativado", Erro(Login("LoginClienteProf", cli, "c1")));
             Assert.Null(Erro(app.Post(L + "ReenviarCodLibClienteProf", cli)));
+            Assert.Equal("Usuário ainda não foi ativado", Erro(Login("LoginClienteProf", cli, "1234")));
             var codigo = Mail(cli, "CÓDIGO DE ATIVAÇÃO:");
-            var res = Login("LoginClienteProf", cli, "c1", null, codigo)["objeto"];
+            var res = Login("LoginClienteProf", cli, "1234", null, codigo)["objeto"];
             Assert.Equal(token, (string)res["tokenInfo"]);
             Assert.Equal("Prof " + app.Id, (string)res["nomeProf"]);
 

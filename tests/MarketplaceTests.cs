@@ -128,7 +128,7 @@ namespace SiServCore.Tests
         public void Product_pictures_in_the_bucket_and_extra_pictures()
         {
             int idA = NovoAnunciante("img" + app.Id, true);
-            var idu = "b" + app.Id;
+            var idu = DateTime.Now.Ticks.ToString();
             ObjMem.usarBucket = true;
             try
             {
@@ -138,20 +138,26 @@ namespace SiServCore.Tests
                 using var http = new HttpClient();
                 Assert.Equal(HttpStatusCode.OK, http.GetAsync(url).Result.StatusCode);
 
-                // An extra picture (as the upload route stores it): listed, then removed with its file.
-                App.Sql(app.Id + "_ger", "INSERT INTO ProdutosImg (iduProduto, idu) VALUES ('" + idu + "', 'x" + app.Id + "')");
-                var extra = app.PathImg + "Produtos/prod" + idu + "_x" + app.Id + ".png";
-                File.WriteAllBytes(extra, Img);
-                Assert.Equal(1, (int)P("GetProdutosImg", new { valorInt = idP })["totItens"]);
+                // Two extra pictures through the upload route: one removed alone, the other with the product.
+                for (int i = 0; i < 2; i++)
+                    Assert.Equal(HttpStatusCode.OK, Arquivos.Enviar(app, "api/mob/UpMhLogo", null, ("arq", "imgProd" + idu + ".png", Img)).StatusCode);
+                var ids = P("GetProdutosImg", new { valorInt = idP })["listaItens"].Select(e => (string)e["idu"]).ToArray();
+                string Extra(int i) => "Produtos/prod" + idu + "_" + ids[i] + ".png";
+                Assert.Equal(2, ids.Length);
+                Assert.True(File.Exists(app.PathImg + Extra(1)));
+                Assert.Equal(HttpStatusCode.OK, http.GetAsync("http://127.0.0.1:5099/" + ObjMem.bucketS3 + "/" + Extra(1)).Result.StatusCode);
                 ObjMem.usarBucket = false;
-                Assert.Null((string)P("GetProdutoDelImg", new { valor = "x" + app.Id })["erros"]);
-                Assert.False(File.Exists(extra));
-                Assert.Equal(0, (int)P("GetProdutosImg", new { valor = idu })["totItens"]);
-                Assert.Equal("Imagem do produto não localizada", (string)P("GetProdutoDelImg", new { valor = "x" + app.Id })["erros"]);
+                Assert.Null((string)P("GetProdutoDelImg", new { valor = ids[0] })["erros"]);
+                Assert.False(File.Exists(app.PathImg + Extra(0)));
+                Assert.Equal(1, (int)P("GetProdutosImg", new { valor = idu })["totItens"]);
+                Assert.Equal("Imagem do produto não localizada", (string)P("GetProdutoDelImg", new { valor = ids[0] })["erros"]);
 
                 ObjMem.usarBucket = true;
                 P("DeleteProduto", new { valorInt = idP });
                 Assert.Equal(HttpStatusCode.NotFound, http.GetAsync(url).Result.StatusCode);
+                Assert.Equal(0, (int)P("GetProdutosImg", new { valor = idu })["totItens"]);
+                Assert.False(File.Exists(app.PathImg + Extra(1)));
+                Assert.Equal(HttpStatusCode.NotFound, http.GetAsync("http://127.0.0.1:5099/" + ObjMem.bucketS3 + "/" + Extra(1)).Result.StatusCode);
             }
             finally { ObjMem.usarBucket = false; }
         }

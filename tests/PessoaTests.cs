@@ -80,6 +80,13 @@ namespace SiServCore.Tests
             Assert.False((bool)Cad(0, Pessoa("Primeiro", cpf: 70000000002L))["comErros"]);
             res = Cad(0, Pessoa("Segundo", cpf: 70000000002L));
             Assert.Equal("CPF já cadastrado para:\n\nPrimeiro", (string)res["erros"]);
+            // Persons without a CPF or CNPJ are not taken for one another.
+            foreach (var n in new[] { "1", "2" })
+            {
+                JObject fis = Pessoa("Sem CPF " + n), jur = Pessoa("Sem CNPJ " + n);
+                fis["pessoaFisica"] = new JObject(); jur["pessoaJuridica"] = new JObject();
+                Assert.False((bool)Cad(0, fis, jur)["comErros"]);
+            }
 
             res = Cad(0, Pessoa("Os Dois", cpf: 70000000003L, cnpj: 70000000000103L));
             Assert.True((bool)res["errosValidacao"]);

@@ -124,8 +124,11 @@ namespace SiServCore.Tests
             var id = (int)res["listaItens"][0]["idProdutos"];
             var idBase = (int)res["listaItens"][0]["idProdutosBase"];
 
-            var ser = app.Post("api/ProdutosSeriais/CadLista", new[] { new { tipo = 0, objeto = new { IdProdutos = id, Serial = "SN-" + app.Id, Disponivel = true } } });
+            JToken Serial() => app.Post("api/ProdutosSeriais/CadLista", new[] { new { tipo = 0, objeto = new { IdProdutos = id, Serial = "SN-" + app.Id, Disponivel = true } } });
+            var ser = Serial();
             Assert.False((bool)ser["comErros"], (string)ser["erros"]);
+            ser = Serial();
+            Assert.Equal((true, "PRODUTO JÁ TEM ESTE SERIAL CADASTRADO"), ((bool)ser["errosValidacao"], (string)ser["erros"]));
             var porProduto = app.Post("api/ProdutosSeriais/GetProdutosSeriaisByIdProduto", new { valor = id.ToString(), take = 10 })["listaItens"].Single();
             Assert.Equal("SN-" + app.Id, (string)porProduto["serial"]);
             Assert.Matches("^2[0-9]{12}$", (string)porProduto["eansistema"]);

@@ -28,7 +28,7 @@ namespace SiServCore.Tests
             valorInt = int.Parse(Sql(Base(), "INSERT INTO Pessoa (nome) VALUES ('Cli'); SELECT LAST_INSERT_ID();").Trim())
         }, Token)["objeto"];
 
-        string Base() => System.Text.RegularExpressions.Regex.Match(
+        public string Base() => System.Text.RegularExpressions.Regex.Match(
             Sql(Id + "_ger", "SELECT stringConexaoBanco FROM Profissionais WHERE token = '" + Token + "'"), "Database=([^;]+)").Groups[1].Value;
     }
 
@@ -117,13 +117,16 @@ namespace SiServCore.Tests
             Assert.Equal((200, 200, "JPEG"), (novo.Width, novo.Height, Image.DetectFormat(logo).Name));
 
             var capa = Arquivos.Jpeg(300, 200);
+            var pdf = Encoding.ASCII.GetBytes("%PDF-1.4\n%%EOF\n");
             var site = Arquivos.Enviar(app, "api/mob/UpMhSite", app.Token,
-                Arquivos.Obj(new { emp = "Portfolio " + app.Id, descricao = "Casa de praia", pathFile = "capa.jpg", pathFoto = "capa.jpg", padrao = true }), ("capa", "capa.jpg", capa));
+                Arquivos.Obj(new { emp = "Portfolio " + app.Id, descricao = "Casa de praia", pathFile = "capa.jpg", pathFoto = "capa.jpg", pathPdf = "a.pdf", padrao = true }), ("capa", "capa.jpg", capa), ("pdf", "a.pdf", pdf));
             Assert.Equal(HttpStatusCode.OK, site.StatusCode);
             var linha = app.Post("api/mob/MsgHomeMhMob/GetMsgHome", new { valor = "Portfolio " + app.Id, take = 10 }, app.Token)["listaItens"].Single();
             Assert.Equal("Casa de praia", (string)linha["descricao"]);
             var msg = app.Post("api/mob/MsgHomeMhMob/GetMsgHomeId", new { valorInt = (int)linha["idImg"] }, app.Token)["objeto"];
             Assert.Equal(capa, File.ReadAllBytes(app.PathImg + "/" + app.Token + "/os/" + msg["iduSolu"] + "/img/" + msg["pathArq"]));
+            // The PDF's row carries the PDF's size.
+            Assert.Equal(pdf.Length + "\n", App.Sql(app.Base(), "SELECT tamanho FROM ImagensOS WHERE observacao = 'do' AND iduOS = '" + msg["iduSolu"] + "'"));
         }
     }
 

@@ -109,6 +109,10 @@ namespace JalneVik
                 MethodInfo mupdate = CoreUtil.GetMetodoUpdate("ProdutosSeriaisLib");
                 return JsonUtil.GetResultado(ContextoUtil.AtualizarLista(lista, typeof(ProdutosSeriais), ObjectContext, token, null, minsert, mupdate));
             }
+            catch (ValidationException exc)
+            {
+                return JsonUtil.GetErrosValidacao(exc);
+            }
             catch (Exception exc)
             {
                 return JsonUtil.GetErros(exc);
@@ -183,9 +187,9 @@ namespace JalneVik
                     throw new ValidationException("PRODUTO JÁ TEM ESTE SERIAL CADASTRADO");
                 }
             }
-            catch (ValidationException exc)
+            catch (ValidationException)
             {
-                JsonUtil.GetErrosValidacao(exc);
+                throw;
             }
             catch (Exception exc)
             {

@@ -194,7 +194,7 @@ namespace JalneVik.Validations
         {
             PessoaFisica PessoaFisicaObj = context.ObjectInstance as PessoaFisica;
             string errosStr = "";
-            if (PessoaFisicaObj.Cpf != 0)
+            if ((PessoaFisicaObj.Cpf ?? 0) != 0)
             {
                 PessoaFisica pessoaFisica = ContextoUtil.GetDadosContext(token).PessoaFisica.Include(it => it.IdPessoaFisicaNavigation)
                     .FirstOrDefault(it => it.Cpf == PessoaFisicaObj.Cpf && it.IdPessoaFisica != PessoaFisicaObj.IdPessoaFisica);
@@ -223,7 +223,7 @@ namespace JalneVik.Validations
             string errosStr = "";
             PessoaJuridicaObj.PessoaContato = Util.ConverteStringCultural(PessoaJuridicaObj.PessoaContato);
             PessoaJuridicaObj.NomeFantasia = Util.ConverteStringCultural(PessoaJuridicaObj.NomeFantasia);
-            if (PessoaJuridicaObj.Cnpj != 0)
+            if ((PessoaJuridicaObj.Cnpj ?? 0) != 0)
             {
                 PessoaJuridica pessoaJuridica = ContextoUtil.GetDadosContext(token).PessoaJuridica.Include(it => it.IdPessoaJuridicaNavigation)
                     .FirstOrDefault(it => it.Cnpj == PessoaJuridicaObj.Cnpj && it.IdPessoaJuridica != PessoaJuridicaObj.IdPessoaJuridica);

@@ -44,14 +44,10 @@ namespace SiServCore.Controllers
             return MunicipiosLib.GetMunicipiosByCodigoMunicipio(queryDado);
         }
 
-        /// <summary>
-        /// This route calls the same library method as GetMunicipiosByVariasUF, so the two behave
-        /// identically.
-        /// </summary>
         [HttpPost("GetMunicipios")]
         public ResultadoListaDado GetMunicipios([FromBody]QueryDado queryDado)
         {
-            return MunicipiosLib.GetMunicipiosByVariasUF(queryDado);
+            return MunicipiosLib.GetMunicipios(queryDado);
         }
     }
 }

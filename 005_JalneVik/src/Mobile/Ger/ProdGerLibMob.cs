@@ -227,7 +227,7 @@ namespace JalneVik.Mobile.Ger
                 {
                     foreach (var img in itm.ProdutosImg.ToList())
                     {
-                        itm.ProdutosImg.Remove(img);
+                        _context.ProdutosImg.Remove(img);
                         nomeImg = path + "prod" + itm.Idu + "_" + img.Idu + ".png";
                         try
                         {
@@ -256,7 +256,7 @@ namespace JalneVik.Mobile.Ger
                 {
                     foreach (var img in itm.ProdutosImg.ToList())
                     {
-                        itm.ProdutosImg.Remove(img);
+                        _context.ProdutosImg.Remove(img);
                         nomeImg = path + "prod" + itm.Idu + "_" + img.Idu + ".png";
                         try
                         {

@@ -735,6 +735,8 @@ namespace JalneVik.Mobile.OSMh
                 if (cliGer.IdClientes <= 0)
                 {
                     ehNovoCli = true;
+                    cliGer.IdProfissionais = prof.IdProfissionais;
+                    cliGer.IdPessoa = idPes;
                     GerObjectContext.Clientes.Add(cliGer);
                 }
                 GerObjectContext.SaveChanges();

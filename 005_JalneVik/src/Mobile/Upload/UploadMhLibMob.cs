@@ -562,7 +562,7 @@ namespace JalneVik.Mobile.Upload
 
                     System.IO.File.WriteAllBytes(pathDoc + '/' + doc.PathFisico, pdf);
                     FileInfo info = new FileInfo(pathDoc + '/' + doc.PathFisico);
-                    minhatura = info.Length;
+                    tamanho = info.Length;
                 }
                 doc.Tamanho = tamanho;
                 doc.TamanhoMinhatura = minhatura;
@@ -668,6 +668,7 @@ namespace JalneVik.Mobile.Upload
 
                 service.ProdutosImg.Add(new BrameTia.GerModels.ProdutosImg
                 {
+                    IdProdutos = service.Produtos.FirstOrDefault(it => it.Idu == user)?.IdProdutos,
                     IduProduto = user,
                     Idu = idu
                 });
