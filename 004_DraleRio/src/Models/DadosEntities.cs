@@ -363,11 +363,6 @@ namespace DraleRio.Models
                 entity.HasKey(e => e.IdCategoriasPagamento);
             });
 
-            modelBuilder.Entity<Categorias>(entity =>
-            {
-                entity.HasKey(e => e.IdCategorias);
-            });
-
             modelBuilder.Entity<CertificadosDigitais>(entity =>
             {
                 entity.HasKey(e => e.IdCertificadosDigitais);
@@ -496,11 +491,6 @@ namespace DraleRio.Models
                 entity.HasOne(d => d.IdVendedorNavigation)
                     .WithMany(p => p.Dav)
                     .HasForeignKey(d => d.IdVendedor);
-            });
-
-            modelBuilder.Entity<Departamentos>(entity =>
-            {
-                entity.HasKey(e => e.IdDepartamentos);
             });
 
             modelBuilder.Entity<DespesasFuncionarios>(entity =>
@@ -817,16 +807,6 @@ namespace DraleRio.Models
                 entity.HasOne(d => d.IdTipoContaClienteNavigation)
                     .WithMany(p => p.FormaPagamento)
                     .HasForeignKey(d => d.IdTipoContaCliente);
-            });
-
-            modelBuilder.Entity<Fornecedores>(entity =>
-            {
-                entity.HasKey(e => e.IdFornecedores);
-
-                entity.HasOne(d => d.IdFornecedoresNavigation)
-                    .WithOne(p => p.Fornecedores)
-                    .HasForeignKey<Fornecedores>(d => d.IdFornecedores)
-                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<Funcionarios>(entity =>
@@ -1169,8 +1149,6 @@ namespace DraleRio.Models
 
             modelBuilder.Entity<Pessoa>(entity =>
             {
-                entity.HasKey(e => e.IdPessoa);
-
                 entity.HasOne(d => d.CodigoMunicipioNavigation)
                     .WithMany(p => p.Pessoa)
                     .HasForeignKey(d => d.CodigoMunicipio);
@@ -1253,12 +1231,6 @@ namespace DraleRio.Models
 
             modelBuilder.Entity<Produtos>(entity =>
             {
-                entity.HasKey(e => e.IdProdutos);
-
-                entity.HasOne(d => d.IdCategoriasNavigation)
-                    .WithMany(p => p.Produtos)
-                    .HasForeignKey(d => d.IdCategorias);
-
                 entity.HasOne(d => d.IdCategoriasPagamentoNavigation)
                     .WithMany(p => p.Produtos)
                     .HasForeignKey(d => d.IdCategoriasPagamento)
@@ -1268,21 +1240,9 @@ namespace DraleRio.Models
                     .WithMany(p => p.Produtos)
                     .HasForeignKey(d => d.IdComposicaoProdutos);
 
-                entity.HasOne(d => d.IdDepartamentosNavigation)
-                    .WithMany(p => p.Produtos)
-                    .HasForeignKey(d => d.IdDepartamentos);
-
                 entity.HasOne(d => d.IdDevicesNavigation)
                     .WithMany(p => p.Produtos)
                     .HasForeignKey(d => d.IdDevices);
-
-                entity.HasOne(d => d.IdProdutosBaseNavigation)
-                    .WithMany(p => p.Produtos)
-                    .HasForeignKey(d => d.IdProdutosBase);
-
-                entity.HasOne(d => d.IdSituacoesProdutoNavigation)
-                    .WithMany(p => p.Produtos)
-                    .HasForeignKey(d => d.IdSituacoesProduto);
 
                 entity.HasOne(d => d.IdTipoProdutoNavigation)
                     .WithMany(p => p.Produtos)
@@ -1292,41 +1252,9 @@ namespace DraleRio.Models
 
             modelBuilder.Entity<ProdutosBase>(entity =>
             {
-                entity.HasKey(e => e.IdProdutosBase);
-
                 entity.HasOne(d => d.CodigoNcmNavigation)
                     .WithMany(p => p.ProdutosBase)
                     .HasForeignKey(d => d.CodigoNcm);
-
-                entity.HasOne(d => d.CodigoUnidadeNavigation)
-                    .WithMany(p => p.ProdutosBaseCodigoUnidadeNavigation)
-                    .HasForeignKey(d => d.CodigoUnidade);
-
-                entity.HasOne(d => d.IdFornecedoresNavigation)
-                    .WithMany(p => p.ProdutosBase)
-                    .HasForeignKey(d => d.IdFornecedores);
-            });
-
-            modelBuilder.Entity<ProdutosEstoque>(entity =>
-            {
-                entity.HasKey(e => e.IdProdutosEstoque);
-
-                entity.HasOne(d => d.IdProdutosEstoqueNavigation)
-                    .WithOne(p => p.ProdutosEstoque)
-                    .HasForeignKey<ProdutosEstoque>(d => d.IdProdutosEstoque)
-                    .OnDelete(DeleteBehavior.ClientSetNull);
-            });
-
-            modelBuilder.Entity<ProdutosFornecedorIpi>(entity =>
-            {
-                entity.HasKey(e => e.IdProdutosFornecedorIpi);
-
-                entity.ToTable("ProdutosFornecedorIPI");
-
-                entity.HasOne(d => d.IdProdutosFornecedorIpiNavigation)
-                    .WithOne(p => p.ProdutosFornecedorIpi)
-                    .HasForeignKey<ProdutosFornecedorIpi>(d => d.IdProdutosFornecedorIpi)
-                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ProdutosFornecedores>(entity =>
@@ -1347,69 +1275,9 @@ namespace DraleRio.Models
                     .HasForeignKey(d => d.IdProdutos);
             });
 
-            modelBuilder.Entity<ProdutosIcms>(entity =>
-            {
-                entity.HasKey(e => e.IdProdutosIcms);
-
-                entity.ToTable("ProdutosICMS");
-
-                entity.HasOne(d => d.CodigoSituacaoTributariaIcmsNavigation)
-                    .WithMany(p => p.ProdutosIcms)
-                    .HasForeignKey(d => d.CodigoSituacaoTributariaIcms);
-
-                entity.HasOne(d => d.IdProdutosIcmsNavigation)
-                    .WithOne(p => p.ProdutosIcms)
-                    .HasForeignKey<ProdutosIcms>(d => d.IdProdutosIcms)
-                    .OnDelete(DeleteBehavior.ClientSetNull);
-            });
-
             modelBuilder.Entity<ProdutosImagens>(entity =>
             {
                 entity.HasKey(e => e.IdProdutosImagens);
-            });
-
-            modelBuilder.Entity<ProdutosInfo>(entity =>
-            {
-                entity.HasKey(e => e.IdProdutosInfo);
-
-                entity.ToTable("ProdutosINFO");
-
-                entity.HasOne(d => d.IdDepartamentosNavigation)
-                    .WithMany(p => p.ProdutosInfo)
-                    .HasForeignKey(d => d.IdDepartamentos);
-
-                entity.HasOne(d => d.IdProdutosInfoNavigation)
-                    .WithOne(p => p.ProdutosInfo)
-                    .HasForeignKey<ProdutosInfo>(d => d.IdProdutosInfo)
-                    .OnDelete(DeleteBehavior.ClientSetNull);
-            });
-
-            modelBuilder.Entity<ProdutosIpi>(entity =>
-            {
-                entity.HasKey(e => e.IdProdutosIpi);
-
-                entity.ToTable("ProdutosIPI");
-
-                entity.HasOne(d => d.IdProdutosIpiNavigation)
-                    .WithOne(p => p.ProdutosIpi)
-                    .HasForeignKey<ProdutosIpi>(d => d.IdProdutosIpi)
-                    .OnDelete(DeleteBehavior.ClientSetNull);
-            });
-
-            modelBuilder.Entity<ProdutosIssqn>(entity =>
-            {
-                entity.HasKey(e => e.IdProdutosIssqn);
-
-                entity.ToTable("ProdutosISSQN");
-
-                entity.HasOne(d => d.CodigoTributacaoIssqnNavigation)
-                    .WithMany(p => p.ProdutosIssqn)
-                    .HasForeignKey(d => d.CodigoTributacaoIssqn);
-
-                entity.HasOne(d => d.IdProdutosIssqnNavigation)
-                    .WithOne(p => p.ProdutosIssqn)
-                    .HasForeignKey<ProdutosIssqn>(d => d.IdProdutosIssqn)
-                    .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
             modelBuilder.Entity<ProdutosOrdemServico>(entity =>
@@ -1441,16 +1309,6 @@ namespace DraleRio.Models
                 entity.HasOne(d => d.IdProdutosNavigation)
                     .WithMany(p => p.ProdutosSeriais)
                     .HasForeignKey(d => d.IdProdutos)
-                    .OnDelete(DeleteBehavior.ClientSetNull);
-            });
-
-            modelBuilder.Entity<ProdutosVideos>(entity =>
-            {
-                entity.HasKey(e => e.IdProdutosVideos);
-
-                entity.HasOne(d => d.IdProdutosBaseNavigation)
-                    .WithMany(p => p.ProdutosVideos)
-                    .HasForeignKey(d => d.IdProdutosBase)
                     .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
@@ -1514,13 +1372,6 @@ namespace DraleRio.Models
                 entity.HasKey(e => e.CodigoSituacaoTributariaEcf);
             });
 
-            modelBuilder.Entity<SituacaoTributariaIcms>(entity =>
-            {
-                entity.HasKey(e => e.CodigoSituacaoTributariaIcms);
-
-                entity.ToTable("SituacaoTributariaICMS");
-            });
-
             modelBuilder.Entity<SituacaoTributariaIpi>(entity =>
             {
                 entity.HasKey(e => e.IdSituacaoTributariaIpi);
@@ -1529,11 +1380,6 @@ namespace DraleRio.Models
             modelBuilder.Entity<SituacoesItens>(entity =>
             {
                 entity.HasKey(e => e.IdSituacoesItens);
-            });
-
-            modelBuilder.Entity<SituacoesProdutos>(entity =>
-            {
-                entity.HasKey(e => e.IdSituacoesProdutos);
             });
 
             modelBuilder.Entity<SolucoesOrdemServico>(entity =>
@@ -1642,23 +1488,11 @@ namespace DraleRio.Models
                     .OnDelete(DeleteBehavior.ClientSetNull);
             });
 
-            modelBuilder.Entity<TributacaoIssqn>(entity =>
-            {
-                entity.HasKey(e => e.CodigoTributacaoIssqn);
-
-                entity.ToTable("TributacaoISSQN");
-            });
-
             modelBuilder.Entity<Uf>(entity =>
             {
                 entity.HasKey(e => e.CodigoUf);
 
                 entity.ToTable("UF");
-            });
-
-            modelBuilder.Entity<UnidadeMedida>(entity =>
-            {
-                entity.HasKey(e => e.CodigoUnidade);
             });
 
             modelBuilder.Entity<Veiculos>(entity =>
