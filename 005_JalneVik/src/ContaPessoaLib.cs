@@ -26,9 +26,11 @@ namespace JalneVik
         public ResultadoListaDado GetContaPessoa(QueryDado queryDado)
         {
             int idPessoa = 0;
-            // A non-numeric value leaves idPessoa at 0, which still goes through the lookup and
-            // may open an account for 0.
-            int.TryParse(queryDado.valor, out idPessoa);
+            // A non-numeric value is rejected before the lookup.
+            if (!int.TryParse(queryDado.valor, out idPessoa))
+            {
+                return JsonUtil.GetErros(new Exception("Conta Pessoa não localizada"));
+            }
             var pessoaConta = ObtemPessoaConta(idPessoa);
             if (pessoaConta == null)
             {
