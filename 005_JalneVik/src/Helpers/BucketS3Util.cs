@@ -39,7 +39,7 @@ namespace JalneVik.Helpers
                         CannedACL = S3CannedACL.PublicRead
                     };
 
-                    fileTransferUtility.UploadAsync(fileTransferUtilityRequest);
+                    fileTransferUtility.UploadAsync(fileTransferUtilityRequest).GetAwaiter().GetResult();
                     return arquivo.Length;
                 }
                 else
