@@ -54,9 +54,9 @@ namespace JalneVik.Mobile.Config
             }
 
             // The address must start with an alphanumeric character and end in a letters-only
-            // suffix of 2 or more. If EmailPadrao is null, IsMatch throws.
+            // suffix of 2 or more. A null EmailPadrao is reported as not valid.
             Regex regex = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
-            if (!regex.IsMatch(pessoaCad.EmailPadrao))
+            if (!regex.IsMatch(pessoaCad.EmailPadrao ?? string.Empty))
             {
                 erros += "E-mail padrão não esta em um formato válido.\n";
             }
