@@ -66,6 +66,10 @@ namespace JalneVik.Mobile.Ger
                     db.SaveChanges();
                     pessoaCad.idTipoAnunciantes = ta.IdTipoAnunciantes;
                 }
+                else if (!pessoaCad.idTipoAnunciantes.HasValue)
+                {
+                    pessoaCad.idTipoAnunciantes = db.TipoAnunciantes.First(it => it.Descricao == pessoaCad.tipoAnunciante).IdTipoAnunciantes;
+                }
             }
             Anunciantes pessoa = null;
             if (pessoaCad.idAnunciantes == 0)
@@ -96,7 +100,10 @@ namespace JalneVik.Mobile.Ger
             pessoa.Classificacao = pessoaCad.classificacao;
             pessoa.CodigoMunicipio = pessoaCad.codigoMunicipio;
             pessoa.Complemento = pessoaCad.complemento;
-            pessoa.DataCad = DateTime.Now;
+            if (pessoaCad.idAnunciantes == 0)
+            {
+                pessoa.DataCad = DateTime.Now;
+            }
             pessoa.Descricao = pessoaCad.descricao;
             pessoa.Email = pessoaCad.email;
             pessoa.Facebook = pessoaCad.facebook;
@@ -212,7 +219,7 @@ namespace JalneVik.Mobile.Ger
                 itens = itens.Where(it => it.Nome.Contains(qd.valor) || it.Descricao.Contains(qd.valor));
             }
             var tot = itens.Count();
-            itens = itens.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Descricao);
+            itens = itens.OrderBy(it => it.Descricao).ThenBy(it => it.IdAnunciantes).Skip(qd.skip * qd.take).Take(qd.take);
             foreach (var item in itens.ToList())
             {
                 AnuncianteGerMob p = new AnuncianteGerMob
@@ -321,7 +328,7 @@ namespace JalneVik.Mobile.Ger
                 }
             }
             var tot = itens.Count();
-            itens = itens.Skip(qd.skip * qd.take).Take(qd.take).OrderByDescending(it => it.Prioridade);
+            itens = itens.OrderByDescending(it => it.Prioridade).ThenBy(it => it.IdAnunciantes).Skip(qd.skip * qd.take).Take(qd.take);
             foreach (var item in itens.ToList())
             {
                 AnuncianteGerMob p = new AnuncianteGerMob
@@ -442,7 +449,7 @@ namespace JalneVik.Mobile.Ger
                 itens = itens.Where(it => it.Nome.Contains(qd.valor) || it.Descricao.Contains(qd.valor));
             }
             var tot = itens.Count();
-            itens = itens.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Descricao);
+            itens = itens.OrderBy(it => it.Descricao).ThenBy(it => it.IdAnunciantes).Skip(qd.skip * qd.take).Take(qd.take);
             foreach (var item in itens.ToList())
             {
                 AnuncianteGerMob p = new AnuncianteGerMob
@@ -515,7 +522,7 @@ namespace JalneVik.Mobile.Ger
 
             var itens = db.TipoAnunciantes.Where(it => !it.Inativo);
             var tot = itens.Count();
-            itens = itens.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Descricao);
+            itens = itens.OrderBy(it => it.Descricao).ThenBy(it => it.IdTipoAnunciantes).Skip(qd.skip * qd.take).Take(qd.take);
 
             var lista = new List<BraroRel.UtilModels.ChaveValorDado>();
             foreach (var item in itens)
