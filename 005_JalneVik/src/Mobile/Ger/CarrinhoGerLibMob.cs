@@ -27,7 +27,7 @@ namespace JalneVik.Mobile.Ger
                 items = items.Where(it => it.IdAnunciantes == qd.valorInt);
             }
             int count = items.Count();
-            items = items.Skip(qd.skip * qd.take).Take(qd.take).OrderByDescending(it => it.DataCarrinho);
+            items = items.OrderByDescending(it => it.DataCarrinho).Skip(qd.skip * qd.take).Take(qd.take);
             foreach (Carrinhos pes in items)
             {
                 CarrinhoGerMob pessoa = new CarrinhoGerMob();
@@ -57,6 +57,10 @@ namespace JalneVik.Mobile.Ger
         public ResultadoObjDado GetCarrinhoApp(QueryDado qd)
         {
             Carrinhos pes = ContextoUtil.GetGerContext().Carrinhos.FirstOrDefault(it =>it.IdAnunciantes == qd.valorInt && it.TokenCliente == qd.valor);
+            if (pes == null)
+            {
+                return new ResultadoObjDado();
+            }
             CarrinhoGerMob pessoa = new CarrinhoGerMob();
             pessoa.idCarrinhos = pes.IdCarrinhos;
             pessoa.dataCarrinho = pes.DataCarrinho;
@@ -81,6 +85,10 @@ namespace JalneVik.Mobile.Ger
         public ResultadoObjDado GetItensCarrinhoApp(QueryDado qd)
         {
             ItensCarrinho pes = ContextoUtil.GetGerContext().ItensCarrinho.FirstOrDefault(it => it.IdCarrinhos == qd.valorInt);
+            if (pes == null)
+            {
+                return new ResultadoObjDado();
+            }
             ItensCarrinhoGerMob pessoa = new ItensCarrinhoGerMob();
             pessoa.idCarrinhos = pes.IdCarrinhos;
             pessoa.idProdutos = pes.IdProdutos;
