@@ -768,10 +768,13 @@ namespace JalneVik.Mobile.Ger
                 else
                 {
                     var lineSave = Util.ExtraiValoresString(qd.valor4);
-                    var dtRef = DateTime.Parse(lineSave[0]);
-                    if (ctxG.Produtos.Any(it => it.DataAprovado > dtRef && !it.Inativo && it.Aprovado))
+                    if (lineSave.Count > 0)
                     {
-                        login.notificaMais = true;
+                        var dtRef = DateTime.Parse(lineSave[0]);
+                        if (ctxG.Produtos.Any(it => it.DataAprovado > dtRef && !it.Inativo && it.Aprovado))
+                        {
+                            login.notificaMais = true;
+                        }
                     }
                 }
             }
