@@ -61,6 +61,10 @@ namespace JalneVik.Mobile.Ger
                     _context.SaveChanges();
                     pessoaCad.idTipoProduto = tp.IdTipoProduto;
                 }
+                else if (!pessoaCad.idTipoProduto.HasValue)
+                {
+                    pessoaCad.idTipoProduto = _context.TipoProduto.First(it => it.Descricao == pessoaCad.tipoProduto).IdTipoProduto;
+                }
             }
 
             // validar se já foi cadastrado este produto com mesmo código
@@ -110,7 +114,7 @@ namespace JalneVik.Mobile.Ger
             p.Info1 = pessoaCad.info1;
             p.Info2 = pessoaCad.info2;
             p.LinkLoja = pessoaCad.linkLoja;
-            if (pessoaCad.idProdutos != 0)
+            if (pessoaCad.idProdutos != 0 || !string.IsNullOrEmpty(pessoaCad.qrCode))
             {
                 p.QrCode = pessoaCad.qrCode;
             }
