@@ -384,7 +384,7 @@ namespace JalneVik.Mobile.Login
             }
 
             Regex emaiLformat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
-            if (!emaiLformat.IsMatch(pessoa.Email))
+            if (String.IsNullOrEmpty(pessoa.Email) || !emaiLformat.IsMatch(pessoa.Email))
             {
                 return new ResultadoObjDado() { erros = "E-Mail não esta em um formato correto.\n" };
             }
