@@ -79,8 +79,8 @@ namespace JalneVik.Mobile.OSAgua
         }
 
         /// <summary>
-        /// Returns an empty string even when the request later fails. PostAsync is not awaited, so
-        /// only exceptions thrown before the task starts reach this catch.
+        /// Returns an empty string when the request succeeds, otherwise a message describing the
+        /// failure. Blocks until the response arrives.
         /// </summary>
         public string Send() {
             HttpClient client = new HttpClient();
@@ -96,7 +96,9 @@ namespace JalneVik.Mobile.OSAgua
             try
             {
                 var responseTask = client.PostAsync("api/mensagem/", c);
-                
+                var response = responseTask.GetAwaiter().GetResult();
+                if (!response.IsSuccessStatusCode)
+                    return "Dificuldade ao Enviar WhatsApp\n\nERRO: " + (int)response.StatusCode + " " + response.ReasonPhrase;
             }
             catch (Exception e) {
                 return "Dificuldade ao Enviar WhatsApp\n\nERRO: " + e.Message;
