@@ -106,11 +106,10 @@ namespace JalneVik.Mobile.OSMh
 
             // Paging runs on the in-memory list after every group has been built, so each call
             // still queries every group. The page number is skip times take, e.g. skip 2 and take
-            // 10 returns items 20 to 29. Sorting by descricao happens after the page is cut, so it
-            // orders only the items within that page.
-            fotos = fotos.Skip(qd.skip * qd.take)
-                            .Take(qd.take)
-                            .OrderByDescending(it => it.descricao).ToList();
+            // 10 returns items 20 to 29. Items are sorted by descricao before the page is cut.
+            fotos = fotos.OrderByDescending(it => it.descricao)
+                            .Skip(qd.skip * qd.take)
+                            .Take(qd.take).ToList();
             return new ResultadoListaDado()
             {
                 listaItens = fotos
@@ -121,8 +120,10 @@ namespace JalneVik.Mobile.OSMh
         public ResultadoListaDado GetGruposMsgHome2(QueryDado qd)
         {
 
-            // If no message has this Idu, msgHome is null and reading msgHome.Grupo1 throws.
+            // If no message has this Idu, msgHome is null and an empty list is returned.
             var msgHome = ObjectContext.MensagemHome.Where(it => it.Idu == qd.valor).FirstOrDefault();
+            if (msgHome == null)
+                return new ResultadoListaDado() { listaItens = new List<OSMhImgMob>() };
             // Lists the visible messages that share the given message's Grupo1, in the category
             // named by valor3.
             var db = ObjectContext.MensagemHome.Where(it => it.Mensagem == qd.valor3
@@ -178,9 +179,9 @@ namespace JalneVik.Mobile.OSMh
                 fotos.Add(foto);
             }
 
-            fotos = fotos.Skip(qd.skip * qd.take)
-                            .Take(qd.take)
-                            .OrderByDescending(it => it.descricao).ToList();
+            fotos = fotos.OrderByDescending(it => it.descricao)
+                            .Skip(qd.skip * qd.take)
+                            .Take(qd.take).ToList();
             return new ResultadoListaDado()
             {
                 listaItens = fotos
@@ -255,9 +256,9 @@ namespace JalneVik.Mobile.OSMh
                 fotos.Add(foto);
             }
 
-            fotos = fotos.Skip(qd.skip * qd.take)
-                            .Take(qd.take)
-                            .OrderByDescending(it => it.descricao).ToList();
+            fotos = fotos.OrderByDescending(it => it.descricao)
+                            .Skip(qd.skip * qd.take)
+                            .Take(qd.take).ToList();
             return new ResultadoListaDado()
             {
                 listaItens = fotos
@@ -424,11 +425,10 @@ namespace JalneVik.Mobile.OSMh
                 });
             }
 
-            // The support list is loaded in full and then paged. The order by chave is applied
-            // after Take, so it sorts only the current page.
-            listaRetorno = listaRetorno.Skip(qd.skip * qd.take)
-                           .Take(qd.take)
-                           .OrderBy(it => it.chave).ToList();
+            // The support list is loaded in full, sorted by chave and then paged.
+            listaRetorno = listaRetorno.OrderBy(it => it.chave)
+                           .Skip(qd.skip * qd.take)
+                           .Take(qd.take).ToList();
             return new ResultadoListaDado()
             {
                 listaItens = listaRetorno
