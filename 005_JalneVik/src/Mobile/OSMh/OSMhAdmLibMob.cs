@@ -39,9 +39,9 @@ namespace JalneVik.Mobile.OSMh
                 .Include(it => it.IdPessoaNavigation)
                 .Where(it => it.IdOrdemServico == qd.valorInt);
             int total = query.Count();
-            foreach (var item in query.Skip(qd.skip * qd.take)
-                .Take(qd.take)
-                .OrderBy(it => it.Nome))
+            foreach (var item in query.OrderBy(it => it.Nome)
+                .Skip(qd.skip * qd.take)
+                .Take(qd.take))
             {
                 SelPessoaMob obj = new SelPessoaMob()
                 {
@@ -116,9 +116,9 @@ namespace JalneVik.Mobile.OSMh
             }
             int total = query.Count();
 
-            listaResultado = listaResultado.Skip(qd.skip * qd.take)
+            listaResultado = listaResultado.OrderBy(it => it.cliente)
+                                            .Skip(qd.skip * qd.take)
                                             .Take(qd.take)
-                                            .OrderBy(it => it.cliente)
                                             .ToList();
             return new ResultadoListaDado()
             {
@@ -675,9 +675,9 @@ namespace JalneVik.Mobile.OSMh
                 .Where(it => it.IdOrdemServico == idOS && !it.Lixo);
             int total = query.Count();
 
-            query = query.Skip(qd.skip * qd.take)
-                                    .Take(qd.take)
-                                    .OrderByDescending(it => it.Data);
+            query = query.OrderByDescending(it => it.Data)
+                                    .Skip(qd.skip * qd.take)
+                                    .Take(qd.take);
 
             List<VisitasMhMob> listaResultado = new List<VisitasMhMob>();
             int qtdVisita = 0;
@@ -1115,15 +1115,15 @@ namespace JalneVik.Mobile.OSMh
                 total = query.Count();
                 if (string.IsNullOrEmpty(qd.orderby))
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                                .Take(qd.take)
-                                                .OrderBy(it => it.Observacao);
+                    query = query.OrderBy(it => it.Observacao)
+                                                .Skip(qd.skip * qd.take)
+                                                .Take(qd.take);
                 }
                 else
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                                .Take(qd.take)
-                                                .OrderBy(qd.orderby);
+                    query = query.OrderBy(qd.orderby)
+                                                .Skip(qd.skip * qd.take)
+                                                .Take(qd.take);
                 }
                 
                 foreach (var item in query)
@@ -1226,15 +1226,15 @@ namespace JalneVik.Mobile.OSMh
                 total = query.Count();
                 if (string.IsNullOrEmpty(qd.orderby))
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                    .Take(qd.take)
-                                    .OrderBy(it => it.Observacao);
+                    query = query.OrderBy(it => it.Observacao)
+                                    .Skip(qd.skip * qd.take)
+                                    .Take(qd.take);
                 }
                 else
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                    .Take(qd.take)
-                                    .OrderBy(qd.orderby);
+                    query = query.OrderBy(qd.orderby)
+                                    .Skip(qd.skip * qd.take)
+                                    .Take(qd.take);
                 }
                 foreach (var item in query)
                 {
@@ -1322,15 +1322,15 @@ namespace JalneVik.Mobile.OSMh
                 total = query.Count();
                 if (string.IsNullOrEmpty(qd.orderby))
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                .Take(qd.take)
-                                .OrderBy(it => it.Observacao);
+                    query = query.OrderBy(it => it.Observacao)
+                                .Skip(qd.skip * qd.take)
+                                .Take(qd.take);
                 }
                 else
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                .Take(qd.take)
-                                .OrderBy(qd.orderby);
+                    query = query.OrderBy(qd.orderby)
+                                .Skip(qd.skip * qd.take)
+                                .Take(qd.take);
                 }
                 foreach (var item in query)
                 {
@@ -1400,15 +1400,15 @@ namespace JalneVik.Mobile.OSMh
                 total = query.Count();
                 if (string.IsNullOrEmpty(qd.orderby))
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                .Take(qd.take)
-                                .OrderBy(it => it.Observacao);
+                    query = query.OrderBy(it => it.Observacao)
+                                .Skip(qd.skip * qd.take)
+                                .Take(qd.take);
                 }
                 else
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                .Take(qd.take)
-                                .OrderBy(qd.orderby);
+                    query = query.OrderBy(qd.orderby)
+                                .Skip(qd.skip * qd.take)
+                                .Take(qd.take);
                 }
                 foreach (var item in query)
                 {
@@ -1476,15 +1476,15 @@ namespace JalneVik.Mobile.OSMh
                 total = query.Count();
                 if (string.IsNullOrEmpty(qd.orderby))
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                .Take(qd.take)
-                                .OrderBy(it => it.Observacao);
+                    query = query.OrderBy(it => it.Observacao)
+                                .Skip(qd.skip * qd.take)
+                                .Take(qd.take);
                 }
                 else
                 {
-                    query = query.Skip(qd.skip * qd.take)
-                                .Take(qd.take)
-                                .OrderBy(qd.orderby);
+                    query = query.OrderBy(qd.orderby)
+                                .Skip(qd.skip * qd.take)
+                                .Take(qd.take);
                 }
                 foreach (var item in query)
                 {
@@ -1616,15 +1616,15 @@ namespace JalneVik.Mobile.OSMh
             total = query.Count();
             if (string.IsNullOrEmpty(qd.orderby))
             {
-                query = query.Skip(qd.skip * qd.take)
-                                .Take(qd.take)
-                                .OrderBy(it => it.Observacao);
+                query = query.OrderBy(it => it.Observacao)
+                                .Skip(qd.skip * qd.take)
+                                .Take(qd.take);
             }
             else
             {
-                query = query.Skip(qd.skip * qd.take)
-                                .Take(qd.take)
-                                .OrderBy(qd.orderby);
+                query = query.OrderBy(qd.orderby)
+                                .Skip(qd.skip * qd.take)
+                                .Take(qd.take);
             }
             List<OSMhImgMob> listaResultado = new List<OSMhImgMob>();
             foreach (var item in query)
