@@ -32,7 +32,7 @@ namespace JalneVik.Mobile.OSMh
             var query = ObjectContext.SolucoesOrdemServico.Include(it => it.IdOrdemServicoNavigation).Include(it => it.IdAnalistaNavigation)
                 .Where(it => it.IdOrdemServico == idOS && !it.Lixo);
             int totItens = query.Count();
-            query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderByDescending(it => it.Data);
+            query = query.OrderByDescending(it => it.Data).Skip(qd.skip * qd.take).Take(qd.take);
             List<VisitasMhMob> itens = new List<VisitasMhMob>();
             int md5 = 0;
             if (query.Any())
@@ -236,7 +236,7 @@ namespace JalneVik.Mobile.OSMh
                     listaOS.Add(mob);
                 }
             }
-            listaOS = listaOS.Skip(qd.skip * qd.take).Take(qd.take).ToList().OrderByDescending(it => it.dataContrato).ToList();
+            listaOS = listaOS.OrderByDescending(it => it.dataContrato).Skip(qd.skip * qd.take).Take(qd.take).ToList();
 
             ResultadoListaDado result = new ResultadoListaDado()
             {
@@ -289,7 +289,7 @@ namespace JalneVik.Mobile.OSMh
             objMob.logradouro = os.LogradouroRef;
             objMob.numero = os.NumeroRef;
             objMob.complemento = os.ComplementoRef;
-            if (string.IsNullOrEmpty(objMob.logradouro))
+            if (string.IsNullOrEmpty(objMob.logradouro) && os.IdDestinatarioNavigation != null)
             {
                 //PREENCHE ENDERECO DO CLIENTE
                 objMob.logradouro = os.IdDestinatarioNavigation.Logradouro;
@@ -523,11 +523,11 @@ namespace JalneVik.Mobile.OSMh
 
                 if (string.IsNullOrEmpty(qd.orderby))
                 {
-                    query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Observacao);
+                    query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                 }
                 else
                 {
-                    query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(qd.orderby);
+                    query = query.OrderBy(qd.orderby).Skip(qd.skip * qd.take).Take(qd.take);
                 }
 
                 foreach (var item in query)
@@ -632,11 +632,11 @@ namespace JalneVik.Mobile.OSMh
 
                     if (string.IsNullOrEmpty(qd.orderby))
                     {
-                        query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Observacao);
+                        query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                     }
                     else
                     {
-                        query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(qd.orderby);
+                        query = query.OrderBy(qd.orderby).Skip(qd.skip * qd.take).Take(qd.take);
                     }
 
                     foreach (var item in query)
@@ -721,11 +721,11 @@ namespace JalneVik.Mobile.OSMh
 
                     if (string.IsNullOrEmpty(qd.orderby))
                     {
-                        query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Observacao);
+                        query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                     }
                     else
                     {
-                        query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(qd.orderby);
+                        query = query.OrderBy(qd.orderby).Skip(qd.skip * qd.take).Take(qd.take);
                     }
 
                     foreach (var item in query)
@@ -792,11 +792,11 @@ namespace JalneVik.Mobile.OSMh
 
                     if (string.IsNullOrEmpty(qd.orderby))
                     {
-                        query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Observacao);
+                        query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                     }
                     else
                     {
-                        query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(qd.orderby);
+                        query = query.OrderBy(qd.orderby).Skip(qd.skip * qd.take).Take(qd.take);
                     }
 
                     foreach (var item in query)
@@ -862,11 +862,11 @@ namespace JalneVik.Mobile.OSMh
 
                     if (string.IsNullOrEmpty(qd.orderby))
                     {
-                        query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Observacao);
+                        query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                     }
                     else
                     {
-                        query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(qd.orderby);
+                        query = query.OrderBy(qd.orderby).Skip(qd.skip * qd.take).Take(qd.take);
                     }
 
                     foreach (var item in query)
@@ -992,11 +992,11 @@ namespace JalneVik.Mobile.OSMh
 
             if (string.IsNullOrEmpty(qd.orderby))
             {
-                query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Observacao);
+                query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
             }
             else
             {
-                query = query.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(qd.orderby);
+                query = query.OrderBy(qd.orderby).Skip(qd.skip * qd.take).Take(qd.take);
             }
 
             foreach (var item in query)
