@@ -339,7 +339,7 @@ namespace JalneVik.Mobile.OSMh
 
             var totItens = listaPes.Count();
 
-            listaPes = listaPes.Skip(qd.skip * qd.take).Take(qd.take).OrderBy(it => it.Nome);
+            listaPes = listaPes.OrderBy(it => it.Nome).ThenBy(it => it.IdPessoa).Skip(qd.skip * qd.take).Take(qd.take);
             DateTime dataAgora = DateTime.Now;
             foreach (Pessoa item in listaPes.ToList())
             {
