@@ -164,9 +164,9 @@ namespace SiServCore.Tests
         public void Imagem_por_resolucao_pelo_token_da_rota_e_id_desconhecido()
         {
             var p = NovoProjeto();
-            // Resolution 1 is a JPEG at 75% of the width, as both sides.
+            // Resolution 1 is a JPEG at 75% of each side (40x30 gives 30x22).
             using (var img = Image.Load<Rgba32>(Bytes(HttpMethod.Get, "api/mob/OutrosMob/GetImagem/1/" + p.idImg, null, p.token), out var formato))
-                Assert.Equal(("JPEG", 30, 30), (formato.Name, img.Width, img.Height));
+                Assert.Equal(("JPEG", 30, 22), (formato.Name, img.Width, img.Height));
             Assert.Equal(p.foto, Bytes(HttpMethod.Get, "api/mob/OutrosMob/GetImagemToken/0/" + p.idImg + "/" + p.token, null, null));
             Assert.Equal(404, (int)Enviar(HttpMethod.Get, "api/mob/OutrosMob/GetImagem/0/999999", null, p.token).StatusCode);
             Assert.Equal(404, (int)Enviar(HttpMethod.Get, "api/mob/OutrosMob/GetImagem/9/" + p.idImg, null, p.token).StatusCode);

@@ -94,30 +94,30 @@ namespace JalneVik.Mobile.Outros
             if (resolucao == 1)
             {
                 var t = ImgUtil.ConvertByteArrayToImage(bytesImg);
-                // Resolution 1 scales to 75%: a 1000x800 image gives l=750 and a=600. Only l is
-                // passed, as both width and height, so a is never used.
+                // Resolution 1 scales to 75%: a 1000x800 image gives l=750 and a=600, passed as
+                // width and height.
                 var l = Convert.ToInt32(t.largura * 0.75);
                 var a = Convert.ToInt32(t.altura * 0.75);
-                return ImgUtil.DiminuirTamanho(bytesImg, l, l, 75);
+                return ImgUtil.DiminuirTamanho(bytesImg, l, a, 75);
 
             }
             if (resolucao == 2)
             {
-                // Resolution 2 scales to 50%: a 1000x800 image gives l=500, passed as both
-                // dimensions.
+                // Resolution 2 scales to 50%: a 1000x800 image gives l=500 and a=400, passed as
+                // width and height.
                 var t = ImgUtil.ConvertByteArrayToImage(bytesImg);
                 var l = Convert.ToInt32(t.largura * 0.5);
                 var a = Convert.ToInt32(t.altura * 0.5);
-                return ImgUtil.DiminuirTamanho(bytesImg, l, l, 75);
+                return ImgUtil.DiminuirTamanho(bytesImg, l, a, 75);
             }
             if (resolucao == 3)
             {
-                // Resolution 3 scales to 25%: a 1000x800 image gives l=250, passed as both
-                // dimensions.
+                // Resolution 3 scales to 25%: a 1000x800 image gives l=250 and a=200, passed as
+                // width and height.
                 var t = ImgUtil.ConvertByteArrayToImage(bytesImg);
                 var l = Convert.ToInt32(t.largura * 0.25);
                 var a = Convert.ToInt32(t.altura * 0.25);
-                return ImgUtil.DiminuirTamanho(bytesImg, l, l, 75);
+                return ImgUtil.DiminuirTamanho(bytesImg, l, a, 75);
             }
 
             return null;
