@@ -26,8 +26,8 @@ namespace JalneVik
         public ResultadoListaDado GetPessoaImagensByIdPadrao(QueryDado queryDado)
         {
             int id = 0;
-            // queryDado is read here before the null check below. An invalid value leaves id at 0.
-            Int32.TryParse(queryDado.valor, out id);
+            // queryDado is read here only when present. A missing or invalid value leaves id at 0.
+            if (queryDado != null) Int32.TryParse(queryDado.valor, out id);
 
             IQueryable<PessoaImagens> oQuery = ObjectContext.PessoaImagens.Where(it => it.IdPessoa == id && it.Padrao == true);
             // Without orderby, no ordering is applied before Skip/Take, so the page order is
