@@ -55,7 +55,7 @@ namespace JalneVik
                 .Where(it => it.PessoaFisica != null && it.PessoaFisica.DiaNascimento != null && it.PessoaFisica.MesNascimento != null && it.IdSituacao == 1);
             DateTime dt, dt2;
             dt = DateTime.Now.Date;
-            dt2 = DateTime.Now.Date.AddDays(1).AddSeconds(-1);
+            dt2 = DateTime.Now.Date.AddDays(1);
 
             var diaHj = dt.Day;
             var diaAmanha = dt2.Day;
