@@ -596,9 +596,9 @@ namespace JalneVik
             // rewrite does not run again.
             if (objList.Any(it => it.Descricao == "Padrão"))
             {
-                // Iterating the tracked query loads and changes every row, not only the "Padrão"
-                // ones. All labels get the code prefix in a single SaveChanges.
-                foreach (var item in objList)
+                // Every row that does not yet start with its code is loaded and changed. They get
+                // the code prefix in a single SaveChanges.
+                foreach (var item in objList.Where(it => !it.Descricao.StartsWith(it.CodigoSituacaoTributariaEcf + " - ")))
                 {
                     item.Descricao = item.CodigoSituacaoTributariaEcf + " - " + item.Descricao;
                 }
