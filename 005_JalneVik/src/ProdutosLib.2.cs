@@ -188,20 +188,20 @@ namespace JalneVik
                 if (incrementa)
                 {
                     his.Descricao = "INCREMENTO MANUAL DE ESTOQUE:\n" + motivo;                                    
-                    estoque.Estoque = estoque.Estoque + quantidade;
+                    estoque.EstoqueFiscal = estoque.EstoqueFiscal + quantidade;
                 }
                 else
                 {
                     his.Descricao = "ABATE MANUAL DE ESTOQUE:\n" + motivo;
-                    estoque.Estoque = estoque.Estoque - quantidade;
+                    estoque.EstoqueFiscal = estoque.EstoqueFiscal - quantidade;
                 }
 
                 his.Estoque = estoque.Estoque;
                 his.EstoqueReservado = estoque.EstoqueReservado;
                 his.EstoqueFiscal = estoque.EstoqueFiscal;
-                his.EstoqueQuant = quantidade;
+                his.EstoqueQuant = 0;
                 his.EstoqueReservadoQuant = 0;
-                his.EstoqueFiscalQuant = 0;
+                his.EstoqueFiscalQuant = quantidade;
                 ObjectContext.ProdutosHistMudanca.Add(his);
 
                 ObjectContext.SaveChanges();
@@ -379,7 +379,8 @@ namespace JalneVik
                     string ordQ = queryDado.orderby + queryDado.orderbyAD;
                     dados1 = dados1.OrderBy(ordQ);
                 }
-                dados1 = dados1.OrderByDescending(it => it.DataMudanca);
+                else
+                    dados1 = dados1.OrderByDescending(it => it.DataMudanca);
 
                 // skip counts pages, not rows: with skip = 2 and take = 20 this returns rows 41 to
                 // 60. The page is read with AsNoTracking, so the context does not track the
