@@ -578,10 +578,10 @@ namespace JalneVik
                         }
                     case 10:
                         {
-                            // Mode 10 uses the unmodified input and filters only when it holds
-                            // more than one code. A single code leaves the list unfiltered.
+                            // Mode 10 uses the unmodified input and filters when it holds at
+                            // least one code. No code leaves the list unfiltered.
                             var listaCodigos = Util.ExtraiValoresString(valorOriginalStr);
-                            if (listaCodigos != null && listaCodigos.Count > 1)
+                            if (listaCodigos != null && listaCodigos.Count > 0)
                             {
                                 lista = lista.Where(it => listaCodigos.Contains(it.IdProdutosBaseNavigation.Codigo));
                             }
