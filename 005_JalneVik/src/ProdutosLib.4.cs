@@ -30,7 +30,17 @@ namespace JalneVik
                 }
                 // With no orderby, paging relies on the IdProdutos ordering so that pages stay
                 // stable between calls.
-                listaFinal = listaFinal.Skip(queryDado.skip).Take(queryDado.take).AsNoTracking();
+                // When supplier names are shown, tracking is kept so the page returns the instances
+                // that already carry InfoForn.
+                DraleRio.Models.Empresas emp = ObjectContext.Empresas.FirstOrDefault();
+                if (emp != null && emp.ExbiriFornBuscaProd)
+                {
+                    listaFinal = listaFinal.Skip(queryDado.skip).Take(queryDado.take);
+                }
+                else
+                {
+                    listaFinal = listaFinal.Skip(queryDado.skip).Take(queryDado.take).AsNoTracking();
+                }
             }
             var listaF = JalneVik.Helpers.JsonUtil.GetResultado(listaFinal);
             listaF.totItens = totItens;
