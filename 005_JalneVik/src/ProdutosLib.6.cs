@@ -110,9 +110,8 @@ namespace JalneVik {
                     if (!ObjectContext.ItensNfe
                         .Include(it => it.IdNfeNavigation)
                         .Any(it => it.IdFornecedorProd == null && listaIdsNotas.Contains(it.IdNfeNavigation.IdNfe))) {
-                        // listaOrigem is read without a null check here, so it must be given
-                        // whenever invoice ids are given.
-                        if (!listaOrigem.Any(it => it == '\0')) {
+                        // A missing listaOrigem is read as an empty list here.
+                        if (!(listaOrigem ?? string.Empty).Any(it => it == '\0')) {
                             var itensNfe = ObjectContext.ItensNfe
                                 .Include(it => it.IdNfeNavigation)
                                 .Where(it => it.IdFornecedorProd != null)
@@ -202,7 +201,7 @@ namespace JalneVik {
             var cont = 0;
             // Codes are split by origin: 0 means product code, any other value means supplier
             // code. Duplicates are removed, and the first occurrence keeps its position. The
-            // counter moves on only for non-empty codes, unlike the counter used above.
+            // counter moves on for every code, like the counter used above.
             foreach (var item in listaCodigos) {
                 if (!string.IsNullOrEmpty(item)) {
                     if (listaOrigens[cont] == 0) {
@@ -214,12 +213,12 @@ namespace JalneVik {
                         if (!codigosForn.Contains(item))
                             codigosForn.Add(item);
                     }
-                    cont++;
                 }
+                cont++;
             }
 
             // When both kinds of code are present, the supplier-code query assigned below replaces
-            // this one, so the product codes have no effect.
+            // this one and also matches the product codes.
             if (codigosProd.Count > 0)
                 query = ObjectContext.Produtos
                     .Include(it => it.IdProdutosBaseNavigation)
@@ -255,7 +254,7 @@ namespace JalneVik {
                         .Include(it => it.ProdutosFornecedorIpi)
                         .Include(it => it.IdCategoriasPagamentoNavigation)
                         .Include(it => it.IdSituacoesProdutoNavigation)
-                        .Where(it => codigosForn.Contains(it.IdProdutosBaseNavigation.CodigoFornecedor));
+                        .Where(it => codigosForn.Contains(it.IdProdutosBaseNavigation.CodigoFornecedor) || codigosProd.Contains(it.IdProdutosBaseNavigation.Codigo));
                 } else {
                     query = ObjectContext.Produtos
                         .Include(it => it.IdProdutosBaseNavigation)
@@ -271,12 +270,15 @@ namespace JalneVik {
                         .Include(it => it.ProdutosFornecedorIpi)
                         .Include(it => it.IdCategoriasPagamentoNavigation)
                         .Include(it => it.IdSituacoesProdutoNavigation)
-                        .Where(it => codigosForn.Contains(it.IdProdutosBaseNavigation.CodigoFornecedor) && listaIdsForn.Contains(it.IdProdutosBaseNavigation.IdFornecedores));
+                        .Where(it => (codigosForn.Contains(it.IdProdutosBaseNavigation.CodigoFornecedor) && listaIdsForn.Contains(it.IdProdutosBaseNavigation.IdFornecedores)) || codigosProd.Contains(it.IdProdutosBaseNavigation.Codigo));
                 }
             }
 
-            // If no codes were given at all, query is still null at this point and this call
-            // fails. The copy runs only when more than one company is synchronized.
+            if (query == null)
+                query = ObjectContext.Produtos.Where(it => false);
+
+            // If no codes were given at all, query matches no product at this point. The copy
+            // runs only when more than one company is synchronized.
             if (query.Any(it => it.IdSituacoesProduto == (int)ESituacaoProduto.PreCadastro) && ObjectContext.EmpresaSinc.Count() > 1) {
                 // Captura o código do produto na outra empresa e copia os campos de margem
                 foreach (var prod in query.Where(it => it.IdSituacoesProduto == (int)ESituacaoProduto.PreCadastro)) {
