@@ -446,6 +446,7 @@ namespace JalneVik
             }
 
             var valorCompatibilidade = "";
+            string valorLower = valor.ToLower();
             // For an 8-character value, the four characters before the last one are read as an
             // internal code, with leading zeros dropped. For example, "20012345" gives "1234". A
             // non-numeric slice leaves the value empty.
@@ -502,23 +503,21 @@ namespace JalneVik
                 {
                     case 1:
                         {
-                            // Matching is by prefix. valor is not lowercased here, so any capital
-                            // letter in it prevents a match on the lowercased description and
-                            // code.
-                            lista = lista.Where(it => it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valor) || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().StartsWith(valor) || (it.IdProdutosBaseNavigation.CodigoEan ?? "").StartsWith(valor));
+                            // Matching is by prefix, on the lowercased description and code.
+                            lista = lista.Where(it => it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower) || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().StartsWith(valorLower) || (it.IdProdutosBaseNavigation.CodigoEan ?? "").StartsWith(valor));
                             break;
                         }
                     case 2:
                         {
-                            lista = lista.Where(it => (it.IdProdutosBaseNavigation.CodigoFornecedor ?? "").ToLower().StartsWith(valor) || (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").ToLower().StartsWith(valor));
+                            lista = lista.Where(it => (it.IdProdutosBaseNavigation.CodigoFornecedor ?? "").ToLower().StartsWith(valorLower) || (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").ToLower().StartsWith(valorLower));
                             break;
                         }
                     case 4:
                         {
-                            lista = lista.Where(it => ((it.IdProdutosBaseNavigation.ProdutosInfo.Tags ?? "").ToLower().Contains(valor)
-                            || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoCurta ?? "").ToLower().Contains(valor)
-                            || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoLonga ?? "").ToLower().Contains(valor)
-                            || (it.IdProdutosBaseNavigation.ProdutosInfo.Espeficicacao ?? "").ToLower().StartsWith(valor)));
+                            lista = lista.Where(it => ((it.IdProdutosBaseNavigation.ProdutosInfo.Tags ?? "").ToLower().Contains(valorLower)
+                            || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoCurta ?? "").ToLower().Contains(valorLower)
+                            || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoLonga ?? "").ToLower().Contains(valorLower)
+                            || (it.IdProdutosBaseNavigation.ProdutosInfo.Espeficicacao ?? "").ToLower().StartsWith(valorLower)));
                             break;
                         }
                     case 3:
@@ -530,7 +529,7 @@ namespace JalneVik
                         }
                     case 5:
                         {
-                            lista = lista.Where(it => (it.IdProdutosBaseNavigation.Codigo ?? "") == valorCompatibilidade || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valor) || (it.IdProdutosBaseNavigation.Codigo ?? "") == valor);
+                            lista = lista.Where(it => (it.IdProdutosBaseNavigation.Codigo ?? "") == valorCompatibilidade || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower) || (it.IdProdutosBaseNavigation.Codigo ?? "") == valor);
                             break;
                         }
                     case 6:
@@ -545,7 +544,7 @@ namespace JalneVik
                             }
                             else
                             {
-                                lista = lista.Where(it => it.IdProdutosBaseNavigation.Codigo == valor || listaEAN.Contains(it.IdProdutosBaseNavigation.CodigoEan) || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorSTR));
+                                lista = lista.Where(it => it.IdProdutosBaseNavigation.Codigo == valor || listaEAN.Contains(it.IdProdutosBaseNavigation.CodigoEan) || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorSTR.ToLower()));
                             }
                             break;
                         }
@@ -554,12 +553,12 @@ namespace JalneVik
                             var valorSTR = Util.ExtraiLetras(valor);
                             if (string.IsNullOrEmpty(valorSTR))
                             {
-                                lista = lista.Where(it => it.IdProdutos == valorInt || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor));
+                                lista = lista.Where(it => it.IdProdutos == valorInt || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower));
 
                             }
                             else
                             {
-                                lista = lista.Where(it => it.IdProdutos == valorInt || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor));
+                                lista = lista.Where(it => it.IdProdutos == valorInt || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower));
                             }
                             break;
                         }
@@ -589,12 +588,12 @@ namespace JalneVik
                         }
                     case 11:
                         {
-                            lista = lista.Where(it => (it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor) || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valor) || (it.IdProdutosBaseNavigation.CodigoEan ?? "").Contains(valor)) && it.MateriaPrima == true);
+                            lista = lista.Where(it => (it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower) || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valorLower) || (it.IdProdutosBaseNavigation.CodigoEan ?? "").Contains(valor)) && it.MateriaPrima == true);
                             break;
                         }
                     default:
                         {
-                            lista = lista.Where(it => it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor) || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valor) || (it.IdProdutosBaseNavigation.CodigoEan ?? "").Contains(valor));
+                            lista = lista.Where(it => it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower) || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valorLower) || (it.IdProdutosBaseNavigation.CodigoEan ?? "").Contains(valor));
                             break;
                         }
                 }

@@ -55,6 +55,7 @@ namespace JalneVik
             }
 
             string valorCompatibilidade = "";
+            string valorLower = valor.ToLower();
             if (!string.IsNullOrEmpty(valor) && valor.Length == 8)
             {
                 // For an 8-character value, takes the four characters before the final one and
@@ -91,27 +92,27 @@ namespace JalneVik
             switch (idParam)
             {
                 case ((int)Enums.Filtro_Produtos.Filtro_Cod_Desc_Id):
-                    // These comparisons lower-case the column but not valor, so typed capitals
-                    // only match columns that hold capitals in the same places after lowering.
+                    // These comparisons lower-case both the column and valor, so typed capitals
+                    // match as lower-case letters do.
                     produtos = produtos.Where(it => (it.IdProdutos == valorInt
                                                     || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
-                                                    || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valor)
-                                                    || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().StartsWith(valor)
+                                                    || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower)
+                                                    || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().StartsWith(valorLower)
                                                     || (it.IdProdutosBaseNavigation.CodigoEan ?? "").StartsWith(valor))
                                                     && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_Cod_Desc_Forn):
-                    produtos = produtos.Where(it => ((it.IdProdutosBaseNavigation.CodigoFornecedor ?? "").ToLower().StartsWith(valor)
-                                                    || (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").ToLower().StartsWith(valor))
+                    produtos = produtos.Where(it => ((it.IdProdutosBaseNavigation.CodigoFornecedor ?? "").ToLower().StartsWith(valorLower)
+                                                    || (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").ToLower().StartsWith(valorLower))
                                                     && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_Tags_Desc_Curta_Desc_Longa):
-                    produtos = produtos.Where(it => ((it.IdProdutosBaseNavigation.ProdutosInfo.Tags ?? "").ToLower().Contains(valor)
-                                                    || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoCurta ?? "").ToLower().Contains(valor)
-                                                    || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoLonga ?? "").ToLower().Contains(valor)
-                                                    || (it.IdProdutosBaseNavigation.ProdutosInfo.Espeficicacao ?? "").ToLower().Contains(valor))
+                    produtos = produtos.Where(it => ((it.IdProdutosBaseNavigation.ProdutosInfo.Tags ?? "").ToLower().Contains(valorLower)
+                                                    || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoCurta ?? "").ToLower().Contains(valorLower)
+                                                    || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoLonga ?? "").ToLower().Contains(valorLower)
+                                                    || (it.IdProdutosBaseNavigation.ProdutosInfo.Espeficicacao ?? "").ToLower().Contains(valorLower))
                                                      && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
                     break;
 
@@ -124,7 +125,7 @@ namespace JalneVik
 
                 case ((int)Enums.Filtro_Produtos.Filtro_CodCompleto):
                     produtos = produtos.Where(it => (it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
-                                                    || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valor)
+                                                    || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower)
                                                     || (it.IdProdutosBaseNavigation.Codigo ?? "") == valor) && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
                     break;
 
@@ -156,14 +157,14 @@ namespace JalneVik
                     {
                         produtos = produtos.Where(it => (it.IdProdutosBaseNavigation.Codigo == valor
                                                             || listaEAN.Contains(it.IdProdutosBaseNavigation.CodigoEan) //SEM ZEROS
-                                                            || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorSTR))
+                                                            || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorSTR.ToLower()))
                                                         && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
                     }
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_Codigo_Descricao):
                     produtos = produtos.Where(it => (it.IdProdutos == valorInt
-                                                    || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor))
+                                                    || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower))
                                                      && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
                     break;
 
@@ -188,8 +189,8 @@ namespace JalneVik
                     produtos = produtos.Where(it => (
                                                             it.IdProdutos == valorInt
                                                             || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
-                                                            || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor)
-                                                            || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valor)
+                                                            || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower)
+                                                            || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valorLower)
                                                             || (it.IdProdutosBaseNavigation.CodigoEan ?? "").Contains(valor)
                                                          )
                                                             && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor
@@ -199,8 +200,8 @@ namespace JalneVik
                 default:
                     produtos = produtos.Where(it => (it.IdProdutos == valorInt
                                                         || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
-                                                        || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor)
-                                                        || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valor)
+                                                        || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower)
+                                                        || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valorLower)
                                                         || (it.IdProdutosBaseNavigation.CodigoEan ?? "").Contains(valor))
                                                     && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
                     break;

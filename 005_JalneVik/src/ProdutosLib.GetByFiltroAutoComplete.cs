@@ -58,6 +58,7 @@ namespace JalneVik
             }
 
             string valorCompatibilidade = "";
+            string valorLower = valor.ToLower();
 
             // For an 8-character value, the 4 characters before the last one are parsed as a
             // number, which drops leading zeros. For example, "00012345" gives "1234", and
@@ -119,19 +120,19 @@ namespace JalneVik
                 case 1://IdProdutos,CodigoCompatibilidade,Descrição,Código,EAN
 
                     it = it.Where(it => it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
-                        || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valor)
-                        || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().StartsWith(valor)
+                        || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower)
+                        || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().StartsWith(valorLower)
                         || (it.IdProdutosBaseNavigation.CodigoEan ?? "").StartsWith(valor)
                     );
                     break;
                 case 2://CódigoFornecedor,DescriçãoFornecedor
-                    it = it.Where(it => (it.IdProdutosBaseNavigation.CodigoFornecedor ?? "").ToLower().StartsWith(valor) || (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").ToLower().StartsWith(valor));
+                    it = it.Where(it => (it.IdProdutosBaseNavigation.CodigoFornecedor ?? "").ToLower().StartsWith(valorLower) || (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").ToLower().StartsWith(valorLower));
                     break;
 
                 case 4://Tags, DescriçãoCurta, DescriçãoLonga, EspecificaçãoTecnica 
                     // Tags and the descriptive info fields must equal the value exactly after
                     // lowercasing. Partial text does not match.
-                    it = it.Where(it => (it.IdProdutosBaseNavigation.ProdutosInfo.Tags ?? "").ToLower() == valor || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoCurta ?? "").ToLower() == valor || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoLonga ?? "").ToLower() == valor || (it.IdProdutosBaseNavigation.ProdutosInfo.Espeficicacao ?? "").ToLower() == valor);
+                    it = it.Where(it => (it.IdProdutosBaseNavigation.ProdutosInfo.Tags ?? "").ToLower() == valorLower || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoCurta ?? "").ToLower() == valorLower || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoLonga ?? "").ToLower() == valorLower || (it.IdProdutosBaseNavigation.ProdutosInfo.Espeficicacao ?? "").ToLower() == valorLower);
                     break;
 
                 case 3://contem Descrição
@@ -140,7 +141,7 @@ namespace JalneVik
                 case 5:
                     //faz a busca "Codigo", "Descricao"
                     it = it.Where(it => (it.IdProdutosBaseNavigation.Codigo??"") == valorCompatibilidade
-                                        || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valor)
+                                        || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower)
                                         || (it.IdProdutosBaseNavigation.Codigo ?? "") == valor
                     );
                     break;
@@ -161,13 +162,13 @@ namespace JalneVik
                         it = it.Where(it => it.IdProdutosBaseNavigation.Codigo == valor
                       || listaEAN.Contains(it.IdProdutosBaseNavigation.CodigoEan)
                       || (it.IdProdutosBaseNavigation.Descricao??"")//produtos_base
-                      .ToLower().Contains(valorSTR)
+                      .ToLower().Contains(valorSTR.ToLower())
                   );
                     }
 
                     break;
                 case 7:
-                    it = it.Where(it => it.IdProdutos == valorInt || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor)); //Id, DescricaoProduto
+                    it = it.Where(it => it.IdProdutos == valorInt || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower)); //Id, DescricaoProduto
 
                     break;
 
@@ -183,8 +184,8 @@ namespace JalneVik
                 case 10://para Composição de peça usado na tela ProdutoComposicao, ROTINA 1060, somente materiaprima
                     it = it.Where(it => 
                           (it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
-                          || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor)
-                          || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower() == valor
+                          || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower)
+                          || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower() == valorLower
                           || (it.IdProdutosBaseNavigation.CodigoEan??"").Contains(valor)
                       )
                       && it.MateriaPrima.HasValue && it.MateriaPrima.Value == true
@@ -196,8 +197,8 @@ namespace JalneVik
 
                     //padrao faz a busca pela CodigoCompatibilidade + Descrição
                     it = it.Where(it => it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
-                        || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valor)
-                        || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower() == valor
+                        || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower)
+                        || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower() == valorLower
                         || (it.IdProdutosBaseNavigation.CodigoEan ?? "").Contains(valor)
 
                         //aqui todas opçoes de busca foram colocadas, pois esta é a opcao default
