@@ -21,6 +21,7 @@ namespace JalneVik
         DadosEntities ObjectContext;
         public TipoEventosAnimaisLib(string token)
         {
+            this.token = token;
             ObjectContext = ContextoUtil.GetDadosContext(token);
         }
 
