@@ -1,5 +1,6 @@
 using System;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 
 using JalneVik;
 using SiServCore.Helpers;
@@ -19,8 +20,13 @@ namespace SiServCore.Controllers
         
         public ContaPessoaController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             String token = ContextoUtil.GetToken(this.Request);
             ContaPessoaLib = new JalneVik.ContaPessoaLib( token);
+            base.OnActionExecuting(context);
         }
         
         [HttpPost("GetContaPessoa")]
