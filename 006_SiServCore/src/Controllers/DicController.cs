@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -19,14 +20,18 @@ namespace SiServCore.Controllers
     {
         private DicLib DicLib;
         /// <summary>
-        /// The token is read from this.Request inside the constructor, before the framework has
-        /// attached the request context, so what GetToken receives here depends on how it handles
-        /// that.
+        /// The token is read from this.Request before each action runs, once the framework has
+        /// attached the request context.
         /// </summary>
         public DicController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             DicLib = new DicLib(token);
+            base.OnActionExecuting(context);
         }
 
         //Post Lista
