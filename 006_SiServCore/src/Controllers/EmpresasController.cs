@@ -7,6 +7,7 @@ using SiServCore.Helpers;
 using BraroRel.QueryModels;
 using BravaRen.PostModels;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc.Filters;
 
 namespace SiServCore.Controllers
 {
@@ -23,8 +24,13 @@ namespace SiServCore.Controllers
         /// </summary>
         public EmpresasController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             EmpresasLib = new EmpresasLib(token);
+            base.OnActionExecuting(context);
         }
 
         //Get
