@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -25,8 +26,17 @@ namespace SiServCore.Controllers
         /// </summary>
         public EnderecosController()
         {
+        }
+
+        /// <summary>
+        /// monta a biblioteca com o token da requisicao antes da acao
+        /// </summary>
+        /// <param name="context">contexto da acao</param>
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             EnderecosLib = new EnderecosLib(token);
+            base.OnActionExecuting(context);
         }
 
         /// <summary>
