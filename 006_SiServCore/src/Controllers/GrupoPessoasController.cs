@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -17,8 +18,13 @@ namespace SiServCore.Controllers
         private GrupoPessoasLib GrupoPessoasLib;
         public GrupoPessoasController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             GrupoPessoasLib = new GrupoPessoasLib(token);
+            base.OnActionExecuting(context);
         }
 
         //Aplicar o grupo selecionado em todas as pessoas cadastradas.
