@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -25,8 +26,17 @@ namespace SiServCore.Controllers
         /// </summary>
         public ImpNaoFiscaisController()
         {
+        }
+
+        /// <summary>
+        /// cria a biblioteca com o token da requisição antes de cada ação
+        /// </summary>
+        /// <param name="context">contexto da ação</param>
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             ImpNaoFiscaisLib = new ImpNaoFiscaisLib(token);
+            base.OnActionExecuting(context);
         }
 
         /// <summary>
