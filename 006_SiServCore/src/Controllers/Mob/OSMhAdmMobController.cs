@@ -51,8 +51,8 @@ namespace SiServCore.Controllers.Mob {
         [Route("GetPessoasOS")]
         public ResultadoListaDado GetPessoasOS([FromBody] QueryDado qd)
         {
-            // Cached under "pessoa", but DeletePessoasOS clears "pessoa_os", so this list is not
-            // cleared by that delete; it is cleared by the person writes in PessoaMhMobController.
+            // Cached under "pessoa"; it is cleared by DeletePessoasOS and by the person writes in
+            // PessoaMhMobController.
             return CacheUtil.GetLista(token, "pessoa",CacheUtil.GetNomeMetodo(), qd, lib.GetPessoasOS);
         }
         [HttpPost]
@@ -84,6 +84,7 @@ namespace SiServCore.Controllers.Mob {
         public ResultadoObjDado DeletePessoasOS([FromBody] QueryDado qd)
         {
             CacheUtil.Delete(token, "pessoa_os");
+            CacheUtil.Delete(token, "pessoa");
             return lib.DeletePessoasOS(qd);
         }
         [HttpPost]
