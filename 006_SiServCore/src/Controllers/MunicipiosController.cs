@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -19,8 +20,13 @@ namespace SiServCore.Controllers
         private MunicipiosLib MunicipiosLib;
         public MunicipiosController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             MunicipiosLib = new MunicipiosLib(token);
+            base.OnActionExecuting(context);
         }
 
         /// <summary>
