@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -25,8 +26,17 @@ namespace SiServCore.Controllers
         /// </summary>
         public NCMController()
         {
+        }
+
+        /// <summary>
+        /// The library is created per request with the caller's token.
+        /// </summary>
+        /// <param name="context">contexto da acao</param>
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             NCMLib = new NCMLib(token);
+            base.OnActionExecuting(context);
         }
 
         /// <summary>
