@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -16,8 +17,13 @@ namespace SiServCore.Controllers
         private NFELib NFELib;
         public NFEController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             NFELib = new NFELib(token);
+            base.OnActionExecuting(context);
         }
 
         [HttpGet("GetProximoNumeroNFE")]
