@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using JalneVik;
 using BraroRel.ResultModels;
 using BraroRel.QueryModels;
@@ -16,6 +17,11 @@ namespace SiServCore.Controllers
         private ParametrosLib ParametrosLib;
         public ParametrosController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
+            base.OnActionExecuting(context);
             var token = ContextoUtil.GetToken(this.Request);
             ParametrosLib = new ParametrosLib(token);
         }
