@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -27,8 +28,13 @@ namespace SiServCore.Controllers
         /// </summary>
         public PessoaController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             PessoaLib = new PessoaLib(token);
+            base.OnActionExecuting(context);
         }
 
         /// <summary>
