@@ -11,6 +11,7 @@ using Microsoft.Extensions.Options;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc.Filters;
 
 namespace SiServCore.Controllers
 {
@@ -23,8 +24,13 @@ namespace SiServCore.Controllers
         private PessoaImagensLib PessoaImagensLib;
         public PessoaImagensController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             PessoaImagensLib = new PessoaImagensLib(token);
+            base.OnActionExecuting(context);
         }
 
         //Get Image dos cadastros com foreign key Pessoa
