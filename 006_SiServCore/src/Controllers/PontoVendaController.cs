@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using JalneVik;
 using BraroRel.ResultModels;
 using BraroRel.QueryModels;
@@ -24,8 +25,13 @@ namespace SiServCore.Controllers
         /// </summary>
         public PontoVendaController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             PontoVendaLib = new PontoVendaLib(token);
+            base.OnActionExecuting(context);
         }
 
         /// <summary>
