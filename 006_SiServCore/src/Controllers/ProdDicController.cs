@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using BravaRen.PostModels;
@@ -26,13 +27,18 @@ namespace SiServCore.Controllers
 
         #region Construtor
         /// <summary>
-        /// The token is read once here and handed to the lib. Every action below reaches the
+        /// The token is read once per request, before the action runs, and handed to the lib. Every action below reaches the
         /// business layer only through this instance.
         /// </summary>
         public ProdDicController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             ProdDicLib = new ProdDicLib(token);
+            base.OnActionExecuting(context);
         }
         #endregion
 
