@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using BravaRen.PostModels;
@@ -19,7 +20,7 @@ namespace SiServCore.Controllers
     {
         #region Declaracoes
         /// <summary>
-        /// One lib per controller instance, built with the token taken at construction.
+        /// One lib per controller instance, built with the token taken before the action runs.
         /// </summary>
         ProdutosLib ProdutosLib;
         #endregion
@@ -27,8 +28,13 @@ namespace SiServCore.Controllers
         #region Construtor
         public ProdutosController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             ProdutosLib = new ProdutosLib(token);
+            base.OnActionExecuting(context);
         }
         #endregion
 
