@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using BravaRen.PostModels;
@@ -22,9 +23,14 @@ namespace SiServCore.Controllers
         #region Construtor
         public RacasController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             // One lib per request-scoped controller, built with the token.
             RacasLib = new RacasLib(token);
+            base.OnActionExecuting(context);
         }
         #endregion
 
