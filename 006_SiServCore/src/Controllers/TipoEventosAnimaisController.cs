@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using BravaRen.PostModels;
@@ -22,9 +23,14 @@ namespace SiServCore.Controllers
         #region Construtor
         public TipoEventosAnimaisController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             // The lib is built once per controller instance with the token.
             TipoEventosAnimaisLib = new TipoEventosAnimaisLib(token);
+            base.OnActionExecuting(context);
         }
         #endregion
 
