@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using BraroRel.QueryModels;
 using BraroRel.ResultModels;
 using BravaRen.PostModels;
@@ -21,10 +22,15 @@ namespace SiServCore.Controllers
         #region Construtor
         public UsuarioController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             // Sign-in and password change also go through this lib, so it is built with the token
             // before any user is known.
             UsuarioLib = new UsuarioLib(token);
+            base.OnActionExecuting(context);
         }
         #endregion
 
