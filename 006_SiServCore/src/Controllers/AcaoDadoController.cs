@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using JalneVik;
 using SiServCore.Helpers;
 using BraroRel.ResultModels;
@@ -15,8 +16,13 @@ namespace SiServCore.Controllers
         
         public AcaoDadoController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             String token = ContextoUtil.GetToken(this.Request);
             AcaoDadoLib = new AcaoDadoLib(token);
+            base.OnActionExecuting(context);
         }
         
         [HttpPost("CadLista")]

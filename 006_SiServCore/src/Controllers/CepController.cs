@@ -1,5 +1,6 @@
 using System;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using JalneVik;
 using SiServCore.Helpers;
 using BraroRel.QueryModels;
@@ -14,8 +15,13 @@ namespace SiServCore.Controllers
         
         public CepController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             String token = ContextoUtil.GetToken(this.Request);
             CepLib = new JalneVik.CepLib( token);
+            base.OnActionExecuting(context);
         }
         
         [HttpPost("GetCep")]

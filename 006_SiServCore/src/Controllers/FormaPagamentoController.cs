@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -20,8 +21,13 @@ namespace SiServCore.Controllers
         /// </summary>
         public FormaPagamentoController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             FormaPagamentoLib = new FormaPagamentoLib(token);
+            base.OnActionExecuting(context);
         }
 
         //Listagem de formas de pagamento por Valor

@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Filters;
 using DraleRio.Models;
 using BravaRen;
 using JalneVik;
@@ -17,8 +18,13 @@ namespace SiServCore.Controllers
         private NaturezaOperacaoNfeLib NaturezaOperacaoNFELib;
         public NaturezaOperacaoNFEController()
         {
+        }
+
+        public override void OnActionExecuting(ActionExecutingContext context)
+        {
             var token = ContextoUtil.GetToken(this.Request);
             NaturezaOperacaoNFELib = new NaturezaOperacaoNfeLib(token);
+            base.OnActionExecuting(context);
         }
 
         //Lista de NaturezaOperacaoNFE
