@@ -78,6 +78,8 @@ namespace SiServCore.Tests
             Assert.Equal("Usuário inátivo", Erro(Login("LoginMhUsuario", "u" + app.Id, "p1", token)));
             App.Sql(db, "UPDATE Pessoa SET idSituacao=1, func=0 WHERE idPessoa=" + id);
             Assert.Equal("Usuário ou senha inválidos", Erro(Login("LoginMhFunc", "u" + app.Id, "p1", token)));
+            // Found by user name, with no e-mail to send a new password to.
+            Assert.Equal("E-Mail não esta em um formato correto.\n", Erro(app.Post(L + "RecuperarSenha", "u" + app.Id, token)));
         }
 
         [Fact]

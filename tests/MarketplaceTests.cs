@@ -62,6 +62,7 @@ namespace SiServCore.Tests
             C("UpdateCarrinhoApp", new { idCarrinhos = idC, idProdutos = idCadeira, codigo = "C1", descricao = "Cadeira", valor = 5, quantidade = 1 });
             var carr = C("GetCarrinhoApp", new { valorInt = idA })["objeto"];
             Assert.Equal(new[] { idC, 3, 15.5m }, new[] { (int)carr["idCarrinhos"], (decimal)carr["totItens"], (decimal)carr["total"] });
+            Assert.Equal(JTokenType.Null, C("GetCarrinhoApp", new { valorInt = idA, valor = "sem" + app.Id })["objeto"].Type);
             Assert.Equal("Mesa", (string)C("GetItensCarrinhoApp", new { valorInt = idC })["objeto"]["descricao"]);
             Assert.Equal(idC, (int)C("GetCarrinhos", new { take = 10, valorInt = idA })["listaItens"].Single()["idCarrinhos"]);
 
@@ -103,10 +104,15 @@ namespace SiServCore.Tests
             // Not approved: only in the pending list, not in the app, until approved.
             Assert.Contains(A("GetAnunciantes", new { take = 10, podeBuscar = true })["listaItens"], a => (int)a["idAnunciantes"] == idA);
             Assert.DoesNotContain(A("GetAnunciantesApp", new { take = 10 })["listaItens"], a => (int)a["idAnunciantes"] == idA);
+            App.Sql(app.Id + "_ger", "UPDATE Anunciantes SET dataCad = '2020-01-02' WHERE idAnunciantes = " + idA);
             var an = (JObject)A("GetAnunciante", new { valorInt = idA })["objeto"];
             an["aprovado"] = true;
             Assert.Null((string)A("UpdateAnunciante", an)["erros"]);
             Assert.NotNull((string)A("GetAnunciante", new { valorInt = idA })["objeto"]["dataAprovado"]);
+            Assert.Equal(new DateTime(2020, 1, 2), (DateTime)A("GetAnunciante", new { valorInt = idA })["objeto"]["dataCad"]);
+            // Another advertiser naming an existing type gets that type.
+            Assert.Null((string)A("UpdateAnunciante", new { nome = nome + "b", email = nome + "b@x.com", tipoAnunciante = "Tipo " + nome, codigoMunicipio = "2804805" })["erros"]);
+            Assert.Equal((int)an["idTipoAnunciantes"], (int)A("GetAnunciantes", new { take = 10, valor = nome + "b" })["listaItens"].Single()["idTipoAnunciantes"]);
             Assert.Contains(A("GetAnunciantesApp", new { take = 10, valor3 = "2804805" })["listaItens"], a => (int)a["idAnunciantes"] == idA);
             Assert.DoesNotContain(A("GetAnunciantesApp", new { take = 10, valor3 = "2800308" })["listaItens"], a => (int)a["idAnunciantes"] == idA);
 
@@ -122,6 +128,11 @@ namespace SiServCore.Tests
             an = (JObject)A("GetAnunciante", new { valorInt = idA })["objeto"];
             var prod = P("GetProduto", new { valorInt = idP })["objeto"];
             Assert.Equal(new[] { 2, 1, 2, 1 }, new[] { (int)an["visu"], (int)an["click2"], (int)prod["visu"], (int)prod["click2"] });
+
+            // A new product naming an existing type gets that type, and keeps the QR code it is given.
+            Assert.Null((string)P("UpdateProd", new { descricao = "Poltrona", codigo = "S2", tipoProduto = "Sofas", qrCode = "QR" + app.Id, idAnunciante = idA, aprovado = true, cliApp = true, idu = "p" + app.Id })["erros"]);
+            var poltrona = P("GetProdutos", new { take = 10, valor3 = idA.ToString() })["listaItens"].Single(p => (string)p["descricao"] == "Poltrona");
+            Assert.Equal(((int)prod["idTipoProduto"], "QR" + app.Id), ((int)poltrona["idTipoProduto"], (string)poltrona["qrCode"]));
         }
 
         [Fact]

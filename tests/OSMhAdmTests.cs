@@ -139,6 +139,13 @@ namespace SiServCore.Tests
             os["emp"] = "Casa " + u;
             Post("api/mob/OSMhAdmMob/UpdateOS", os, token);
             Assert.Equal("Casa " + u, emp());
+
+            // The cached persons of a project lose the one DeletePessoasOS removes.
+            var qp = new { valorInt = (int)os["idOS"], take = 10 };
+            var pos = App.Sql(Base(token), "INSERT INTO PessoasOrdemServico (auto, idOrdemServico, idPessoa, naoParticipou, sendEMail, sendSMS) VALUES (0, " + qp.valorInt + ", " + cli + ", 0, 0, 0); SELECT LAST_INSERT_ID();").Trim();
+            Assert.Single(app.Post("api/mob/OSMhAdmMob/GetPessoasOS", qp, token)["listaItens"]);
+            Post("api/mob/OSMhAdmMob/DeletePessoasOS", new { valorInt = int.Parse(pos) }, token);
+            Assert.Empty(app.Post("api/mob/OSMhAdmMob/GetPessoasOS", qp, token)["listaItens"]);
         }
 
         JToken Post(string url, object body, string token)

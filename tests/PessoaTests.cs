@@ -66,11 +66,18 @@ namespace SiServCore.Tests
             Assert.Equal(0m, (decimal)conta["saldo"]);
             Assert.Equal((int)conta["idPessoaConta"], (int)Lista("api/ContaPessoa/GetContaPessoa", new { valor = ana.ToString() }).Single()["idPessoaConta"]);
             Assert.False((bool)app.Post("api/ContaPessoa/GetInsumosPessoaByIdCliente?idCliente=" + ana + "&tipo=1&tipoPessoa=3", new { })["comErros"]);
+            Assert.True((bool)app.Post("api/ContaPessoa/GetContaPessoa", new { valor = "" })["comErros"]);
 
             var grupo = App.Sql(app.Id + "_movh", "INSERT INTO GruposPessoa VALUES (); SELECT LAST_INSERT_ID();").Trim();
             Assert.False((bool)app.Post("api/GrupoPessoas/GetAplicarGrupoPessoas", new { valorInt = int.Parse(grupo), valor = ana + ";" + loja })["comErros"]);
             var noGrupo = app.Post("api/Pessoa/GetPessoasByFiltroCadNew?idSituacao=-1&tipoPessoa=2&idGrupo=" + grupo, new { take = 10 });
             Assert.Equal(loja, (int)noGrupo["listaItens"].Single()["idPessoa"]);
+
+            // A request carrying a professional's token is served from that professional's base.
+            var token = app.NovoProfissional();
+            Assert.False((bool)app.Post("api/Pessoa/CadLista", new[] { new { tipo = 0, objeto = Pessoa("Cliente Gama") } }, token)["comErros"]);
+            Assert.Single(app.Post("api/Pessoa/GetPessoasByFiltroCadNew?idSituacao=-1&valor=Gama", new { take = 10 }, token)["listaItens"]);
+            Assert.Empty(Lista("api/Pessoa/GetPessoasByFiltroCadNew?idSituacao=-1&valor=Gama", new { take = 10 }));
         }
 
         [Fact]
@@ -106,13 +113,16 @@ namespace SiServCore.Tests
         {
             var hoje = Pessoa("Aniversariante", cpf: 70000000010L);
             hoje["pessoaFisica"]["dataNascimento"] = DateTime.Now.Date.AddYears(-30);
+            var amanha = Pessoa("Aniversariante Amanha", cpf: 70000000029L);
+            amanha["pessoaFisica"]["dataNascimento"] = DateTime.Now.Date.AddDays(1).AddYears(-30);
             var empresa = Pessoa("Empresa Sai", cnpj: 70000000000110L);
             empresa["empresas"] = new JObject();
-            var res = Cad(0, hoje, empresa);
+            var res = Cad(0, hoje, empresa, amanha);
             int id = (int)res["listaItens"][0]["idPessoa"], emp = (int)res["listaItens"][1]["idPessoa"];
 
             Assert.False((bool)app.Get("api/Pessoa/GetAtualizaAniversarios")["comErros"]);
             Assert.Contains(Lista("api/Pessoa/GetPessoaByAniversario", new { valor = "0" }), p => (int)p["idPessoa"] == id);
+            Assert.Contains(Lista("api/Pessoa/GetPessoaByAniversario", new { valor = "0" }), p => (int)p["idPessoa"] == (int)res["listaItens"][2]["idPessoa"]);
             Assert.DoesNotContain(Lista("api/Pessoa/GetPessoaByAniversario", new { valor = "1" }), p => (int)p["idPessoa"] == id);
 
             var sinc = app.Post("api/Pessoa/GetPessoaSinc?data=" + DateTime.Now.AddHours(-1).ToString("s") + "&dataAgoraRef=" + DateTime.Now.ToString("s"), new { take = 100 });

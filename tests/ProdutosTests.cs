@@ -109,6 +109,10 @@ namespace SiServCore.Tests
             Movh("INSERT INTO Nfe (IdNfe, Serie, Numero, IdStatusNfe, IdPessoaEmitente) VALUES (9001, 1, 1, 1, 9001); INSERT INTO ItensNfe (IdNfe, OrigemCadastro, CodigoProduto, IdFornecedorProd) VALUES (9001, 0, 'M-77', 9001), (9001, 0, 'outro', 9001)");
             foreach (var rota in new[] { "GetListaProdutosByNFe?listaNFe=9001", "GetListaProdutos?listaOrigem=1;1&listaIdsNFE=9001" })
                 Assert.Equal(id, (int)app.Post("api/Produtos/" + rota, new { take = 10 })["listaItens"].Single()["idProdutos"]);
+            // Product and supplier codes asked together, after an empty entry, each by its own origin.
+            var outro = Novos(Produto("F4", 0))[0];
+            var ambos = app.Post("api/Produtos/GetListaProdutos?listaProdutos=;F4;M-77&listaOrigem=1;0;1", new { take = 10 })["listaItens"];
+            Assert.Equal(new[] { id, outro }.OrderBy(i => i), ambos.Select(p => (int)p["idProdutos"]).OrderBy(i => i));
 
             var vazio = Produto("F3", 0);
             vazio["IdTipoProduto"] = 0; vazio["CodigoSituacaoTributariaEcf"] = null;
