@@ -17,7 +17,7 @@ if [ ${#need[@]} -gt 0 ]; then
 fi
 
 mkdir -p "$data/img" "$data/services"
-cp -n "$here"/006_SiServCore/img/*.png "$data/img/"
+cp -n "$here"/SiServCore/img/*.png "$data/img/"
 
 mariadb -uroot -e 'select 1' >/dev/null 2>&1 || /etc/init.d/mariadb start >/dev/null
 for i in $(seq 30); do mariadb -uroot -e 'select 1' >/dev/null 2>&1 && break; sleep 1; done

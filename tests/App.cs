@@ -42,7 +42,7 @@ namespace SiServCore.Tests
         {
             PathImg = Path.Combine(Path.GetTempPath(), Id) + "/";
             Directory.CreateDirectory(PathImg);
-            foreach (var f in Directory.GetFiles(Path.Combine(Root, "006_SiServCore", "img")))
+            foreach (var f in Directory.GetFiles(Path.Combine(Root, "SiServCore", "img")))
                 File.Copy(f, PathImg + Path.GetFileName(f));
             NewBase(Id + "_ger", "ger.sql");
             NewBase(Id + "_movh", "movh.sql");
@@ -52,12 +52,12 @@ namespace SiServCore.Tests
                 ["Config:baseToken"] = Conn + Id + "_ger;",
                 ["Config:stringConexaoPadrao"] = Conn + Id + "_movh;",
                 ["Config:pathScriptBase"] = Path.Combine(Root, "db", "movh.sql"),
-                ["Config:pathWhatsApp"] = Path.Combine(Root, "006_SiServCore", "data", "whatsapp.txt"),
-                ["Config:pathTabelaIBPT"] = Path.Combine(Root, "006_SiServCore", "data", "tabelaIBPT.csv"),
+                ["Config:pathWhatsApp"] = Path.Combine(Root, "SiServCore", "data", "whatsapp.txt"),
+                ["Config:pathTabelaIBPT"] = Path.Combine(Root, "SiServCore", "data", "tabelaIBPT.csv"),
             };
             foreach (var kv in settings ?? new Dictionary<string, string>()) config[kv.Key] = kv.Value;
             var builder = WebHost.CreateDefaultBuilder()
-                .UseContentRoot(Path.Combine(Root, "006_SiServCore"))
+                .UseContentRoot(Path.Combine(Root, "SiServCore"))
                 .ConfigureAppConfiguration((c, cfg) => cfg.AddInMemoryCollection(config))
                 .UseStartup<Startup>();
             Server = new TestServer(builder);

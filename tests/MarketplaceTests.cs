@@ -15,7 +15,7 @@ namespace SiServCore.Tests
         readonly App app;
         public MarketplaceTests(App app) { this.app = app; }
 
-        static readonly byte[] Img = File.ReadAllBytes(Path.Combine(App.Root, "006_SiServCore", "img", "anunciante.png"));
+        static readonly byte[] Img = File.ReadAllBytes(Path.Combine(App.Root, "SiServCore", "img", "anunciante.png"));
 
         JToken A(string rota, object body) => app.Post("api/mob/AnuncianteGerMob/" + rota, body);
         JToken P(string rota, object body) => app.Post("api/mob/ProdGerMob/" + rota, body);

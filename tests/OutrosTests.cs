@@ -45,7 +45,7 @@ namespace SiServCore.Tests
             Assert.Equal("Etapa concluída", (string)app.Post("api/mob/OutrosMob/GetStatusOS", new { }, token)["listaItens"].Single(s => (int)s["idStatusOrdemServico"] == id)["textoSms"]);
 
             // A news item with its picture is listed, and deleting it removes it and its files.
-            var foto = File.ReadAllBytes(Path.Combine(App.Root, "006_SiServCore", "img", "foto.png"));
+            var foto = File.ReadAllBytes(Path.Combine(App.Root, "SiServCore", "img", "foto.png"));
             var news = app.Post("api/mob/OutrosMob/UpdateNews", new { pathFile = "news", emp = "Loja", grupo1 = "1", descricao = "Novidade", foto, pathFoto = "n.png" }, token)["objeto"];
             var pasta = app.PathImg + token + "/os/" + (string)news["idu"] + "/img/";
             Assert.Equal(foto, File.ReadAllBytes(Directory.GetFiles(pasta).Single()));

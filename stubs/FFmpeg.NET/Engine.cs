@@ -1,5 +1,5 @@
 // A local replacement for the package FFmpeg.NET, which is not served here.
-// It has only the members that UploadMhLibMob (005_JalneVik) uses, and hands the work on to the
+// It has only the members that UploadMhLibMob (JalneVik) uses, and hands the work on to the
 // ffmpeg program at the path it is given (Debian's ffmpeg, /usr/bin/ffmpeg): ExecuteAsync runs it
 // with the caller's arguments and waits for it to exit.
 using System.Diagnostics;

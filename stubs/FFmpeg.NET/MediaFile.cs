@@ -1,5 +1,5 @@
 // A local replacement for the package FFmpeg.NET, which is not served here:
-// UploadMhLibMob (005_JalneVik) builds a MediaFile for each of its files and uses nothing of it.
+// UploadMhLibMob (JalneVik) builds a MediaFile for each of its files and uses nothing of it.
 namespace FFmpeg.NET
 {
     public class MediaFile

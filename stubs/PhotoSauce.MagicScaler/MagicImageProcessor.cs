@@ -1,5 +1,5 @@
 // A local replacement for the package PhotoSauce.MagicScaler, which is not served here.
-// It has only the members that Img2Util and Img3Util (005_JalneVik) use, and hands the work on to
+// It has only the members that Img2Util and Img3Util (JalneVik) use, and hands the work on to
 // SixLabors.ImageSharp: the image is read from the input stream, resized within the Width x Height box
 // keeping its aspect ratio (CropScaleMode.Max, ImageSharp's ResizeMode.Max) and written to the output
 // stream as JPEG with the given quality and 4:2:0 chroma subsampling.

@@ -1,5 +1,5 @@
 // A local replacement for the package ServiceStack.Redis, which is not served here.
-// It has only the members that CacheUtil (006_SiServCore) calls, and hands the work on to
+// It has only the members that CacheUtil (SiServCore) calls, and hands the work on to
 // StackExchange.Redis (the connection and the commands) and Newtonsoft.Json (the stored values).
 // A typed value is kept as JSON under the key "urn:<type name>:<id>".
 using System;
