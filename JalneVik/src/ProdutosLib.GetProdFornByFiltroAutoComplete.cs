@@ -13,7 +13,7 @@ namespace JalneVik
     public partial class ProdutosLib
     {
 
-        public IQueryable<Produtos> GetProdFornByFiltroAutoComplete(int idParam, string valor, int idForneecdor, bool lixeira)
+        public IQueryable<Produtos> GetProdFornByFiltroAutoComplete(int idParam, string valor, int idFornecedor, bool lixeira)
         {
             // A null search is treated as empty, so the StartsWith and Contains filters below
             // match every row for this supplier instead of failing.
@@ -42,7 +42,7 @@ namespace JalneVik
                                                         .Include(it => it.ProdutosFornecedorIpi)
                                                         .Include(it => it.IdCategoriasPagamentoNavigation)
                                                         .Where(it => it.Comercializavel == true && it.IdSituacoesProduto == (int)Enums.Sit_IdSituacoesProduto.Ativo)
-                                                        .Where(it => it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                        .Where(it => it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
 
             int valorInt = -1;
             // valorInt ends up 0 when the text is not an int, so the id comparisons below then
@@ -99,13 +99,13 @@ namespace JalneVik
                                                     || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower)
                                                     || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().StartsWith(valorLower)
                                                     || (it.IdProdutosBaseNavigation.CodigoEan ?? "").StartsWith(valor))
-                                                    && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                    && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_Cod_Desc_Forn):
                     produtos = produtos.Where(it => ((it.IdProdutosBaseNavigation.CodigoFornecedor ?? "").ToLower().StartsWith(valorLower)
                                                     || (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").ToLower().StartsWith(valorLower))
-                                                    && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                    && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_Tags_Desc_Curta_Desc_Longa):
@@ -113,20 +113,20 @@ namespace JalneVik
                                                     || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoCurta ?? "").ToLower().Contains(valorLower)
                                                     || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoLonga ?? "").ToLower().Contains(valorLower)
                                                     || (it.IdProdutosBaseNavigation.ProdutosInfo.Espeficicacao ?? "").ToLower().Contains(valorLower))
-                                                     && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                     && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_Descricoes):
                     // Unlike the other cases, this one is case-sensitive as written.
                     produtos = produtos.Where(it => ((it.IdProdutosBaseNavigation.Descricao ?? "").Contains(valor) ||
                                                     (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").Contains(valor))
-                                                    && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                    && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_CodCompleto):
                     produtos = produtos.Where(it => (it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
                                                     || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower)
-                                                    || (it.IdProdutosBaseNavigation.Codigo ?? "") == valor) && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                    || (it.IdProdutosBaseNavigation.Codigo ?? "") == valor) && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_Ean_Desc_Codigo):
@@ -151,21 +151,21 @@ namespace JalneVik
                         // letters alone is also allowed.
                         produtos = produtos.Where(it => (it.IdProdutosBaseNavigation.Codigo == valor
                                                             || listaEAN.Contains(it.IdProdutosBaseNavigation.CodigoEan)) //SEM ZEROS
-                                                        && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                        && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
                     }
                     else
                     {
                         produtos = produtos.Where(it => (it.IdProdutosBaseNavigation.Codigo == valor
                                                             || listaEAN.Contains(it.IdProdutosBaseNavigation.CodigoEan) //SEM ZEROS
                                                             || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorSTR.ToLower()))
-                                                        && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                        && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
                     }
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_Codigo_Descricao):
                     produtos = produtos.Where(it => (it.IdProdutos == valorInt
                                                     || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower))
-                                                     && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                     && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
                     break;
 
                 case ((int)Enums.Filtro_Produtos.Filtro_Controle_Interno):
@@ -193,7 +193,7 @@ namespace JalneVik
                                                             || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valorLower)
                                                             || (it.IdProdutosBaseNavigation.CodigoEan ?? "").Contains(valor)
                                                          )
-                                                            && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor
+                                                            && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor
                                                             && it.MateriaPrima.HasValue && it.MateriaPrima.Value == true);
                     break;
 
@@ -203,7 +203,7 @@ namespace JalneVik
                                                         || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower)
                                                         || (it.IdProdutosBaseNavigation.Codigo ?? "").ToLower().Contains(valorLower)
                                                         || (it.IdProdutosBaseNavigation.CodigoEan ?? "").Contains(valor))
-                                                    && it.IdProdutosBaseNavigation.IdFornecedores == idForneecdor);
+                                                    && it.IdProdutosBaseNavigation.IdFornecedores == idFornecedor);
                     break;
             }
 

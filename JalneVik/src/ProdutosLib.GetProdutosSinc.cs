@@ -306,10 +306,10 @@ namespace JalneVik
         /// <summary>
         /// Same as the autocomplete query, further limited to the given supplier id.
         /// </summary>
-        public ResultadoListaDado GetProdutosFornByFiltroAutoComplete(int IdParam, string valor, int idForneecdor, bool lixeira,
+        public ResultadoListaDado GetProdutosFornByFiltroAutoComplete(int IdParam, string valor, int idFornecedor, bool lixeira,
             QueryDado queryDado)
         {
-            var listaFinal = GetProdFornByFiltroAutoComplete(IdParam, valor, idForneecdor, lixeira);
+            var listaFinal = GetProdFornByFiltroAutoComplete(IdParam, valor, idFornecedor, lixeira);
 
             int totItens = listaFinal.Count();
 

@@ -165,9 +165,9 @@ namespace JalneVik.Mobile.Ger
                     if (JalneVik.Config.ObjMem.usarBucket)
                     {
                         pathImg = Util.GetPathImg(token, true);
-                        string pIrigem = pathImg + "anunciante.png";
+                        string pOrigem = pathImg + "anunciante.png";
                         string pDestino = Util.GetPathImgAnunciantes(token, true) + "/logo" + pessoaCad.idu + ".png";
-                        BucketS3Util.CopyFile(pIrigem, pDestino, S3Client);
+                        BucketS3Util.CopyFile(pOrigem, pDestino, S3Client);
                     }
                     if (JalneVik.Config.ObjMem.copiaLocal)
                     {

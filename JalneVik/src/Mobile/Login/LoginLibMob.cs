@@ -383,8 +383,8 @@ namespace JalneVik.Mobile.Login
                 return new ResultadoObjDado() { erros = "Usuário não localizado" };
             }
 
-            Regex emaiLformat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
-            if (String.IsNullOrEmpty(pessoa.Email) || !emaiLformat.IsMatch(pessoa.Email))
+            Regex emailFormat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
+            if (String.IsNullOrEmpty(pessoa.Email) || !emailFormat.IsMatch(pessoa.Email))
             {
                 return new ResultadoObjDado() { erros = "E-Mail não esta em um formato correto.\n" };
             }
@@ -424,8 +424,8 @@ namespace JalneVik.Mobile.Login
                 return new ResultadoObjDado() { erros = "Usuário não localizado" };
             }
 
-            Regex emaiLformat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
-            if (!emaiLformat.IsMatch(pessoa.Email))
+            Regex emailFormat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
+            if (!emailFormat.IsMatch(pessoa.Email))
             {
                 return new ResultadoObjDado() { erros = "E-Mail não esta em um formato correto.\n" };
             }
@@ -461,8 +461,8 @@ namespace JalneVik.Mobile.Login
                 return new ResultadoObjDado() { erros = "Usuário não localizado" };
             }
 
-            Regex emaiLformat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
-            if (!emaiLformat.IsMatch(pessoa.Email))
+            Regex emailFormat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
+            if (!emailFormat.IsMatch(pessoa.Email))
             {
                 return new ResultadoObjDado() { erros = "E-Mail não esta em um formato correto.\n" };
             }
@@ -498,8 +498,8 @@ namespace JalneVik.Mobile.Login
                 erros += "Informe sua cidade.\n";
             }
 
-            Regex emaiLformat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
-            if (!emaiLformat.IsMatch(pessoaCad.email))
+            Regex emailFormat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
+            if (!emailFormat.IsMatch(pessoaCad.email))
             {
                 erros += "E-mail não esta em um formato válido.\n";
             }
@@ -909,8 +909,8 @@ namespace JalneVik.Mobile.Login
             }
 
 
-            Regex emaiLformat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
-            if (!emaiLformat.IsMatch(email))
+            Regex emailFormat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
+            if (!emailFormat.IsMatch(email))
             {
                 return new ResultadoObjDado() { erros = "E-Mail não esta em um formato correto.\n" };
             }
@@ -1005,8 +1005,8 @@ namespace JalneVik.Mobile.Login
                 return new ResultadoObjDado() { erros = "Usuário não localizado" };
             }
 
-            Regex emaiLformat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
-            if (!emaiLformat.IsMatch(pessoa.Email))
+            Regex emailFormat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
+            if (!emailFormat.IsMatch(pessoa.Email))
             {
                 return new ResultadoObjDado() { erros = "E-Mail não esta em um formato correto.\n" };
             }
@@ -1207,8 +1207,8 @@ namespace JalneVik.Mobile.Login
                 return new ResultadoObjDado() { erros = "Usuário não localizado" };
             }
 
-            Regex emaiLformat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
-            if (!emaiLformat.IsMatch(pessoa.Email))
+            Regex emailFormat = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$");
+            if (!emailFormat.IsMatch(pessoa.Email))
             {
                 return new ResultadoObjDado() { erros = "E-Mail não esta em um formato correto.\n" };
             }
