@@ -317,7 +317,7 @@ namespace JalneVik
                 var estoque = ObjectContext.Produtos.
                     Include(it => it.ProdutosEstoque).
                     Where(it => it.IdProdutosBaseNavigation.CodigoEan == valor &&
-                        it.IdProdutosBaseNavigation.Codigo != codigo && it.IdSituacoesProduto == 1);
+                        it.IdProdutosBaseNavigation.Codigo != codigo && it.IdSituacoesProduto == (int)Enums.Sit_IdSituacoesProduto.Ativo);
 
                 return JsonUtil.GetResultado(estoque, 0);
             }

@@ -40,7 +40,7 @@ namespace JalneVik
                     .Include(it => it.ProdutosFornecedorIpi)
                     .Include(it => it.IdTipoProdutoNavigation)
                     .Include(it => it.IdCategoriasPagamentoNavigation)
-                    .Where(it => it.Comercializavel == true && it.IdSituacoesProduto == 1);
+                    .Where(it => it.Comercializavel == true && it.IdSituacoesProduto == (int)Enums.Sit_IdSituacoesProduto.Ativo);
 
             int valorInt = -1;
 
@@ -117,7 +117,7 @@ namespace JalneVik
 
                 // Prefix search on description, code and EAN, plus an exact id or
                 // compatibility-code match.
-                case 1://IdProdutos,CodigoCompatibilidade,Descrição,Código,EAN
+                case (int)Enums.Filtro_Produtos.Filtro_Cod_Desc_Id://IdProdutos,CodigoCompatibilidade,Descrição,Código,EAN
 
                     it = it.Where(it => it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
                         || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower)
@@ -125,27 +125,27 @@ namespace JalneVik
                         || (it.IdProdutosBaseNavigation.CodigoEan ?? "").StartsWith(valor)
                     );
                     break;
-                case 2://CódigoFornecedor,DescriçãoFornecedor
+                case (int)Enums.Filtro_Produtos.Filtro_Cod_Desc_Forn://CódigoFornecedor,DescriçãoFornecedor
                     it = it.Where(it => (it.IdProdutosBaseNavigation.CodigoFornecedor ?? "").ToLower().StartsWith(valorLower) || (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").ToLower().StartsWith(valorLower));
                     break;
 
-                case 4://Tags, DescriçãoCurta, DescriçãoLonga, EspecificaçãoTecnica 
+                case (int)Enums.Filtro_Produtos.Filtro_Tags_Desc_Curta_Desc_Longa://Tags, DescriçãoCurta, DescriçãoLonga, EspecificaçãoTecnica 
                     // Tags and the descriptive info fields must equal the value exactly after
                     // lowercasing. Partial text does not match.
                     it = it.Where(it => (it.IdProdutosBaseNavigation.ProdutosInfo.Tags ?? "").ToLower() == valorLower || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoCurta ?? "").ToLower() == valorLower || (it.IdProdutosBaseNavigation.ProdutosInfo.DescricaoLonga ?? "").ToLower() == valorLower || (it.IdProdutosBaseNavigation.ProdutosInfo.Espeficicacao ?? "").ToLower() == valorLower);
                     break;
 
-                case 3://contem Descrição
+                case (int)Enums.Filtro_Produtos.Filtro_Descricoes://contem Descrição
                     it = it.Where(it => (it.IdProdutosBaseNavigation.Descricao ?? "").Contains(valor) || (it.IdProdutosBaseNavigation.DescricaoFornecedor ?? "").Contains(valor));
                     break;
-                case 5:
+                case (int)Enums.Filtro_Produtos.Filtro_CodCompleto:
                     //faz a busca "Codigo", "Descricao"
                     it = it.Where(it => (it.IdProdutosBaseNavigation.Codigo??"") == valorCompatibilidade
                                         || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().StartsWith(valorLower)
                                         || (it.IdProdutosBaseNavigation.Codigo ?? "") == valor
                     );
                     break;
-                case 6:
+                case (int)Enums.Filtro_Produtos.Filtro_Ean_Desc_Codigo:
 
                     string valorSTR = Util.ExtraiLetras(valor);
                     // When the value contains no letters, mode 6 only matches an exact code or one
@@ -167,21 +167,21 @@ namespace JalneVik
                     }
 
                     break;
-                case 7:
+                case (int)Enums.Filtro_Produtos.Filtro_Codigo_Descricao:
                     it = it.Where(it => it.IdProdutos == valorInt || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower)); //Id, DescricaoProduto
 
                     break;
 
-                case 8: //procurar igualdade no Codigo
+                case (int)Enums.Filtro_Produtos.Filtro_Controle_Interno: //procurar igualdade no Codigo
                     it = it.Where(it => (it.IdProdutosBaseNavigation.Codigo ?? "") == valorCompatibilidade || (it.IdProdutosBaseNavigation.Codigo??"") == valor);
                     break;
 
-                case 9://DescricaoAlternativa
+                case (int)Enums.Filtro_Produtos.Filtro_Descricao_Alternativa://DescricaoAlternativa
                     it = it.Where(it => it.DescricaoAlternativa.Contains(valor));
                     break;
                 // Uses the same broad criteria as the default mode, but only for products marked
                 // as raw material.
-                case 10://para Composição de peça usado na tela ProdutoComposicao, ROTINA 1060, somente materiaprima
+                case (int)Enums.Filtro_Produtos.Filtro_Id_Codigo_Descricao_Ean_Materia://para Composição de peça usado na tela ProdutoComposicao, ROTINA 1060, somente materiaprima
                     it = it.Where(it => 
                           (it.IdProdutos == valorInt || it.IdProdutosBaseNavigation.Codigo == valorCompatibilidade
                           || (it.IdProdutosBaseNavigation.Descricao ?? "").ToLower().Contains(valorLower)

@@ -85,7 +85,7 @@ namespace JalneVik.Validations
             // This mutates the entity: when no situation is set it defaults to 1 before saving.
             if (!pr.IdSituacoesProduto.HasValue)
 
-                pr.IdSituacoesProduto = 1;
+                pr.IdSituacoesProduto = (int)Enums.Sit_IdSituacoesProduto.Ativo;
        
 
             if (pr.IdTipoProduto <= 0)
