@@ -22,6 +22,7 @@ namespace JalneVik
 
 		public EnderecosLib(string token)
 		{
+			this.token = token;
 			ObjectContext = ContextoUtil.GetDadosContext(token);
 		}
 
@@ -50,8 +51,6 @@ namespace JalneVik
         {
 	        try
 	        {
-				// The token field is never assigned in this class, so the call always receives
-				// null here.
 				return JsonUtil.GetResultado(ContextoUtil.AtualizarLista(lista, typeof(Enderecos), ObjectContext, token));
 	        }
 	        catch (ValidationException vex)
