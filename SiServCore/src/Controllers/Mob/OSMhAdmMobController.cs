@@ -83,7 +83,6 @@ namespace SiServCore.Controllers.Mob {
         [Route("DeletePessoasOS")]
         public ResultadoObjDado DeletePessoasOS([FromBody] QueryDado qd)
         {
-            CacheUtil.Delete(token, "pessoa_os");
             CacheUtil.Delete(token, "pessoa");
             return lib.DeletePessoasOS(qd);
         }
