@@ -97,8 +97,19 @@ namespace SiServCore.Tests
 
             Assert.Equal(4, (int)app.Post("api/Municipios/GetMunicipiosByVariasUF", new { valor = "SE;;SP;", take = 10 })["totItens"]);
             Assert.Equal(new[] { "Aracaju", "Barra dos Coqueiros" }, Campo(app.Post("api/Municipios/GetMunicipios", new { take = 2 }), "nome"));
+            // A column of the list sorts it; an unknown one leaves the order by name.
+            Assert.Equal(new[] { "São Paulo", "Nossa Senhora do Socorro" }, Campo(app.Post("api/Municipios/GetMunicipios", new { take = 2, orderby = "Nome", orderbyAD = " desc" }), "nome"));
+            Assert.Equal(new[] { "Aracaju", "Barra dos Coqueiros" }, Campo(app.Post("api/Municipios/GetMunicipios", new { take = 2, orderby = "Cidade" }), "nome"));
             Assert.Equal(new[] { "Barra dos Coqueiros" }, Campo(app.Post("api/Municipios/GetMunicipiosByCodigoMunicipio", new { valor = "2800605", take = 10 }), "nome"));
             Assert.Equal(new[] { "3550308" }, Campo(app.Post("api/Municipios/GetMunicipiosByCodigoMunicipio", new { valor = "São Paulo", take = 10 }), "codigoMunicipio"));
+        }
+
+        [Fact]
+        public void IPI_situations_get_their_code_prefix_once()
+        {
+            App.Sql(app.Id + "_movh", "INSERT INTO SituacaoTributariaIpi (IdSituacaoTributariaIpi, Descricao, Info) VALUES (3, 'Entrada com Recuperação de crédito', 'Entrada');");
+            app.Get("api/Dic/GetSituacaoTributariaIpi");
+            Assert.Equal(new[] { "03 - Entrada" }, Campo(app.Get("api/Dic/GetSituacaoTributariaIpi"), "info"));
         }
 
         [Fact]

@@ -120,6 +120,9 @@ namespace SiServCore.Tests
             Assert.Single(app.Post("api/mob/OSMhAdmMob/GetOSImgById", q, token)["listaItens"]);
             Assert.False(File.Exists(pasta + primeira) || File.Exists(pasta + "min/" + primeira));
             Assert.Equal("1", App.Sql(Base(token), "SELECT lixo FROM ImagensOS WHERE pathFisico = '" + primeira + "'").Trim());
+            // Asked for by id, the deleted image is left out: the other comes alone, as its own bytes.
+            var arq = app.Post("api/mob/OSMhAdmMob/GetArquivosJson", new { q.valorInt, valor = imgs[0]["idImg"] + ";" + imgs[1]["idImg"] }, token);
+            Assert.Equal(File.ReadAllBytes(pasta + (string)imgs[1]["pathFisico"]), (byte[])arq["objeto"]);
         }
 
         [Fact]

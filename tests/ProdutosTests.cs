@@ -52,6 +52,12 @@ namespace SiServCore.Tests
                 Assert.Equal(ids.OrderBy(i => i), lista["listaItens"].Select(p => (int)p["idProdutos"]).Where(ids.Contains).OrderBy(i => i));
             }
             Assert.Equal(3, (int)app.Get("api/Produtos/GetProximoCodigoProduto")["listaItens"][0]["codigo"]);
+            // With a synced company the codes in use are still passed over; one with no connection answers an error.
+            Movh("INSERT INTO EmpresaSinc (Descricao, StringConexao) VALUES ('Filial', 'Server=filial')");
+            Assert.Equal(3, (int)app.Get("api/Produtos/GetProximoCodigoProduto")["listaItens"][0]["codigo"]);
+            Movh("UPDATE EmpresaSinc SET StringConexao = ''");
+            Assert.True((bool)app.Get("api/Produtos/GetProximoCodigoProduto")["comErros"]);
+            Movh("DELETE FROM EmpresaSinc");
 
             var dup = Cad(Produto("2", 1));
             Assert.True((bool)dup["comErros"]);

@@ -224,13 +224,13 @@ namespace JalneVik {
 
         public ResultadoListaDado GetSituacaoTributariaIpi(string md5) {
             var query = ObjectContext.SituacaoTributariaIpi.AsQueryable();
-            // One-time prefix keyed on "Entrada com Recuperação de crédito". Unlike the other
-            // tables, the prefix goes into Info, not Descricao, so the key text stays as it is. If
-            // the prefix has run but Descricao is unchanged, every later call prefixes Info again.
+            // Prefix keyed on "Entrada com Recuperação de crédito". Unlike the other tables, the
+            // prefix goes into Info, not Descricao, so the key text stays as it is; an Info that
+            // already starts with its code is not prefixed again.
             if (query.Any(it => it.Descricao == "Entrada com Recuperação de crédito")) {
                 foreach (var v in query) {
                     // The row with id -1 is left without a code prefix.
-                    if (v.IdSituacaoTributariaIpi != -1) {
+                    if (v.IdSituacaoTributariaIpi != -1 && !(v.Info ?? "").StartsWith(v.IdSituacaoTributariaIpi.ToString().PadLeft(2, '0') + " - ")) {
                         // Pads the id to two digits, e.g. id 3 gives "03 - " followed by the
                         // existing Info; ids of two or more digits are unchanged by PadLeft.
                         v.Info = v.IdSituacaoTributariaIpi.ToString().PadLeft(2, '0') + " - " + v.Info;

@@ -30,7 +30,7 @@ namespace JalneVik
 			int total = query.Count();
 			if (queryDado != null)
 			{
-				if (!String.IsNullOrEmpty(queryDado.orderby))
+				if (!String.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(query.ElementType, queryDado.orderby + queryDado.orderbyAD))
 				{
 					// orderbyAD is appended directly to the field name, so it has to carry its own
 					// leading space, e.g. " desc".

@@ -30,7 +30,7 @@ namespace JalneVik
 			int total = query.Count();
 			if (queryDado != null)
 			{
-				if (!String.IsNullOrEmpty(queryDado.orderby))
+				if (!String.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(query.ElementType, queryDado.orderby + queryDado.orderbyAD))
 				{
 					string orderBy = queryDado.orderby + queryDado.orderbyAD;
 					// A dynamic ordering replaces the default ordering by name.
@@ -62,13 +62,13 @@ namespace JalneVik
 				}
 			}
 
-			// This query has no default ordering, so unless orderby is supplied the rows in each
-			// page follow whatever order the database returns.
+			// This query has no default ordering, so unless a valid orderby is supplied the rows in
+			// each page follow whatever order the database returns.
 			var query = ObjectContext.Municipios.Where(it => listaUFs.Contains(it.CodigoUf)).AsQueryable();
 			int total = query.Count();
 			if (queryDado != null)
 			{
-				if (!String.IsNullOrEmpty(queryDado.orderby))
+				if (!String.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(query.ElementType, queryDado.orderby + queryDado.orderbyAD))
 				{
 					string orderBy = queryDado.orderby + queryDado.orderbyAD;
 					query = query.OrderBy(orderBy);
@@ -90,7 +90,7 @@ namespace JalneVik
 			int total = query.Count();
 			if (queryDado != null)
 			{
-				if (!String.IsNullOrEmpty(queryDado.orderby))
+				if (!String.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(query.ElementType, queryDado.orderby + queryDado.orderbyAD))
 				{
 					string orderBy = queryDado.orderby + queryDado.orderbyAD;
 					query = query.OrderBy(orderBy);
@@ -110,7 +110,7 @@ namespace JalneVik
 			int total = query.Count();
 			if (queryDado != null)
 			{
-				if (!String.IsNullOrEmpty(queryDado.orderby))
+				if (!String.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(query.ElementType, queryDado.orderby + queryDado.orderbyAD))
 				{
 					string orderBy = queryDado.orderby + queryDado.orderbyAD;
 					query = query.OrderBy(orderBy);

@@ -96,7 +96,7 @@ namespace JalneVik
             var totItens = query.Count();
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(query.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     // orderbyAD is appended as is to the System.Linq.Dynamic ordering string, so
                     // any separator such as a leading space must already be in it.
@@ -212,7 +212,7 @@ namespace JalneVik
             var totItens = query.Count();
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(query.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     var orderBy = queryDado.orderby + queryDado.orderbyAD;
                     query = query.OrderBy(orderBy);
@@ -231,7 +231,7 @@ namespace JalneVik
             var totItens = query.Count();
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(query.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     var orderBy = queryDado.orderby + queryDado.orderbyAD;
                     query = query.OrderBy(orderBy);

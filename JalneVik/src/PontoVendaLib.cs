@@ -50,7 +50,7 @@ namespace JalneVik
 
             if (queryDado != null)
             {
-                if (!string.IsNullOrEmpty(queryDado.orderby))
+                if (!string.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(lista.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     // The two strings are joined with nothing between them, so orderbyAD must
                     // bring its own leading space, as in " desc".

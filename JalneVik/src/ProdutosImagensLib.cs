@@ -29,7 +29,7 @@ namespace JalneVik
             var q = ObjectContext.ProdutosImagens.Where(it => it.IdProdutosBase == id);
             if (queryDado != null)
             {
-                if (!string.IsNullOrEmpty(queryDado.orderby))
+                if (!string.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(q.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     // The direction is appended with no separator, so orderbyAD has to carry its
                     // own leading space, as in " desc".
@@ -49,7 +49,7 @@ namespace JalneVik
             var q = ObjectContext.ProdutosImagens.Where(it => it.IdProdutosBase == id && it.Padrao == true);
             // Default images are never paged, so every matching row is returned.
             if (queryDado != null)
-                if (!string.IsNullOrEmpty(queryDado.orderby))
+                if (!string.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(q.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     string o = queryDado.orderby + queryDado.orderbyAD;
                     q = q.OrderBy(o);

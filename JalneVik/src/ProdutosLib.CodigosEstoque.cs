@@ -234,8 +234,9 @@ namespace JalneVik
                     //atualiza
                     do
                     {
-                        erro = false;
                         ultimoCodigoSequencial++;
+                        string codigoStr = ultimoCodigoSequencial.ToString();
+                        erro = ObjectContext.Produtos.Any(it => it.IdProdutosBaseNavigation.Codigo == codigoStr);
 
                         //somente checa se o codigo existe, nao reserva o codigo pois considerar que exista parametro para isto
 
@@ -243,7 +244,7 @@ namespace JalneVik
                         foreach (EmpresaSinc sinc in sincs)
                         {
                             if (String.IsNullOrEmpty(sinc.StringConexao))
-                                JsonUtil.GetErros(new Exception("Impossível executar análise." + sinc.Descricao + "\nVerificar conexões de Empresa Sinc\n"));
+                                return JsonUtil.GetErros(new Exception("Impossível executar análise." + sinc.Descricao + "\nVerificar conexões de Empresa Sinc\n"));
                         }
                     } while (erro);
 
@@ -372,7 +373,7 @@ namespace JalneVik
 
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && OrdenacaoValida(dados1.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     // The column name and the direction suffix are joined into one Dynamic LINQ
                     // ordering string, such as "DataMudanca" plus " desc".

@@ -638,7 +638,7 @@ namespace JalneVik
         /// the element type, optionally followed by one direction word. Anything else returns
         /// false, so the caller leaves the list unsorted instead of passing free text to OrderBy.
         /// </summary>
-        private static bool OrdenacaoValida(Type tipo, string ordenacao)
+        internal static bool OrdenacaoValida(Type tipo, string ordenacao)
         {
             var direcoes = new[] { "asc", "ascending", "desc", "descending" };
             foreach (var parte in ordenacao.Split(','))

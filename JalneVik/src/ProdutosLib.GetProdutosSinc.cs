@@ -20,7 +20,7 @@ namespace JalneVik
             int totItens = listaFinal.Count();
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && OrdenacaoValida(listaFinal.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     // The direction text is appended directly to the field name for Dynamic LINQ,
                     // so orderbyAD has to carry its own leading space, for example " desc".
@@ -232,7 +232,7 @@ namespace JalneVik
             // results keep change tracking.
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && OrdenacaoValida(listaFinal.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     string order = queryDado.orderby + queryDado.orderbyAD;
                     listaFinal = listaFinal.OrderBy(order);
@@ -260,7 +260,7 @@ namespace JalneVik
 
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && OrdenacaoValida(listaFinal.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     string order = queryDado.orderby + queryDado.orderbyAD;
                     listaFinal = listaFinal.OrderBy(order);
@@ -288,7 +288,7 @@ namespace JalneVik
 
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && OrdenacaoValida(listaFinal.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     string order = queryDado.orderby + queryDado.orderbyAD;
                     listaFinal = listaFinal.OrderBy(order);
@@ -315,7 +315,7 @@ namespace JalneVik
 
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && OrdenacaoValida(listaFinal.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     string order = queryDado.orderby + queryDado.orderbyAD;
                     listaFinal = listaFinal.OrderBy(order);
@@ -340,7 +340,7 @@ namespace JalneVik
 
             if (queryDado != null)
             {
-                if (!String.IsNullOrEmpty(queryDado.orderby))
+                if (!String.IsNullOrEmpty(queryDado.orderby) && OrdenacaoValida(listaFinal.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     string order = queryDado.orderby + queryDado.orderbyAD;
                     listaFinal = listaFinal.OrderBy(order);

@@ -50,7 +50,7 @@ namespace JalneVik
             var totItens = temp.Count();
             if (queryDado != null)
             {
-                if (!string.IsNullOrEmpty(queryDado.orderby))
+                if (!string.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(temp.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     // orderbyAD is appended straight after the field name, so it must carry its
                     // own leading space and direction for the dynamic OrderBy to parse.
@@ -81,7 +81,7 @@ namespace JalneVik
 
             if (queryDado != null)
             {
-                if (!string.IsNullOrEmpty(queryDado.orderby))
+                if (!string.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(temp.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     string angular = queryDado.orderby + queryDado.orderbyAD;
                     temp = temp.OrderBy(angular);

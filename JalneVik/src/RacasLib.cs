@@ -31,7 +31,7 @@ namespace JalneVik
             IQueryable<Racas> temp = ObjectContext.Racas.AsQueryable();
             if (queryDado != null)
             {
-                if (!string.IsNullOrEmpty(queryDado.orderby))
+                if (!string.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(temp.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     string angular = queryDado.orderby + queryDado.orderbyAD;
                     temp = temp.OrderBy(angular);

@@ -31,7 +31,7 @@ namespace JalneVik
             IQueryable<TipoEventosAnimais> query = ObjectContext.TipoEventosAnimais.AsQueryable<TipoEventosAnimais>();
             if (queryDado != null)
             {
-                if (!string.IsNullOrEmpty(queryDado.orderby))
+                if (!string.IsNullOrEmpty(queryDado.orderby) && ProdutosLib.OrdenacaoValida(query.ElementType, queryDado.orderby + queryDado.orderbyAD))
                 {
                     string order = queryDado.orderby + queryDado.orderbyAD;
 

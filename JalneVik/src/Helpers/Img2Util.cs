@@ -15,7 +15,7 @@ namespace JalneVik.Helpers
                 var settings = new ProcessImageSettings
                 {
                     Width = size,
-                    Height = size,
+                    Height = sizeH,
                     ResizeMode = CropScaleMode.Max,
                     SaveFormat = FileFormat.Jpeg,
                     JpegQuality = quality,
@@ -45,7 +45,7 @@ namespace JalneVik.Helpers
                     StartMemoryStream.Write(PassedImage, 0, PassedImage.Length);
 
                     // create the start Bitmap from the MemoryStream that contains the image  
-                    System.Drawing.Bitmap startBitmap = new System.Drawing.Bitmap(StartMemoryStream);
+                    using System.Drawing.Bitmap startBitmap = new System.Drawing.Bitmap(StartMemoryStream);
 
                     // calculate the new image dimensions  
                     int newWidth, newHeight;
@@ -60,7 +60,10 @@ namespace JalneVik.Helpers
                         newHeight = (int)(((double)LargestSide / (double)startBitmap.Width) * startBitmap.Height);
                     }
 
-                    ResizeImage(startBitmap, newWidth, newHeight).Save(NewMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    using (Bitmap novaImagem = ResizeImage(startBitmap, newWidth, newHeight))
+                    {
+                        novaImagem.Save(NewMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    }
 
                     // create a return byte array
                     ReturnedThumbnail = NewMemoryStream.ToArray();

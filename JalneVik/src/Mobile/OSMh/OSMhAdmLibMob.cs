@@ -1113,7 +1113,7 @@ namespace JalneVik.Mobile.OSMh
                     }
                 }
                 total = query.Count();
-                if (string.IsNullOrEmpty(qd.orderby))
+                if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                 {
                     query = query.OrderBy(it => it.Observacao)
                                                 .Skip(qd.skip * qd.take)
@@ -1224,7 +1224,7 @@ namespace JalneVik.Mobile.OSMh
                     }
                 }
                 total = query.Count();
-                if (string.IsNullOrEmpty(qd.orderby))
+                if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                 {
                     query = query.OrderBy(it => it.Observacao)
                                     .Skip(qd.skip * qd.take)
@@ -1320,7 +1320,7 @@ namespace JalneVik.Mobile.OSMh
                     }
                 }
                 total = query.Count();
-                if (string.IsNullOrEmpty(qd.orderby))
+                if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                 {
                     query = query.OrderBy(it => it.Observacao)
                                 .Skip(qd.skip * qd.take)
@@ -1398,7 +1398,7 @@ namespace JalneVik.Mobile.OSMh
                     }
                 }
                 total = query.Count();
-                if (string.IsNullOrEmpty(qd.orderby))
+                if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                 {
                     query = query.OrderBy(it => it.Observacao)
                                 .Skip(qd.skip * qd.take)
@@ -1474,7 +1474,7 @@ namespace JalneVik.Mobile.OSMh
                     }
                 }
                 total = query.Count();
-                if (string.IsNullOrEmpty(qd.orderby))
+                if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                 {
                     query = query.OrderBy(it => it.Observacao)
                                 .Skip(qd.skip * qd.take)
@@ -1614,7 +1614,7 @@ namespace JalneVik.Mobile.OSMh
                 }
             }
             total = query.Count();
-            if (string.IsNullOrEmpty(qd.orderby))
+            if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
             {
                 query = query.OrderBy(it => it.Observacao)
                                 .Skip(qd.skip * qd.take)
@@ -2247,7 +2247,7 @@ namespace JalneVik.Mobile.OSMh
                 else
                 {
                     var lista = Util.ExtraiValoresInt(ids);
-                    var query = ObjectContext.ImagensOs.Where(it => lista.Contains(it.IdImagensOs));
+                    var query = ObjectContext.ImagensOs.Where(it => lista.Contains(it.IdImagensOs) && !it.Lixo);
                     foreach (var item in query)
                     {
                         obs = item.Observacao;

@@ -521,7 +521,7 @@ namespace JalneVik.Mobile.OSMh
 
                 totImgs = query.Count();
 
-                if (string.IsNullOrEmpty(qd.orderby))
+                if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                 {
                     query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                 }
@@ -630,7 +630,7 @@ namespace JalneVik.Mobile.OSMh
                     }
                     totImgs = query.Count();
 
-                    if (string.IsNullOrEmpty(qd.orderby))
+                    if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                     {
                         query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                     }
@@ -719,7 +719,7 @@ namespace JalneVik.Mobile.OSMh
                     }
                     totImgs = query.Count();
 
-                    if (string.IsNullOrEmpty(qd.orderby))
+                    if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                     {
                         query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                     }
@@ -790,7 +790,7 @@ namespace JalneVik.Mobile.OSMh
                     }
                     totImgs = query.Count();
 
-                    if (string.IsNullOrEmpty(qd.orderby))
+                    if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                     {
                         query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                     }
@@ -860,7 +860,7 @@ namespace JalneVik.Mobile.OSMh
                     }
                     totImgs = query.Count();
 
-                    if (string.IsNullOrEmpty(qd.orderby))
+                    if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
                     {
                         query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
                     }
@@ -990,7 +990,7 @@ namespace JalneVik.Mobile.OSMh
             }
             totItens = query.Count();
 
-            if (string.IsNullOrEmpty(qd.orderby))
+            if (string.IsNullOrEmpty(qd.orderby) || !ProdutosLib.OrdenacaoValida(query.ElementType, qd.orderby))
             {
                 query = query.OrderBy(it => it.Observacao).Skip(qd.skip * qd.take).Take(qd.take);
             }
@@ -1199,7 +1199,7 @@ namespace JalneVik.Mobile.OSMh
                 {
 
                     List<int> lista = Util.ExtraiValoresInt(ids);
-                    var query = ObjectContext.ImagensOs.Where(it => lista.Contains(it.IdImagensOs));
+                    var query = ObjectContext.ImagensOs.Where(it => lista.Contains(it.IdImagensOs) && !it.Lixo);
                     foreach (var item in query)
                     {
                         observacao = item.Observacao;

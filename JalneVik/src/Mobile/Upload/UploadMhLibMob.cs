@@ -10,6 +10,7 @@ using System.Dynamic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace JalneVik.Mobile.Upload
@@ -46,6 +47,11 @@ namespace JalneVik.Mobile.Upload
             if (obj.obs == null)
             {
                 obj.obs = "";
+            }
+            // The O.S. idu names its folder under os/ and begins the file's name: a plain name only.
+            if (obj.iduOS != Path.GetFileName(obj.iduOS) || obj.iduOS == "..")
+            {
+                throw new ArgumentException("O.S. inválida");
             }
 
             OrdemServico os = null;
@@ -162,11 +168,11 @@ namespace JalneVik.Mobile.Upload
                     var inputV = new MediaFile(origem);
                     var outputV = new MediaFile(destino);
                     var ffmpeg = new Engine(ObjMem.pathFFmpeg);
-                    await ffmpeg.ExecuteAsync("-y -i \"" + origem + "\" -crf 24 \"" + destino + "\"");
+                    await ffmpeg.ExecuteAsync("-y -i " + ArgumentoFFmpeg(origem) + " -crf 24 " + ArgumentoFFmpeg(destino));
 
                     string nomeFile = Path.GetFileNameWithoutExtension(origem);
                     string localMinhatura = pathffmepg + '/' + nomeFile + ".png";
-                    await ffmpeg.ExecuteAsync($"-i \"" + destino + "\" -r 1 -f image2 \"" + localMinhatura + "\"");
+                    await ffmpeg.ExecuteAsync("-i " + ArgumentoFFmpeg(destino) + " -r 1 -f image2 " + ArgumentoFFmpeg(localMinhatura));
 
                     byte[] thumb = File.ReadAllBytes(localMinhatura);
                     thumb = Img2Util.DiminuirTamanho(thumb, ObjMem.tamanhoMinhaturas, ObjMem.tamanhoMinhaturas, 75);
@@ -300,12 +306,12 @@ namespace JalneVik.Mobile.Upload
                     var inputV = new MediaFile(origem);
                     var outputV = new MediaFile(destino);
                     var ffmpeg = new Engine(ObjMem.pathFFmpeg);
-                    await ffmpeg.ExecuteAsync("-y -i \"" + origem + "\" -crf 24 \"" + destino + "\"");
+                    await ffmpeg.ExecuteAsync("-y -i " + ArgumentoFFmpeg(origem) + " -crf 24 " + ArgumentoFFmpeg(destino));
 
                     string nomeFile = System.IO.Path.GetFileNameWithoutExtension(origem);
                     string cap = pathFotoMin + '/' + nomeFile + ".png";
 
-                    await ffmpeg.ExecuteAsync($"-i \"" + destino + "\" -r 1 -f image2 \"" + cap + "\"");
+                    await ffmpeg.ExecuteAsync("-i " + ArgumentoFFmpeg(destino) + " -r 1 -f image2 " + ArgumentoFFmpeg(cap));
 
                     byte[] thumb = System.IO.File.ReadAllBytes(cap);
                     thumb = ImgUtil.DiminuirTamanho(thumb, ObjMem.tamanhoMinhaturas, ObjMem.tamanhoMinhaturas, 75);
@@ -373,6 +379,15 @@ namespace JalneVik.Mobile.Upload
             }
 
             ObjectContext.SaveChanges();
+        }
+
+        /// <summary>
+        /// A path as one quoted ffmpeg argument: its quotes, and the backslashes before them or at
+        /// its end, escaped as the argument string is split.
+        /// </summary>
+        private static string ArgumentoFFmpeg(string caminho)
+        {
+            return "\"" + Regex.Replace(Regex.Replace(caminho, "(\\\\*)\"", "$1$1\\\""), "(\\\\+)$", "$1$1") + "\"";
         }
 
         /// <summary>
