@@ -63,7 +63,13 @@ namespace SiServCore.Tests
             var carr = C("GetCarrinhoApp", new { valorInt = idA })["objeto"];
             Assert.Equal(new[] { idC, 3, 15.5m }, new[] { (int)carr["idCarrinhos"], (decimal)carr["totItens"], (decimal)carr["total"] });
             Assert.Equal(JTokenType.Null, C("GetCarrinhoApp", new { valorInt = idA, valor = "sem" + app.Id })["objeto"].Type);
-            Assert.Equal("Mesa", (string)C("GetItensCarrinhoApp", new { valorInt = idC })["objeto"]["descricao"]);
+            // Every item of the cart is listed with its id, and an item changed by that id is changed, not added.
+            var itens = C("GetItensCarrinhoApp", new { valorInt = idC })["listaItens"];
+            Assert.Equal(new[] { "Cadeira", "Mesa" }, itens.Select(i => (string)i["descricao"]).OrderBy(d => d));
+            Assert.Equal((int)item["idItensCarrinho"], (int)itens.Single(i => (string)i["descricao"] == "Mesa")["idItensCarrinho"]);
+            C("UpdateCarrinhoApp", new { idCarrinhos = idC, idItensCarrinho = (int)item["idItensCarrinho"], idProdutos = idMesa, codigo = "M1", descricao = "Mesa", valor = 10.5, quantidade = 1 });
+            Assert.Equal(2m, (decimal)C("GetCarrinhoApp", new { valorInt = idA })["objeto"]["totItens"]);
+            Assert.Empty(C("GetItensCarrinhoApp", new { valorInt = 0 })["listaItens"]);
             Assert.Equal(idC, (int)C("GetCarrinhos", new { take = 10, valorInt = idA })["listaItens"].Single()["idCarrinhos"]);
 
             Assert.Null((string)P("DeleteProduto", new { valorInt = idCadeira })["erros"]);

@@ -117,7 +117,7 @@ namespace SiServCore.Tests
         [Fact]
         public void Mensagens_pedem_configuracao_e_levam_anexo_e_qrcode()
         {
-            var (token, _, idPessoa, _) = Profissional("e");
+            var (token, db, idPessoa, _) = Profissional("e");
             // The settings row a new base comes with has no address yet.
             Assert.Equal("Sem email padrão", (string)app.Post("api/mob/OutrosMob/SendSugestao", new { valor = "x" }, token)["erros"]);
             app.Post("api/mob/ConfigMob/UpdateConfig", Config("e"), token);
@@ -132,11 +132,16 @@ namespace SiServCore.Tests
             var mail = App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["text"]).Contains("proj " + app.Id)));
             Assert.Equal(("clie" + app.Id + "@cli.com", true), ((string)mail["to"], ((string)mail["raw"]).Contains("filename=planta.txt")));
             Assert.Equal("Projeto não localizado", (string)app.Post("api/mob/OutrosMob/SendSMSProj", new { valorInt = 999999, valor3 = "0" }, token)["erros"]);
+            // To everyone on it: a participant without an e-mail gets nothing, and the server stays up for the next message.
+            var semEmail = (int)app.Post("api/mob/PessoaMhMob/InsertPessoaMh", new { nome = "Sem email", ddd = "79", telefone = "90000000", senha = "s1", email = "semail" + app.Id + "@cli.com" }, token)["objeto"]["idPessoa"];
+            App.Sql(db, "UPDATE Pessoa SET email = NULL WHERE idPessoa = " + semEmail + "; INSERT INTO PessoasOrdemServico (auto, idOrdemServico, idPessoa, naoParticipou, sendEMail, sendSMS) VALUES (0, " + idOS + ", " + semEmail + ", 0, 0, 0)");
+            app.Post("api/mob/OutrosMob/SendSMSProj", new { valorInt = idOS, valor = "todos " + app.Id, valor3 = "0", todos = true }, token);
+            Assert.Equal("clie" + app.Id + "@cli.com", (string)App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["text"]).Contains("todos " + app.Id)))["to"]);
 
             // To a typed address, with the QR code attached.
             app.Post("api/mob/OutrosMob/SendSMSCli", new { valor = "cli " + app.Id, valor2 = "livre" + app.Id + "@x.com", qrCode = "codigo" }, token);
             Assert.Contains("filename=qrcode.png", (string)App.Esperar(() => App.Recebidos("mail").FirstOrDefault(m => ((string)m["to"]).Contains("livre" + app.Id)))["raw"]);
-            Assert.Equal(5, (int)app.Post("api/mob/OutrosMob/GetEmailsEnviados", new { take = 1 }, token)["totItens"]);
+            Assert.Equal(7, (int)app.Post("api/mob/OutrosMob/GetEmailsEnviados", new { take = 1 }, token)["totItens"]);
         }
 
         [Fact]

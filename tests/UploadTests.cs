@@ -34,7 +34,7 @@ namespace SiServCore.Tests
 
     /// <summary>
     /// Files kept in the S3 stand-in only. The code uses the folder of pathFFmpeg as its scratch folder
-    /// for videos (and sweeps its pictures and videos), so ffmpeg is reached through a link in a folder
+    /// for videos (and sweeps its own pictures and videos there), so ffmpeg is reached through a link in a folder
     /// of the test's own.
     /// </summary>
     public class UploadBucketApp : UploadApp
@@ -165,8 +165,12 @@ namespace SiServCore.Tests
         public void A_video_in_the_bucket_is_reencoded_with_a_frame_thumbnail_within_the_box()
         {
             var mp4 = Arquivos.Mp4();
+            // Another upload's video, still being converted in the same scratch folder, is left alone.
+            var outro = Path.Combine(Path.GetDirectoryName(JalneVik.Config.ObjMem.pathFFmpeg), "outra_os.mp4");
+            File.WriteAllBytes(outro, mp4);
             Arquivos.Enviar(app, "api/mob/UpMh", app.Token, ("arq", "obra.mp4", mp4), Arquivos.Obj(new { iduOS = (string)app.OS["iduOS"], fileName = "obra.mp4", tipo = "v", obs = "v" }));
             var item = App.Esperar(() => app.Post("api/mob/OSMhAdmMob/GetOSImgById", new { valorInt = (int)app.OS["idOS"], take = 10 }, app.Token)["listaItens"].FirstOrDefault(i => (string)i["obs"] == "v"));
+            Assert.True(File.Exists(outro));
             var chave = app.Token + "/os/" + app.OS["iduOS"] + "/";
             var video = App.Esperar(() => S3(chave + "video/" + item["pathArq"]));
             Assert.NotEqual(mp4, video);

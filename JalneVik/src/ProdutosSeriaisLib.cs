@@ -141,15 +141,14 @@ namespace JalneVik
                     SiContext.SaveChanges();
                 }
             }
-            catch (ValidationException exc)
+            catch (ValidationException)
             {
-                // Errors are turned into a result object that is discarded, so callers see no
-                // failure.
-                JsonUtil.GetErrosValidacao(exc);
+                // Errors go back to AtualizarLista, which returns them as its result.
+                throw;
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                JsonUtil.GetErros(exc);
+                throw;
             }
         }
 
@@ -191,9 +190,9 @@ namespace JalneVik
             {
                 throw;
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                JsonUtil.GetErros(exc);
+                throw;
             }
         }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using MailKit.Net.Smtp;
 using MimeKit;
 using MailKit.Security;
@@ -74,7 +75,7 @@ namespace JalneVik.Helpers
         /// <summary>
         /// Sends one message to every non-empty address; with none it sends nothing.
         /// </summary>
-        private static async void Enviar(string tipo, string titulo, string msg, params string[] emails)
+        private static async Task Enviar(string tipo, string titulo, string msg, params string[] emails)
         {
             var para = new List<string>();
             foreach (var email in emails)

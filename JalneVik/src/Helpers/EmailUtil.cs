@@ -21,7 +21,7 @@ namespace JalneVik.Helpers
 
         internal const string EMAIL_DEV = "dev@mail.example";
 
-        public static async void EnviaSenhaRecuperada(string login, string email, string senha)
+        public static async Task EnviaSenhaRecuperada(string login, string email, string senha)
         {
             if (EM_TESTE)
             {
@@ -68,7 +68,7 @@ namespace JalneVik.Helpers
         }
 
 
-        public static async void EnviaArquivos(string email, byte[] arquivo, int tipo, string tipoConteudo, DadosEntities ObjectContext)  // 0 pdf  1 zip
+        public static async Task EnviaArquivos(string email, byte[] arquivo, int tipo, string tipoConteudo, DadosEntities ObjectContext)  // 0 pdf  1 zip
         {
             if (EM_TESTE)
             {
@@ -135,7 +135,7 @@ namespace JalneVik.Helpers
 
         }
 
-        public static async void EnviaCodigoLib(string codigoLib, string email, DadosEntities ObjectContext)
+        public static async Task EnviaCodigoLib(string codigoLib, string email, DadosEntities ObjectContext)
         {
             if (EM_TESTE)
             {
@@ -181,7 +181,7 @@ namespace JalneVik.Helpers
         }
 
 
-        public static async void EnviaCadAnunciante(bool aprovado, string senha, string email)
+        public static async Task EnviaCadAnunciante(bool aprovado, string senha, string email)
         {
             if (EM_TESTE)
             {
@@ -252,7 +252,7 @@ namespace JalneVik.Helpers
 
         }
 
-        public static async void EnviaAcessoLib(string usuario, string senha, string email, string nomeProf, DadosEntities ObjectContext)
+        public static async Task EnviaAcessoLib(string usuario, string senha, string email, string nomeProf, DadosEntities ObjectContext)
         {
             if (EM_TESTE)
             {
@@ -302,7 +302,7 @@ namespace JalneVik.Helpers
         }
 
 
-        public static async void EnviaSugestao(string nomeUsuario, string telefone, string emailPessoa, string msg, int idPessoa, string email, DadosEntities ObjectContext)
+        public static async Task EnviaSugestao(string nomeUsuario, string telefone, string emailPessoa, string msg, int idPessoa, string email, DadosEntities ObjectContext)
         {
             if (EM_TESTE)
             {
@@ -348,7 +348,7 @@ namespace JalneVik.Helpers
         }
 
 
-        public static async void EnviaMensagem(string nomeUsuario, string telefone, string emailPessoa, string msg, int idPessoa, string email, DadosEntities ObjectContext)
+        public static async Task EnviaMensagem(string nomeUsuario, string telefone, string emailPessoa, string msg, int idPessoa, string email, DadosEntities ObjectContext)
         {
             if (EM_TESTE)
             {
@@ -393,7 +393,7 @@ namespace JalneVik.Helpers
         }
 
 
-        public static async void EnviaMsgProj(string emp, string tipoProj, string msg, byte[] anexo, string fileName, string email, string qrCode, DadosEntities ObjectContext)
+        public static async Task EnviaMsgProj(string emp, string tipoProj, string msg, byte[] anexo, string fileName, string email, string qrCode, DadosEntities ObjectContext)
         {
             if (EM_TESTE)
             {
@@ -459,7 +459,7 @@ namespace JalneVik.Helpers
 
         }
 
-        public static async void EnviaMsgCli(string msg, byte[] anexo, string fileName, string email, string qrCode, DadosEntities ObjectContext)
+        public static async Task EnviaMsgCli(string msg, byte[] anexo, string fileName, string email, string qrCode, DadosEntities ObjectContext)
         {
             if (EM_TESTE)
             {
@@ -523,7 +523,7 @@ namespace JalneVik.Helpers
         }
 
 
-        public static async void EnviaMsgProjeto(string msg, string email, DadosEntities ObjectContext)
+        public static async Task EnviaMsgProjeto(string msg, string email, DadosEntities ObjectContext)
         {
             if (EM_TESTE)
             {

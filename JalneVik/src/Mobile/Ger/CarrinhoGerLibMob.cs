@@ -82,24 +82,25 @@ namespace JalneVik.Mobile.Ger
             pessoa.tokenCliente = pes.TokenCliente;
             return new ResultadoObjDado { objeto = pessoa };
         }
-        public ResultadoObjDado GetItensCarrinhoApp(QueryDado qd)
+        public ResultadoListaDado GetItensCarrinhoApp(QueryDado qd)
         {
-            ItensCarrinho pes = ContextoUtil.GetGerContext().ItensCarrinho.FirstOrDefault(it => it.IdCarrinhos == qd.valorInt);
-            if (pes == null)
+            List<ItensCarrinhoGerMob> lt = new List<ItensCarrinhoGerMob>();
+            foreach (ItensCarrinho pes in ContextoUtil.GetGerContext().ItensCarrinho.Where(it => it.IdCarrinhos == qd.valorInt))
             {
-                return new ResultadoObjDado();
+                ItensCarrinhoGerMob pessoa = new ItensCarrinhoGerMob();
+                pessoa.idItensCarrinho = pes.IdItensCarrinho;
+                pessoa.idCarrinhos = pes.IdCarrinhos;
+                pessoa.idProdutos = pes.IdProdutos;
+                pessoa.codigo = pes.Codigo;
+                pessoa.descricao = pes.Descricao;
+                pessoa.valor = pes.Valor;
+                pessoa.quantidade = pes.Quantidade;
+                pessoa.valorAntigo = pes.ValorAntigo;
+                pessoa.dataIncluido = pes.DataIncluido;
+                pessoa.dataAtualizado = pes.DataAtualizado;
+                lt.Add(pessoa);
             }
-            ItensCarrinhoGerMob pessoa = new ItensCarrinhoGerMob();
-            pessoa.idCarrinhos = pes.IdCarrinhos;
-            pessoa.idProdutos = pes.IdProdutos;
-            pessoa.codigo = pes.Codigo;
-            pessoa.descricao = pes.Descricao;
-            pessoa.valor = pes.Valor;
-            pessoa.quantidade = pes.Quantidade;
-            pessoa.valorAntigo = pes.ValorAntigo;
-            pessoa.dataIncluido = pes.DataIncluido;
-            pessoa.dataAtualizado = pes.DataAtualizado;
-            return new ResultadoObjDado { objeto = pessoa };
+            return new ResultadoListaDado { totItens = lt.Count, listaItens = lt };
         }
 
         public ResultadoObjDado UpdateCarrinhoApp(ItensCarrinhoGerMob pessoaCad)
@@ -153,6 +154,7 @@ namespace JalneVik.Mobile.Ger
             {
                 return new ResultadoObjDado { erros = ex.Message };
             }
+            pessoaCad.idItensCarrinho = ic.IdItensCarrinho;
 
 
             carr = ctx.Carrinhos.Include(it=>it.ItensCarrinho).FirstOrDefault(it => it.IdCarrinhos == pessoaCad.idCarrinhos);

@@ -191,7 +191,7 @@ namespace JalneVik.Mobile.Upload
                         foreach (string f in files)
                         {
                             string ext = Path.GetExtension(f);
-                            if (ext == ".png" || ext == ".jpg" || ext == ".mp4") File.Delete(f);
+                            if ((ext == ".png" || ext == ".jpg" || ext == ".mp4") && Path.GetFileName(f).Contains(nomeFile)) File.Delete(f);
                         }
                     }
                     catch (Exception ex)

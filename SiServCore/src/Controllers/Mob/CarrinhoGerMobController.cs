@@ -35,7 +35,7 @@ namespace SiServCore.Controllers.Mob
         }
 
         [HttpPost("GetItensCarrinhoApp")]
-        public ResultadoObjDado GetItensCarrinhoApp([FromBody]QueryDado qd)
+        public ResultadoListaDado GetItensCarrinhoApp([FromBody]QueryDado qd)
         {
             return lib.GetItensCarrinhoApp(qd);
         }
